@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MiniMapAttachment : MonoBehaviour
+{
+	public GameObject MiniMapIcon;
+	
+	public virtual void  Start (){
+		GameObject tobject = (GameObject)Instantiate(MiniMapIcon,transform.position,transform.rotation);
+		// Parented so the icon follows the object and is destroyed with it.
+		tobject.transform.parent = transform;
+	}
+	
+	
+	public virtual void  Main (){
+		
+	}
+}

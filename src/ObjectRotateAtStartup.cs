@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ObjectRotateAtStartup : MonoBehaviour {
+	public Quaternion StartRotation;
+	public bool RandomX;
+	public bool RandomY;
+	public bool RandomZ;
+	public bool LocalRotaion;
+	public float minX;
+	public float maxX;
+	public float minY;
+	public float maxY;
+	public float minZ;
+	public float maxZ;
+	
+	/// <summary>
+	/// This runs every frame, so the random components are drawn anew each frame.
+	/// </summary>
+	public virtual void Update () {
+		// These are raw quaternion components, not Euler angles, and the min/max fields are in the
+		// same units.
+		float randX = transform.rotation.x;
+		float randY = transform.rotation.y;
+		float randZ = transform.rotation.z;
+		if (RandomX) {
+			if (LocalRotaion) StartRotation.x = UnityEngine.Random.Range(randX + minX, randX + maxX); else StartRotation.x = UnityEngine.Random.Range(minX, maxX);
+		}
+		if (RandomY) {
+			if (LocalRotaion) StartRotation.y = UnityEngine.Random.Range(randY + minY, randY + maxY); else StartRotation.y = UnityEngine.Random.Range(minY, maxY);
+		}
+		if (RandomZ) {
+			if (LocalRotaion) StartRotation.z = UnityEngine.Random.Range(randZ + minZ, randZ + maxZ); else StartRotation.z = UnityEngine.Random.Range(minZ, maxZ);
+		}
+		// Assigning unnormalized components directly can give a non-unit quaternion.
+		transform.rotation = StartRotation;
+	}
+}

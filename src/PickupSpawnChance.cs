@@ -1,0 +1,41 @@
+using System;
+
+using UnityEngine;
+
+[Serializable]
+public class PickupSpawnChance : MonoBehaviour
+{
+    public GameObject[] PickUps;
+    public int[] PickUpsFreq;
+    public bool[] ThrownOutofPortal;
+    public float LPortalThrowForce = 700;
+    public float HPortalThrowForce = 1500;
+
+    private GameObject pickUP;
+
+    public virtual void Start ()
+    {
+        // Range with int arguments excludes the upper bound, so this yields -1 to Length-1; the
+        // clamp folds -1 into 0, giving index 0 double weight.
+        var randomNumber = UnityEngine.Random.Range(-1, PickUps.Length);
+        if (randomNumber < 0) {
+            randomNumber = 0;
+        }
+        if (randomNumber > PickUps.Length - 1) {
+            randomNumber = PickUps.Length - 1;
+        }
+
+        // Integer Range gives 1 to 99, so a frequency of 50 spawns when rand2 is 1 to 49, a 49 in
+        // 99 chance; 100 or more always spawns.
+        var rand2 = UnityEngine.Random.Range(1, 100);
+        if (rand2 < PickUpsFreq[randomNumber]) {
+            pickUP = (GameObject)Instantiate(PickUps[randomNumber], transform.position, transform.rotation);
+            if (ThrownOutofPortal[randomNumber])
+            {
+                // Aims at the world origin before pushing along forward.
+                pickUP.transform.LookAt(Vector3.zero);
+                pickUP.rigidbody.AddForce(pickUP.transform.forward * UnityEngine.Random.Range(LPortalThrowForce,HPortalThrowForce));
+            }
+        }
+    }
+}

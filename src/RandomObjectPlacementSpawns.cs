@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class RandomObjectPlacementSpawns : MonoBehaviour 
+{
+	
+	public GameObject[]  SpawnItem;
+	public Transform TopLeft;
+	public Transform BottomRight;
+	public int NumberTotal = 5;
+	public Vector3[] pointsused;
+	
+	public float DistanceAppart = 10;
+	public float DistanceFromTheGround;
+	
+	public void Start () 
+	{
+		bool addpoint = false;
+		
+		for(int cp = 0;cp < NumberTotal;cp++)
+		{
+			
+			// Integer Random.Range excludes the max, so the last SpawnItem entry is never picked;
+			// one item alone always gives 0.
+			var item = Random.Range(0,SpawnItem.Length - 1);
+			
+			var rx = Random.Range(TopLeft.position.x, BottomRight.position.x);
+			var ry = Random.Range(TopLeft.position.y, BottomRight.position.y);
+			var rz = Random.Range(TopLeft.position.z, BottomRight.position.z);
+			
+			Vector3 newpos = new Vector3(rx,ry,rz);
+			
+			// A positive value fixes every spawn at that height; zero or less keeps the random y.
+			if(DistanceFromTheGround > 0)
+				newpos.y = DistanceFromTheGround;
+			
+			// The point is accepted if it is farther than DistanceAppart from any stored point,
+			// not from all of them.
+			foreach(Vector3 vpu in pointsused)
+				if((newpos-vpu).magnitude > DistanceAppart)
+				{
+					// pointsused must have at least NumberTotal entries, or this index throws;
+					// unfilled entries stay at the origin.
+					pointsused[cp] = newpos;
+					
+					addpoint = true;
+				}
+			
+			
+			if(addpoint)
+			{
+				var newObject = Instantiate(SpawnItem[item], newpos, transform.rotation) as GameObject;
+				
+				newObject.transform.RotateAroundLocal(newObject.transform.up, Random.Range(0,360));
+				
+				addpoint = false;
+			} else
+				cp--;
+			
+		}
+	}
+	
+	public void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SpawnOnTimer : MonoBehaviour
+{
+	public GameObject SpawnObject;
+
+
+	public float TimeToSpawn;
+
+
+	public Transform SpawnLocationTop;
+
+
+	public Transform SpawnLocationBottom;
+
+
+	public GameObject PlateSpawner;
+
+
+	private float ctime;
+
+
+	private float stime;
+
+
+	private bool spawned;
+
+
+	public virtual void Start()
+	{
+		stime = Time.time;
+	}
+
+	public virtual void Update()
+	{
+		if (!spawned)
+		{
+			ctime = Time.time;
+			// Spawns once, on the first frame after more than TimeToSpawn seconds have passed
+			// since Start.
+			if (!(ctime - stime <= TimeToSpawn))
+			{
+				GameObject gameObject = null;
+				spawned = true;
+				// Dot above 0.99 means within roughly 8 degrees of upright; otherwise the bottom
+				// spawn point is used.
+				if (!(Vector3.Dot(transform.up, Vector3.up) <= 0.99f))
+				{
+					gameObject = (GameObject)UnityEngine.Object.Instantiate(SpawnObject, SpawnLocationTop.position, SpawnLocationTop.rotation);
+				}
+				else
+				{
+					gameObject = (GameObject)UnityEngine.Object.Instantiate(SpawnObject, SpawnLocationBottom.position, SpawnLocationBottom.rotation);
+				}
+				// Only turret objects are given the plate spawner reference.
+				if ((bool)(TurrentInfo)gameObject.GetComponent(typeof(TurrentInfo)))
+				{
+					((TurrentInfo)gameObject.GetComponent(typeof(TurrentInfo))).PlateSpawner = PlateSpawner;
+				}
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class WayPointSystem : MonoBehaviour {
+	
+	public GameObject[] WayPoints;
+	public Color LineColor = Color.blue;
+	
+	public void Update(){
+		
+		
+	}
+	
+	
+ public void OnDrawGizmosSelected () {
+		var temp = 0;
+	Vector3 WayPointPos = Vector3.zero;
+	Vector3 NextPos = Vector3.zero;		
+	
+    // Draws the route as lines between consecutive points; the first line has zero length, and
+    // null entries are skipped.
+    if (WayPoints != null && WayPoints.Length > 0){
+	
+	
+	NextPos = WayPoints[0].transform.position;
+	
+	foreach (var wp in WayPoints){
+		if (wp != null){
+	WayPointPos = wp.transform.position;
+	Gizmos.color = LineColor;
+	Gizmos.DrawLine(NextPos, WayPointPos);
+	NextPos = wp.transform.position;
+	
+	}
+	}
+    }
+	}
+	
+}
