@@ -57,7 +57,7 @@ public class AchievementLevel : MonoBehaviour
         crow = 0;
         ccoldist = StartColumnPosition;
         crowdist = StartRowPosition;
-        var a = 0; while (a < Extensions.get_length((Array)(AchievementsList))){
+        var a = 0; while (a < Extensions.get_length((System.Array)(AchievementsList))){
             // UnlockedAchievements is sized from AchievementsList, and AchievementTexture and
             // AchievementLabel need at least as many entries.
             if (UnlockedAchievements[a] == 0)
@@ -95,7 +95,7 @@ public class AchievementLevel : MonoBehaviour
     /// </summary>
     public virtual void GetLockedAchievements()
     {
-        UnlockedAchievements = new int[Extensions.get_length((Array)(AchievementsList))];
+        UnlockedAchievements = new int[Extensions.get_length((System.Array)(AchievementsList))];
         {
             var a = 0; for (; a < ((System.Array) AchievementsList).Length; ++a)
             {

@@ -52,7 +52,7 @@ public class Achievements : MonoBehaviour
     {
         // LTStrings, LTInt, LTPrefsString and LTAchievementDisplayIcons are parallel by index, so
         // the icon array needs all 13 entries.
-        var a = 0; while (a < Extensions.get_length((Array)(LTStrings))){
+        var a = 0; while (a < Extensions.get_length((System.Array)(LTStrings))){
             if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, LTStrings[a])) == 0 && PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, LTPrefsString[a])) >= LTInt[a])
             {
                 PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, LTStrings[a]), 1);
@@ -63,7 +63,7 @@ public class Achievements : MonoBehaviour
         }
         // SpecialAchievemntDisplayIcons needs an entry for each of the 5 special achievements, in
         // the same order.
-        var w = 0; while (w < Extensions.get_length((Array)(SpecialStrings))){
+        var w = 0; while (w < Extensions.get_length((System.Array)(SpecialStrings))){
             if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, SpecialStrings[w])) == 0)
                 if (w == 1)
                 {
