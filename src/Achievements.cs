@@ -136,9 +136,9 @@ public class Achievements : MonoBehaviour
         LTPrefsString[5] = "ltCowsV";
         LTPrefsString[6] = "ltCows";
         LTPrefsString[7] = "ltHealth";
-        LTPrefsString[8] = "ltShield";
+        LTPrefsString[8] = "ltShields";
         LTPrefsString[9] = "ltEnemiesKilled";
-        LTPrefsString[10] = "ltArmyJeepT";
+        LTPrefsString[10] = "ltArmyJeep";
         LTPrefsString[11] = "ltTank";
         LTPrefsString[12] = "ltHayBalesDestroyed";
         SpecialStrings[0] = "EightIsntEnough";

@@ -20,6 +20,7 @@ public class AddForceAtTransform : MonoBehaviour
         // the push lasts depends on frame rate.
         if (cframe < NumberOfFrameToAddForce)
         {
+            if (cframe == 0) CheckRandom();
             cframe++;
             ((Component)(((Component)(transform)).transform)).rigidbody.AddForceAtPosition(cforce, PointOfForce.position);
         }

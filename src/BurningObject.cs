@@ -48,7 +48,7 @@ public class BurningObject : MonoBehaviour {
 		if((ctime-stime)>swttime &&bmindex < BurnMaterials.Length ){
 			BurnTransform.renderer.material = BurnMaterials[bmindex];
 			lcs.pubInt=bmindex;
-			lcs.pubFloat=BurnTime-(ctime-stime);
+			lcs.pubFloat=BurnTime-(ctime-bstime);
 			stime=Time.time;
 			
 			// The igniter is parented to this object, so it moves and is destroyed with it.

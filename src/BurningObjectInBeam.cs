@@ -47,7 +47,7 @@ public class BurningObjectInBeam : MonoBehaviour {
 		if((ctime-stime)>swttime &&bmindex < BurnMaterials.Length ){
 			BurnTransform.renderer.material = BurnMaterials[bmindex];
 			lcs.pubInt=bmindex;
-			lcs.pubFloat=BurnTime-(ctime-stime);
+			lcs.pubFloat=BurnTime-(ctime-bstime);
 			stime=Time.time;
 			
 			bmindex +=1;

@@ -21,7 +21,7 @@ public class ChildObjectFadeOut : MonoBehaviour {
 	public virtual void  Update (){
 			currenta-=1;
 			Color ownColor = transform.renderer.material.color;
-			ownColor.a=currenta;
+			ownColor.a=currenta/255f;
 			transform.renderer.material.color = ownColor;
 			loopshottimer-=1;
 			// loopshottimer reaches 0 only on the 60th frame, so the child fade step runs once.
@@ -33,7 +33,7 @@ public class ChildObjectFadeOut : MonoBehaviour {
 							  		currenta-=alphacolorsteps;
 							  		if (currenta<0) currenta=0;
 							  		Color childColor = child.renderer.material.color;
-							  		childColor.a=currenta;
+							  		childColor.a=currenta/255f;
 							  		child.renderer.material.color = childColor;
 							  }
 						}

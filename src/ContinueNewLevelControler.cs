@@ -100,7 +100,7 @@ public class ContinueNewLevelControler : MonoBehaviour
 			"CowsV",
 			"CowsF",
 			"CowsT",
-			"cCowsK",
+			"CowsK",
 			"Shields",
 			"Health",
 			"ArmyMenKilled",

@@ -103,8 +103,8 @@ public class CowAI : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		Vector3 direction = default(Vector3);
 		float distance = default(float);
-		// The loop bound is -1, so the body never runs and nextpos keeps its previous value.
-		for (int state = 0; state < -1; state++)
+		// Candidates are drawn until one is clear of avoid tags and farther than MinDistance.
+		for (int state = 1; state > 0; state++)
 		{
 			x = UnityEngine.Random.Range(FenceXMin, FenceXMax);
 			z = UnityEngine.Random.Range(FenceZMin, FenceZMax);
@@ -134,6 +134,7 @@ public class CowAI : MonoBehaviour
 				state = 1;
 			}
 		}
+		nextpos = candidate;
 	}
 
 	public virtual void BarnGetNextPos()

@@ -56,8 +56,7 @@ public virtual void PopulatePrefNames() {
  // TotalNumberOfPossiblePlayers consecutive slots. Example: 5 players give 15 slots per name.
  for(int i = 0; i < prefnam.Length; i = z, i++){
  z = i;
-  // The last entry of GenericPrefNames is never expanded, because the bound is Length-1.
-  if(GPN < GenericPrefNames.Length-1 && GenericPrefNames[GPN] != string.Empty && GenericPrefNames[GPN] != null){
+  if(GPN < GenericPrefNames.Length && GenericPrefNames[GPN] != string.Empty && GenericPrefNames[GPN] != null){
    for(int pn = 1; pn < TotalNumberOfPossiblePlayers+1; pn++){
     for(int te = 0; te < 3; te ++){
       switch (te){
@@ -361,19 +360,19 @@ public virtual void WritePrefrences() {
      int thistype = PrefType[i];
      switch (thistype){
       case 0:
-       // Ints and floats are written only when they exceed the stored value, so a lower value
-       // never replaces a saved one.
-       if(prefper == null || prefper != null && PrefIntValue[i] > PlayerPrefs.GetInt(prefnam[i])){
+       // Lifetime ints and floats (prefper) are written only when they exceed the stored value, so
+       // a lower value never replaces a saved one; level and game values are always written.
+       if(!prefper[i] || prefper[i] && PrefIntValue[i] > PlayerPrefs.GetInt(prefnam[i])){
         PlayerPrefs.SetInt(prefnam[i], PrefIntValue[i]);
        }
        break;
       case 1:
-       if(prefper == null || prefper != null && PrefStringValue[i] != PlayerPrefs.GetString(prefnam[i])){
+       if(!prefper[i] || prefper[i] && PrefStringValue[i] != PlayerPrefs.GetString(prefnam[i])){
         PlayerPrefs.SetString(prefnam[i], PrefStringValue[i]);
        }
        break;
       case 2:
-       if(prefper == null || prefper != null && PrefFloatValue[i] > PlayerPrefs.GetFloat(prefnam[i])){
+       if(!prefper[i] || prefper[i] && PrefFloatValue[i] > PlayerPrefs.GetFloat(prefnam[i])){
         PlayerPrefs.SetFloat(prefnam[i], PrefFloatValue[i]);
        }
        break;

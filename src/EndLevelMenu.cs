@@ -112,13 +112,13 @@ if (Winner == false)
 			}
 }
 ((AudioSource)lcs.AudioListenerObject.GetComponent(typeof(AudioSource))).Play();
-// A run that ended with no lives left gets one life back, and each kill counter is lowered by one,
-// so the final death is not counted; a missing key defaults to 1 and becomes 0.
+// A run that ended with no lives left gets one life back, and each kill counter of the level's stat
+// table is lowered by one, so the final death is not counted.
 if (lcs.CurrentLife <= 0)	{
 		lcs.CurrentLife = 1;
-			PlayerPrefs.SetInt(lcs.CurrentPlayer + "cTimesKilled",PlayerPrefs.GetInt(lcs.CurrentPlayer + "cTimesKilled",1)- 1);
-			PlayerPrefs.SetInt(lcs.CurrentPlayer + "tTimesKilled",PlayerPrefs.GetInt(lcs.CurrentPlayer + "tTimesKilled",1)- 1);
-			PlayerPrefs.SetInt(lcs.CurrentPlayer + "ltTimesKilled",PlayerPrefs.GetInt(lcs.CurrentPlayer + "ltTimesKilled",1)- 1);
+			PrefFix.SetIntVal(lcs.CurrentPlayer + "cTimesKilled",PrefFix.GetIntVal(lcs.CurrentPlayer + "cTimesKilled")- 1);
+			PrefFix.SetIntVal(lcs.CurrentPlayer + "tTimesKilled",PrefFix.GetIntVal(lcs.CurrentPlayer + "tTimesKilled")- 1);
+			PrefFix.SetIntVal(lcs.CurrentPlayer + "ltTimesKilled",PrefFix.GetIntVal(lcs.CurrentPlayer + "ltTimesKilled")- 1);
 }
 // Winning without a game over flags the player for a reset to the start.
 if (Winner == true && GameOver != true) {

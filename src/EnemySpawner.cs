@@ -82,6 +82,7 @@ GetSpawnInfo();
 newenemy = (GameObject)Instantiate(Enemys[EnemyIndex], cstartPos, crotation);
 wpf = (WayPointFollow)newenemy.GetComponent("WayPointFollow");
 wpf.WayPointSystemCurrent = cSpawnWPSystem;
+EnemyTotalCount[EnemyIndex]++;
 // Clearing timeSet makes the next Update start a new delay for this type.
 timeSet[EnemyIndex] = false;
 }

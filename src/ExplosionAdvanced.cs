@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Throws the parts under this object apart with explosionPower (set by ThrownPartsExploderSettings),
-/// once, on its first frame.
+/// Throws the bodies within explosionRadius (the parts around it) apart with explosionPower (set by
+/// ThrownPartsExploderSettings), once, on its first frame.
 /// </summary>
 [System.Serializable]
 public class ExplosionAdvanced : MonoBehaviour
@@ -14,8 +14,10 @@ public class ExplosionAdvanced : MonoBehaviour
 	public virtual void  Update (){
 		if(!exploded){
 			exploded = true;
-			foreach(Rigidbody part in GetComponentsInChildren(typeof(Rigidbody))){
-				part.AddExplosionForce(explosionPower, transform.position, explosionRadius);
+			foreach(Collider part in Physics.OverlapSphere(transform.position, explosionRadius)){
+				if(part.rigidbody){
+					part.rigidbody.AddExplosionForce(explosionPower, transform.position, explosionRadius);
+				}
 			}
 		}
 	}

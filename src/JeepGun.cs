@@ -17,15 +17,12 @@ public class JeepGun : MonoBehaviour
 
     public virtual void Start()
     {
-        if (TargetObject == null)
+        lc = GameObject.Find("Level-Controler");
+        if (lc != null)
         {
-            lc = GameObject.Find("Level-Controler");
-            if (lc != null)
-            {
-                lcs = (LevelControler)lc.GetComponent("LevelControler");
-                if (lcs != null)
-                    TargetObject = lcs.ShipBody;
-            }
+            lcs = (LevelControler)lc.GetComponent("LevelControler");
+            if (lcs != null && TargetObject == null)
+                TargetObject = lcs.ShipBody;
         }
 
         stime = Time.time;

@@ -11,7 +11,7 @@ public class LargeLaserHit : MonoBehaviour
     public GameObject DeathPrefab;
     public GameObject ObjectToDestroy;
 
-    public virtual void FixUpdate()
+    public virtual void FixedUpdate()
     {
         RaycastHit hitobject = new RaycastHit();
 

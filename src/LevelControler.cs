@@ -326,6 +326,10 @@ public class LevelControler : MonoBehaviour
                 IsCurrentlyCloked = false;
             }
         }
+        else
+        {
+            scloketime = Time.time;
+        }
     }
 
     /// <summary>
@@ -541,7 +545,7 @@ public class LevelControler : MonoBehaviour
                 continue;
             }
             MouseLook mouseLook = (MouseLook)child.GetComponent(typeof(MouseLook));
-            mouseLook.DidPause(enableControls);
+            mouseLook.DidPause(ispaused);
             foreach (Transform grandChild in child.transform)
             {
                 if ((bool)grandChild.GetComponent("WeaponAttachment"))
@@ -710,6 +714,7 @@ public class LevelControler : MonoBehaviour
 
     public virtual void MoveShipToStart()
     {
+        SetValuesForLevelReset();
     }
 
     /// <summary>
@@ -888,6 +893,8 @@ public class LevelControler : MonoBehaviour
 
     public virtual void ResetFromDeath()
     {
+        ShowPlayer(true);
+        CurrentHealth = MaxHealth;
         isDead = false;
     }
 

@@ -34,7 +34,7 @@ public class MouseLook : MonoBehaviour
         }
         this.originalRotation = this.transform.localRotation;
         this.rotationXstart = this.rotationXstart + Input.acceleration.y * this.sensitivityX;
-        this.rotationXstart = this.ClampAngle(this.rotationX, this.minimumX, this.maximumX);
+        this.rotationXstart = this.ClampAngle(this.rotationXstart, this.minimumX, this.maximumX);
     }
     public virtual void Update()
     {
@@ -48,9 +48,9 @@ public class MouseLook : MonoBehaviour
             this.rotationY = this.rotationY + Input.acceleration.x * this.sensitivityY;
             this.rotationX = this.ClampAngle(this.rotationX, this.minimumX, this.maximumX);
             this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
-            q = Quaternion.AngleAxis(this.rotationX * (float)Mathf.Deg2Rad, Vector3.up);
-            quaternion = Quaternion.AngleAxis(this.rotationY * (float)Mathf.Deg2Rad, -Vector3.right);
-            this.transform.localRotation = this.originalRotation;
+            q = Quaternion.AngleAxis(this.rotationX, Vector3.up);
+            quaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
+            this.transform.localRotation = this.originalRotation * q * quaternion;
         }
         else
         {
@@ -65,14 +65,14 @@ public class MouseLook : MonoBehaviour
                     this.rotationXadj = this.rotationX - this.rotationXstart;
                     this.ResetToHome = false;
                 }
-                q = Quaternion.AngleAxis(((float)(this.rotationX - this.rotationXadj)) * (float)Mathf.Deg2Rad, Vector3.up);
+                q = Quaternion.AngleAxis(((float)(this.rotationX - this.rotationXadj)), Vector3.up);
                 this.transform.localRotation = this.originalRotation * q;
             }
             else
             {
                 this.rotationY = this.rotationY + Input.acceleration.x * this.sensitivityY;
                 this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
-                quaternion = Quaternion.AngleAxis(this.rotationY * (float)Mathf.Deg2Rad, -Vector3.right);
+                quaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
                 this.transform.localRotation = this.originalRotation * quaternion;
             }
         }

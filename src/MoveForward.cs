@@ -34,6 +34,7 @@ public class MoveForward : MonoBehaviour
         this.ShipTags[1] = "SpaceShip";
         this.OtherTags[0] = "blockview";
         this.OtherTags[1] = "death";
+        this.cpower = this.SpeedVar;
         if (this.RandomPower)
         {
             this.cpower = UnityEngine.Random.Range(this.SpeedVarMin, this.SpeedVar);
@@ -43,7 +44,7 @@ public class MoveForward : MonoBehaviour
     {
         // The shell moves first and then probes only CheckDistance ahead, so a step longer than
         // CheckDistance in one frame can pass through a thin collider.
-        this.transform.Translate(Vector3.forward * Time.deltaTime * this.SpeedVar);
+        this.transform.Translate(Vector3.forward * Time.deltaTime * this.cpower);
         RaycastHit hit;
         if (Physics.Raycast(this.transform.position, this.transform.forward, out hit, this.CheckDistance))
         {

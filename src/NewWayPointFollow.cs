@@ -126,9 +126,9 @@ public class NewWayPointFollow : MonoBehaviour
 		if ( LoopAtEnd == false &&  cwpoint  ==  WayPoints.Length ) {
 			if ( IdleAfterStop == true ) soundToPlay = 2; else soundToPlay = 5;
 			PlaySound();
-		} else if ( LoopAtEnd  ==  isOn && NotFirstPass  ==  isOn && Boo.Lang.Runtime.RuntimeServices.EqualityOperator( WPInLoop[cwpoint], false )== true  ) {
+		} else if ( LoopAtEnd  ==  isOn && ( cwpoint == WayPoints.Length || NotFirstPass  ==  isOn && Boo.Lang.Runtime.RuntimeServices.EqualityOperator( WPInLoop[cwpoint], false )== true ) ) {
 			cwpoint++;
-			if ( cwpoint > WayPoints.Length ) cwpoint = 0;
+			if ( cwpoint > WayPoints.Length ) { cwpoint = 0; NotFirstPass = true; }
 		} else {
 			if ( cwpoint < WPSS.length ) {
 				if ( Boo.Lang.Runtime.RuntimeServices.ToBool( WPSS[cwpoint] )== true  ) {

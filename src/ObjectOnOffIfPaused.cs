@@ -8,8 +8,8 @@ public class ObjectOnOffIfPaused : MonoBehaviour
 	}
 
 	public virtual void Update(){
-		if (Time.timeScale==0) gameObject.SetActiveRecursively(false);
-		else gameObject.SetActiveRecursively(true);
+		if (Time.timeScale==0) foreach (Transform child in transform) child.gameObject.SetActiveRecursively(false);
+		else foreach (Transform child in transform) child.gameObject.SetActiveRecursively(true);
 	}
 
 	public virtual void Main(){}

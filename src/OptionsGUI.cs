@@ -65,7 +65,8 @@ public class OptionsGUI : MonoBehaviour {
 		}
 		// The cheat entry only appears for these player names unless ShowCheat is set in the
 		// inspector.
-		if (CurrentPlayer == "Test1" || CurrentPlayer == "Test2" || CurrentPlayer == "Test3" || CurrentPlayer == "Test4" || CurrentPlayer == "Test5" || CurrentPlayer == "Tester-Q") ShowCheat = true;
+		string CurrentPlayerName = PlayerPrefs.GetString(CurrentPlayer, String.Empty);
+		if (CurrentPlayerName == "Test1" || CurrentPlayerName == "Test2" || CurrentPlayerName == "Test3" || CurrentPlayerName == "Test4" || CurrentPlayerName == "Test5" || CurrentPlayerName == "Tester-Q") ShowCheat = true;
 	}
 	
 	public virtual void Update () {

@@ -35,6 +35,7 @@ public class PickupInBeam : MonoBehaviour {
 						if (!(lcnt.CurrentHealth + HealthValue >= lcnt.MaxHealth) && lcnt.CurrentHealth + HealthValue != lcnt.MaxHealth) lcnt.CurrentHealth = lcnt.CurrentHealth + HealthValue; else lcnt.CurrentHealth = lcnt.MaxHealth;
 						lcnt.CurrentLife = lcnt.CurrentLife + LifeValue;
 						lcnt.CurrentZappers = lcnt.CurrentZappers + ZapValue;
+						lcnt.AmmoCount[0] = lcnt.AmmoCount[0] + ZapValue;
 						lcnt.TimeAddjustment = lcnt.TimeAddjustment + TimeValue;
 						// Credits are truncated to whole numbers after adding.
 						lcnt.CurrentCredits = (int)(lcnt.CurrentCredits + CreditValue);

@@ -123,6 +123,7 @@ public class PlayerEditScreen : MonoBehaviour
 				ClearTotalGameStats();
 				ClearTotalLifeTimeGameStats();
 				ClearLevelComplete();
+				DeleteFromHighScore();
 			}
 			if (doEdit)
 			{
@@ -131,8 +132,9 @@ public class PlayerEditScreen : MonoBehaviour
 			if (doDeleteAll)
 			{
 				// DeleteAll wipes every key, including the seeded high-score table, which
-				// FixHighScores below writes back.
+				// FixHighScores then writes back.
 				PlayerPrefs.DeleteAll();
+				FixHighScores();
 				for (int i = 0;i < 5;i++)
 				{
 					playerNew[i] = string.Empty;
@@ -142,9 +144,6 @@ public class PlayerEditScreen : MonoBehaviour
 			doDelete = false;
 			doDeleteAll = false;
 			doEdit = false;
-			// Runs after every confirmed action, so the default high-score entries are rewritten
-			// even after a rename or single delete, replacing whatever the table held.
-			FixHighScores();
 		}
 		if (GUI.Button(new Rect(200, 225, 100, 50), "NO"))
 		{
@@ -169,7 +168,7 @@ public class PlayerEditScreen : MonoBehaviour
 		PlayerPrefs.DeleteKey(cpn + "BovinianRhapsody");
 		PlayerPrefs.DeleteKey(cpn + "HealthHog");
 		PlayerPrefs.DeleteKey(cpn + "RaiseShields");
-		PlayerPrefs.DeleteKey(cpn + "DetroyAllHuemons");
+		PlayerPrefs.DeleteKey(cpn + "DestroyAllHuemons");
 		PlayerPrefs.DeleteKey(cpn + "DaBigTime");
 		PlayerPrefs.DeleteKey(cpn + "BeepBeepInAJeep");
 		PlayerPrefs.DeleteKey(cpn + "TanksForTheMemories");
@@ -295,7 +294,7 @@ public class PlayerEditScreen : MonoBehaviour
 		PlayerPrefs.DeleteKey(cpn + "tCowsF");
 		PlayerPrefs.DeleteKey(cpn + "tCowsT");
 		PlayerPrefs.DeleteKey(cpn + "tCowsK");
-		PlayerPrefs.DeleteKey(cpn + "tShield");
+		PlayerPrefs.DeleteKey(cpn + "tShields");
 		PlayerPrefs.DeleteKey(cpn + "tHealth");
 		PlayerPrefs.DeleteKey(cpn + "tArmyMenKilled");
 		PlayerPrefs.DeleteKey(cpn + "tEnemiesKilled");
@@ -323,7 +322,7 @@ public class PlayerEditScreen : MonoBehaviour
 		PlayerPrefs.DeleteKey(cpn + "ltCowsF");
 		PlayerPrefs.DeleteKey(cpn + "ltCowsT");
 		PlayerPrefs.DeleteKey(cpn + "ltCowsK");
-		PlayerPrefs.DeleteKey(cpn + "ltShield");
+		PlayerPrefs.DeleteKey(cpn + "ltShields");
 		PlayerPrefs.DeleteKey(cpn + "ltHealth");
 		PlayerPrefs.DeleteKey(cpn + "ltArmyMenKilled");
 		PlayerPrefs.DeleteKey(cpn + "ltEnemiesKilled");

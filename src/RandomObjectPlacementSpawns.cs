@@ -19,9 +19,8 @@ public class RandomObjectPlacementSpawns : MonoBehaviour
 		for(int cp = 0;cp < NumberTotal;cp++)
 		{
 			
-			// Integer Random.Range excludes the max, so the last SpawnItem entry is never picked;
-			// one item alone always gives 0.
-			var item = Random.Range(0,SpawnItem.Length - 1);
+			// Integer Random.Range excludes the max, so any SpawnItem entry may be picked.
+			var item = Random.Range(0,SpawnItem.Length);
 			
 			var rx = Random.Range(TopLeft.position.x, BottomRight.position.x);
 			var ry = Random.Range(TopLeft.position.y, BottomRight.position.y);

@@ -35,22 +35,23 @@ public class SeasonMaterialsHardWoodTree : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Renderer.materials returns a copy of the array, so assigning one element does not change the
-	/// renderer.
+	/// Renderer.materials returns a copy of the array, so the copy is changed and assigned back.
 	/// </summary>
 	public void ChangeMaterial()
 	{
 		print(gameObject.renderer.materials[1].ToString());
+		Material[] mats = gameObject.renderer.materials;
 		
 		// Skips only when the slot-0 material for this season is unassigned; slot 1 is assigned
 		// below either way.
 		if(SeasonMaterials1[CSeason])
 		{
-			gameObject.renderer.materials[0] = SeasonMaterials1[CSeason];
-			gameObject.renderer.materials[1] = SeasonMaterials2[CSeason];
+			mats[0] = SeasonMaterials1[CSeason];
+			mats[1] = SeasonMaterials2[CSeason];
 		}
 		
-		gameObject.renderer.materials[1] = SeasonMaterials2[CSeason];
+		mats[1] = SeasonMaterials2[CSeason];
+		gameObject.renderer.materials = mats;
 		
 		print(gameObject.renderer.materials[1].ToString() + "    " + SeasonMaterials2[CSeason]);
 		

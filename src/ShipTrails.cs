@@ -46,7 +46,7 @@ public class ShipTrails : MonoBehaviour
 		{
 			// Speed level is stored per player under the player name followed by "cSpeedLevel",
 			// defaulting to 1.
-			cswitchnum = PlayerPrefs.GetFloat(lcs.CurrentPlayer + "cSpeedLevel", 1);
+			cswitchnum = PlayerPrefs.GetInt(lcs.CurrentPlayer + "cSpeedLevel", 1);
 		}
 
 		for (int i = 0; i < TrailsSwitchAt.Length; i++)

@@ -63,7 +63,7 @@ public class StatsLevelControler : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = MenuGUISkin;
-		GUI.Label(new Rect(0, 0, Screen.width, 32), CurrentPlayer + "'s Stats");
+		GUI.Label(new Rect(0, 0, Screen.width, 32), PlayerPrefs.GetString(CurrentPlayer) + "'s Stats");
 		GUI.Label(new Rect(10, 48, Screen.width - 10, Screen.height - 48), AllStatsLabels, GUIStatLabelStyle);
 		// Three labels are placed at fixed x offsets of 10, 350 and 400 so the columns line up row
 		// by row.

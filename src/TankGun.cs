@@ -145,16 +145,13 @@ public class TankGun : MonoBehaviour
 	{
 		lastpos = transform.position;
 		// With no target assigned, the ship body from the level controller is used.
-		if (!TargetObject)
+		lc = GameObject.Find("Level-Controler");
+		if ((bool)lc)
 		{
-			lc = GameObject.Find("Level-Controler");
-			if ((bool)lc)
+			lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
+			if ((bool)lcs && !TargetObject)
 			{
-				lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
-				if ((bool)lcs)
-				{
-					TargetObject = lcs.ShipBody;
-				}
+				TargetObject = lcs.ShipBody;
 			}
 		}
 		if (BoltTank)

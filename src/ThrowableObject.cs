@@ -451,6 +451,7 @@ public class ThrowableObject : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("CowsInForPlateSpawn", PlayerPrefs.GetInt("CowsInForPlateSpawn") + CowsPutInBy);
 			}
+			lcs.CowsIn = lcs.CowsIn + CowsPutInBy;
 		}
 		// Keeps at most one goal effect per object by removing the previous one.
 		if ((bool)GoalGameObject)

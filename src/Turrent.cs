@@ -48,21 +48,17 @@ public class Turrent : MonoBehaviour
 		lastpos = transform.position;
 		// The ship body is only a starting target; GetClosestTarget replaces it every SetCheckTime
 		// seconds.
-		if (!TargetObject)
+		lc = GameObject.Find("Level-Controler");
+		if ((bool)lc)
 		{
-			lc = GameObject.Find("Level-Controler");
-			if ((bool)lc)
-			{
-				lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
-			}
-			if ((bool)lcs)
-			{
-				TargetObject = lcs.ShipBody;
-			}
+			lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
+		}
+		if ((bool)lcs && !TargetObject)
+		{
+			TargetObject = lcs.ShipBody;
 		}
 		stime = Time.time;
-		// lcs is set only when TargetObject was empty; GetClosestTarget reads lcs.ShipBody once
-		// the check time passes.
+		// GetClosestTarget reads lcs.ShipBody once the check time passes.
 		GetClosestTarget();
 	}
 

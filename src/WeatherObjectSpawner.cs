@@ -41,8 +41,10 @@ public class WeatherObjectSpawner : MonoBehaviour//Spawns Objects at spawn point
 		weatherneeded = new bool[WeatherObject.Length];
 		timeSet =  new bool[WeatherObject.Length];
 		
-		for(int I = 0; I < timeSet.Length; I++)
+		for(int I = 0; I < timeSet.Length; I++){
 			timeSet[I] = false;
+			if(SpawnAtStartup[I] && CheckWeatherNumber(I)) SpawnWeather(I);
+		}
 	}
 		
 	/// <summary>

@@ -222,8 +222,8 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 		Vector3 PP = new Vector3(Random.Range(TopLeft.x,BottomRight.x),Random.Range(TopLeft.y,BottomRight.y),Random.Range(TopLeft.z,BottomRight.z));
 		Vector3 tgotopoint = (PP - transform.position).normalized;
 		RaycastHit tc = new RaycastHit();
-		for(int x = 0; x > 0; x++){
-			if( Physics.Raycast(transform.position,tgotopoint,out tc,checkdistance,avoidlayers) ){
+		for(int x = 1; x > 0; x++){
+			if( Physics.Raycast(transform.position,(PP - transform.position).normalized,out tc,checkdistance,avoidlayers) ){
 				PP = new Vector3(Random.Range(TopLeft.x,BottomRight.x),Random.Range(TopLeft.y,BottomRight.y),Random.Range(TopLeft.z,BottomRight.z));
 			}else
 				x = -1;
@@ -260,7 +260,7 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 			cstatus = 0;
 			sstime = Time.time;
 			nextPoint = PickPoint();	
-			Vector3 gotopoint = (nextPoint - transform.position).normalized;
+			turnawaydir = (nextPoint - transform.position).normalized;
 		}
 	}
 	

@@ -46,6 +46,8 @@ public class beamable : MonoBehaviour//after the item is transported, it becomes
                     LevelControler  LevelControlerScript = (LevelControler)LevelControlerOBJ.GetComponent(typeof(LevelControler));
                     if (LevelControlerScript){
                         LevelControlerScript.BaleNumberCurrent = balenocheck.HayBaleNumber;
+                        // Counted once, on the frame the bale is attached below.
+                        if (TransporterObject.transform.GetChildCount() < 2) LevelControlerScript.IncrementHiddenPickupCount();
                     }
                 }
             }

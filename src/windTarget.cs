@@ -23,9 +23,9 @@ public class WindTarget : MonoBehaviour//Sets a direction to follow with wind
 	/// Update is called once per frame.
 	/// </summary>
 	public virtual void  Update (){
-		// WindDir is overwritten every frame. With several targets, whichever updates last sets
-		// the direction. The result is normalized to unit length.
-		windscript.WindDir = Vector3.Normalize( transform.TransformPoint(transform.position) );
+		// WindDir is overwritten every frame with the direction from the wind object to this target.
+		// With several targets, whichever updates last sets the direction. The result is normalized.
+		windscript.WindDir = Vector3.Normalize( transform.position - wind.transform.position );
 	}
 	
 	public virtual void  OnDrawGizmos (){ 

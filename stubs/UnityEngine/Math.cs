@@ -115,7 +115,7 @@ namespace UnityEngine
 			return q.Normalized();
 		}
 
-		Quaternion Normalized()
+		internal Quaternion Normalized()
 		{
 			float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
 			return m < 1e-9f ? identity : new Quaternion(x / m, y / m, z / m, w / m);

@@ -127,6 +127,7 @@ namespace UnityEngine
 			dir = dir.normalized;
 			Vector3 ctr = c.Center, e = c.Extents + new Vector3(radius, radius, radius);
 			float t;
+			Vector3? face = null; // a box's hit normal is the normal of the face that the ray enters
 			if (c is BoxCollider)
 			{
 				float tmin = 0, tmax = max;
@@ -136,9 +137,12 @@ namespace UnityEngine
 					float d = i == 0 ? dir.x : i == 1 ? dir.y : dir.z, ext = i == 0 ? e.x : i == 1 ? e.y : e.z;
 					if (Math.Abs(d) < 1e-8f) { if (Math.Abs(o) > ext) return null; continue; }
 					float t1 = (-ext - o) / d, t2 = (ext - o) / d;
+					if (Math.Min(t1, t2) > tmin) face = (i == 0 ? Vector3.right : i == 1 ? Vector3.up : Vector3.forward) * (d > 0 ? -1f : 1f);
 					tmin = Math.Max(tmin, Math.Min(t1, t2)); tmax = Math.Min(tmax, Math.Max(t1, t2));
 					if (tmin > tmax) return null;
 				}
+				// As in Unity, a ray that starts inside a collider does not hit it.
+				if (tmin <= 0) return null;
 				t = tmin;
 			}
 			else
@@ -147,12 +151,11 @@ namespace UnityEngine
 				float b = Vector3.Dot(oc, dir), cc = oc.sqrMagnitude - e.x * e.x, disc = b * b - cc;
 				if (disc < 0) return null;
 				t = -b - (float)Math.Sqrt(disc);
-				if (t < 0) t = cc <= 0 ? 0 : -1;
-				if (t < 0) return null;
+				if (cc <= 0 || t < 0) return null;
 			}
 			if (t > max) return null;
 			Vector3 p = origin + dir * t;
-			return new RaycastHit { collider = c, point = p, distance = t, normal = (p - ctr).normalized };
+			return new RaycastHit { collider = c, point = p, distance = t, normal = face ?? (p - ctr).normalized };
 		}
 
 		static RaycastHit[] Cast(Vector3 origin, Vector3 dir, float radius, float max, int mask)

@@ -42,7 +42,8 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
-			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+			// As in Unity, the rotation set is normalized.
+			set { value = value.Normalized(); localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }

@@ -1,0 +1,154 @@
+// J17: cows spawn up to their count (some sick), wander to clear points inside the fence, run, stop in the beam, die.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RouteCowTests : Play
+{
+	// The level's controller that the cow scripts look up, and the two "cowfence" corners of the field.
+	static void Level()
+	{
+		new GameObject("Ship");
+		var lc = new GameObject("Level-Controler");
+		lc.active = false;
+		var v = lc.AddComponent<CurrentLevelVars>();
+		v.GenericPrefNames = v.ClearOnNewGame = v.RBSpecialVars = v.RBSpecialString = new string[0];
+		v.RBSpecialType = v.RBSpecialInt = new int[0];
+		v.RBSpecialFloat = new float[0];
+		var l = lc.AddComponent<LevelControler>();
+		l.AmmoCount = new int[1];
+		l.WeaponPlates = l.TrapPlates = new GameObject[0];
+		lc.active = true;
+		foreach (var p in new[] { new Vector3(-20, 0, -20), new Vector3(20, 0, 40) })
+			new GameObject("Fence") { tag = "cowfence" }.transform.position = p;
+	}
+
+	static Animation Model(GameObject cow, params string[] clips)
+	{
+		var a = Engine.Child(cow, "Model").AddComponent<Animation>();
+		a.clips = clips.Select(n => new AnimationClip { name = n }).ToArray();
+		return a;
+	}
+
+	static GameObject CowPrefab()
+	{
+		var cow = Engine.Prefab("Cow");
+		cow.tag = "cow";
+		var ai = cow.AddComponent<aiscript>();
+		ai.avoidlayers = 1 << 8;
+		ai.runtags = new string[0];
+		ai.turnspeed = 5;
+		ai.StopFreq = 2;
+		ai.StatusIsAStopStatus = new bool[0];
+		ai.StatusTime = new float[0];
+		ai.AnimationNames = new[] { "walk", "moo", "eat", "look", "sit", "run", "beam" };
+		ai.AnimationSpeed = new float[7];
+		ai.SoundEffect = new AudioClip[7];
+		ai.TransformToAnimate = Model(cow, ai.AnimationNames).gameObject;
+		cow.AddComponent<ThrowableObject>();
+		cow.AddComponent<SickCow>();
+		cow.AddComponent<SphereCollider>();
+		return cow;
+	}
+
+	static GameObject[] Cows() { return GameObject.FindGameObjectsWithTag("cow"); }
+
+	[Fact]
+	public void CowsStockTheFieldWanderAndStopInTheBeam()
+	{
+		Level();
+		Place<CowSpawn>("CowSpawn", s => { s.ObjectToSpawn = new[] { CowPrefab() }; s.SickGameObject = Engine.Prefab("CowSick"); s.SpawnDelay = 1; s.MaxNumberOfCows = 3; s.SpawnBlockTags = new[] { "cow" }; s.FenceMin = s.FenceMax = s.transform; });
+		Engine.Seconds(20);
+		var cows = Cows();
+		Assert.Equal(3, cows.Length);
+		Assert.Contains(cows, c => c.GetComponent<SickCow>().IsSick && c.transform.FindChild("CowSick(Clone)"));
+		Assert.Contains(cows, c => !c.GetComponent<SickCow>().IsSick);
+		// Each has left the barn and turned towards points of its own inside the fence.
+		Assert.All(cows, c => Assert.True(Mathf.Abs(c.transform.forward.x) > 0.05f));
+		Assert.All(cows, c => Assert.InRange(c.transform.position.x, -20, 20));
+
+		// A cow in the beam stands still and plays its beam clip; a cow taken away is replaced after the delay.
+		var held = cows[0];
+		held.GetComponent<ThrowableObject>().InBeam = true;
+		Engine.Frame(2);
+		var at = held.transform.position;
+		Engine.Seconds(1);
+		Assert.Equal(at, held.transform.position);
+		Assert.Equal("beam", held.GetComponentInChildren<Animation>().playing);
+		Object.Destroy(cows[1]);
+		Engine.Seconds(0.5f);
+		Assert.Equal(2, Cows().Length);
+		Engine.Seconds(1);
+		Assert.Equal(3, Cows().Length);
+	}
+
+	[Fact]
+	public void CowPicksClearPointsAndRunsWhenTold()
+	{
+		Level();
+		var wall = new GameObject("Wall") { layer = 8 };
+		wall.transform.position = new Vector3(1.5f, 0, 10);
+		wall.AddComponent<BoxCollider>().size = new Vector3(1, 4, 100);
+		var cow = (GameObject)Object.Instantiate(CowPrefab(), Vector3.zero, Quaternion.identity);
+		var ai = cow.GetComponent<aiscript>();
+		ai.checkdistance = 100;
+		ai.StopChance = 0;
+		Engine.Seconds(11);
+		// Targets behind the wall are blocked and drawn again; every target lies inside the fence.
+		for (int i = 0; i < 30; i++)
+		{
+			var p = ai.PickPoint();
+			Assert.InRange(p.x, -20, 1);
+			Assert.InRange(p.z, -20, 40);
+		}
+		// A runner placed on the cow (as the beam does) makes it run at its run speed with its run clip.
+		var at = cow.transform.position;
+		Engine.Seconds(1);
+		Assert.Equal(0.5f, (cow.transform.position - at).magnitude, 2);
+		var runner = Engine.Child(cow, "Runner");
+		runner.AddComponent<AIRunObject>();
+		Engine.Frame();
+		at = cow.transform.position;
+		Engine.Seconds(1);
+		Assert.Equal(0.8f, (cow.transform.position - at).magnitude, 2);
+		Assert.Equal("run", cow.GetComponentInChildren<Animation>().playing);
+	}
+
+	[Fact]
+	public void OlderWalkerWalksInsideItsFenceRunsWhenSickAndDeadCowGoes()
+	{
+		Level();
+		var cow = new GameObject("OldCow") { active = false };
+		var ai = cow.AddComponent<CowAI>();
+		ai.FenceXMin = ai.FenceZMin = -10; ai.FenceXMax = ai.FenceZMax = 10;
+		ai.MinDistance = 5; ai.CowStatus = 1;
+		ai.AvoidTags = ai.StopTags = ai.RunFromTags = new string[0];
+		var model = Model(cow, "WALKING", "MOO", "EAT", "FLYL", "FLYR");
+		model.gameObject.AddComponent<CowAnimation>();
+		ai.AnimatedObject = model.gameObject;
+		cow.AddComponent<ThrowableObject>();
+		cow.AddComponent<Damage>();
+		var sick = cow.AddComponent<SickCow>();
+		cow.active = true;
+		Engine.Seconds(5);
+		// It walks off towards points drawn inside the fence, not to the origin where it stands.
+		Assert.True(cow.transform.position.magnitude > 0.5f);
+		Assert.InRange(cow.transform.position.x, -10, 10);
+		Assert.InRange(cow.transform.position.z, -10, 10);
+		Assert.Equal("WALKING", model.playing);
+		Assert.Equal(2f, model["WALKING"].speed);
+		sick.IsSick = true;
+		Engine.Frame(2);
+		Assert.Equal(6, ai.CowStatus);
+		Assert.Equal(5f, model["WALKING"].speed);
+
+		// A dead cow is removed after its time; its children stay when they are to be detached.
+		var dead = Place<CowDeathScript>("DeadCow", d => { d.timeOut = 2; d.detachChildren = true; });
+		var part = Engine.Child(dead.gameObject, "Part");
+		Engine.Seconds(1.9f);
+		Assert.True(dead.gameObject);
+		Engine.Seconds(0.2f);
+		Assert.False(dead.gameObject);
+		Assert.True(part && part.transform.parent == null);
+	}
+}

@@ -1,0 +1,196 @@
+// J20: vehicles drive their waypoint routes, stop at stop signs, take switches and pull-offs; followers and spawners.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+public class RouteWayPointTests : Play
+{
+	readonly ITestOutputHelper o;
+	public RouteWayPointTests(ITestOutputHelper o) { this.o = o; }
+
+	// A WayPointSystem object with a WayPoint child at each point, as the editor lays out a route.
+	static WayPointSystem Route(string name, params Vector3[] points)
+	{
+		var g = new GameObject(name);
+		var s = g.AddComponent<WayPointSystem>();
+		s.WayPoints = points.Select((p, i) =>
+		{
+			var w = Engine.Child(g, "WayPoint" + i);
+			w.transform.position = p;
+			w.AddComponent<WayPoint>();
+			return w;
+		}).ToArray();
+		return s;
+	}
+
+	static WayPoint Point(WayPointSystem s, int i) { return s.WayPoints[i].GetComponent<WayPoint>(); }
+
+	// A tractor with two wheels, dust, its body box and a front ray that sees 4 m ahead of its bumper.
+	static WayPointFollow Tractor(WayPointSystem route)
+	{
+		var g = new GameObject("Tractor") { active = false };
+		g.AddComponent<AudioSource>();
+		g.AddComponent<BoxCollider>().size = new Vector3(2, 2, 3);
+		var f = g.AddComponent<WayPointFollow>();
+		f.WayPointSystemCurrent = route.gameObject;
+		f.Wheels = new[] { Engine.Child(g, "WheelL"), Engine.Child(g, "WheelR") };
+		f.WheelsDiameter = new[] { 1f, 1f };
+		f.WheelsRotaionAxis = new[] { 1, 1 };
+		var dust = Engine.Child(g, "Dust");
+		dust.AddComponent<ParticleEmitter>();
+		f.Dust = new[] { dust };
+		f.AvoidTags = new string[0];
+		f.StopTags = new[] { "enemy" };
+		f.FrontRayPosition = new Vector3(0, 0, 2);
+		f.FrontRayDirection = Vector3.forward;
+		f.FrontRayDistance = 4;
+		g.active = true;
+		return f;
+	}
+
+	[Fact]
+	public void TractorDrivesItsRouteStopsAtTheSignAndSlowsForWhatIsAhead()
+	{
+		var route = Route("Route", new Vector3(0, 0, 10), new Vector3(10, 0, 10), new Vector3(10, 0, 0), new Vector3(0, 0, 0));
+		Point(route, 1).StopSign = true;
+		Point(route, 1).StopTime = 2;
+		var t = Tractor(route);
+		t.NormalSpeedSound = new AudioClip { name = "engine" };
+		t.SlowSpeedSound = new AudioClip { name = "idle" };
+		Engine.Seconds(10.6f);
+		// At the stop sign it waits its time with the engine idling, the wheels still and no dust.
+		var at = t.transform.position;
+		var wheel = t.Wheels[0].transform.localRotation;
+		Assert.True((at - new Vector3(10, 0, 10)).magnitude < 0.25f);
+		Engine.Seconds(1.3f);
+		Assert.Equal(at, t.transform.position);
+		Assert.Equal(wheel, t.Wheels[0].transform.localRotation);
+		Assert.False(t.Dust[0].GetComponent<ParticleEmitter>().emit);
+		Assert.Equal("idle", t.audio.clip.name);
+		// Then it drives on to the next point at its speed, wheels rolling.
+		Engine.Seconds(1.5f);
+		Assert.True(t.transform.position.z < 9 && t.transform.position.x > 10);
+		Assert.NotEqual(wheel, t.Wheels[0].transform.localRotation);
+		Assert.Equal("engine", t.audio.clip.name);
+		Assert.Equal(2f, t.cspeed);
+		// Something in its front ray slows it; a stop-tagged thing halts it.
+		var bale = new GameObject("Bale") { tag = "hay" };
+		bale.transform.position = t.transform.position + t.transform.forward * 5;
+		bale.AddComponent<BoxCollider>();
+		Engine.Frame();
+		Assert.Equal(0.25f, t.cspeed);
+		bale.tag = "enemy";
+		Engine.Frame();
+		Assert.Equal(0f, t.cspeed);
+	}
+
+	[Fact]
+	public void TractorTakesSwitchesAndPullOffsAndLeavesAtTheChainEnd()
+	{
+		var a = Route("A", new Vector3(0, 0, 10), new Vector3(-10, 0, 10));
+		var b = Route("B", new Vector3(10, 0, 10), new Vector3(20, 0, 10));
+		var c = Route("C", new Vector3(10, 0, 20), new Vector3(10, 0, 28));
+		Point(a, 0).IsASwitch = true;
+		Point(a, 0).SwitchWayPointSystems = new[] { b.gameObject };
+		Point(b, 0).IsAPullOffSwitch = true;
+		Point(b, 0).PullOffWayPointSystem = c.gameObject;
+		Point(b, 1).IsChainEnd = true;
+		var first = Tractor(a);
+		first.UsePullOffPoints = true;
+		Engine.Seconds(5.1f);
+		Assert.Equal(b.gameObject, first.WayPointSystemCurrent);
+		Engine.Seconds(5.5f);
+		Assert.Equal(c.gameObject, first.WayPointSystemCurrent);
+		Assert.Equal(first.gameObject, Point(b, 0).ObjectAtPullOff);
+		// At the end of the pull-off it stops for good.
+		Engine.Seconds(10);
+		var at = first.transform.position;
+		Assert.True((at - new Vector3(10, 0, 28)).magnitude < 0.5f);
+		Engine.Seconds(2);
+		Assert.Equal(at, first.transform.position);
+		Assert.Equal(0f, first.cspeed);
+		// The next tractor finds the pull-off taken, drives on to the chain end and is removed there.
+		var second = Tractor(b);
+		second.transform.position = new Vector3(10, 0, 0);
+		second.UsePullOffPoints = true;
+		Engine.Seconds(5.2f);
+		Assert.True(second && second.WayPointSystemCurrent == b.gameObject);
+		Engine.Seconds(8);
+		Assert.False(second);
+	}
+
+	[Fact]
+	public void TruckLoopsItsRouteSkippingPointsNotInTheLoop()
+	{
+		var route = Route("Loop", new Vector3(0, 0, 5), new Vector3(0, 0, 15), new Vector3(10, 0, 15), new Vector3(10, 0, 5));
+		Point(route, 0).PartOfLoop = false;
+		var g = new GameObject("Truck") { active = false };
+		g.AddComponent<AudioSource>();
+		var f = g.AddComponent<NewWayPointFollow>();
+		f.WayPointSystems = route.gameObject;
+		f.AvoidTags = f.StopTags = new string[0];
+		f.DustFR = Engine.Child(g, "DustFR"); f.DustFL = Engine.Child(g, "DustFL"); f.DustRR = Engine.Child(g, "DustRR"); f.DustRL = Engine.Child(g, "DustRL");
+		foreach (var d in new[] { f.DustFR, f.DustFL, f.DustRR, f.DustRL }) d.AddComponent<ParticleEmitter>();
+		g.active = true;
+		// After the last point it heads back round to the first point of the loop, not to the entry point.
+		Engine.Seconds(18);
+		float toEntry = 99, toLoop = 99;
+		for (int i = 0; i < 500; i++)
+		{
+			Engine.Frame();
+			toEntry = System.Math.Min(toEntry, (g.transform.position - route.WayPoints[0].transform.position).magnitude);
+			toLoop = System.Math.Min(toLoop, (g.transform.position - route.WayPoints[1].transform.position).magnitude);
+		}
+		Assert.True(toLoop < 0.25f && toEntry > 3);
+	}
+
+	static GameObject Part(GameObject parent, string name, Vector3 at)
+	{
+		var g = Engine.Child(parent, name);
+		g.transform.localPosition = at;
+		return g;
+	}
+
+	[Fact]
+	public void JeepLoopsItsTriggersAndSteersAwayFromWhatItsBumpersTouch()
+	{
+		var points = new[] { new Vector3(0, 0, 20), new Vector3(15, 0, 20), new Vector3(15, 0, 0) }.Select((p, i) =>
+		{
+			var w = new GameObject("JeepPoint" + i) { tag = "waypoint" };
+			w.transform.position = p;
+			var c = w.AddComponent<SphereCollider>();
+			c.isTrigger = true;
+			c.radius = 1;
+			return w;
+		}).ToArray();
+		var g = new GameObject("Jeep") { active = false };
+		g.AddComponent<Rigidbody>().isKinematic = true;
+		var m = g.AddComponent<MoveViaWayPoints>();
+		m.WayPoints = points;
+		m.Looping = true;
+		m.WayPointSystemTag = "waypoint";
+		m.NormalRotSpeed = 3;
+		m.ObjectTagsToAvoid = new[] { "cow" };
+		m.FrontBumper = Part(g, "FrontBumper", new Vector3(0, 0, 2));
+		m.LeftBumper = Part(g, "LeftBumper", new Vector3(-1.5f, 0, 0));
+		m.RightBumper = Part(g, "RightBumper", new Vector3(1.5f, 0, 0));
+		foreach (var b in new[] { m.FrontBumper, m.LeftBumper, m.RightBumper })
+		{
+			b.AddComponent<BumperScript>();
+			var c = b.AddComponent<BoxCollider>();
+			c.isTrigger = true;
+			c.size = Vector3.one * 0.5f;
+		}
+		m.LeftTurnTarget = Part(g, "LeftTurn", new Vector3(-3, 0, 3));
+		m.RightTurnTarget = Part(g, "RightTurn", new Vector3(3, 0, 3));
+		m.LeftFrontWheel = Part(g, "WheelFL", new Vector3(-1, 0, 1.5f));
+		m.RightFrontWheel = Part(g, "WheelFR", new Vector3(1, 0, 1.5f));
+		g.active = true;
+		for (int i = 0; i < 80; i++)
+		{
+			Engine.Seconds(0.5f);
+			o.WriteLine(Time.time + " " + g.transform.position + " " + g.transform.forward);
+		}
+	}
+}

@@ -1,0 +1,75 @@
+// A level placed as the editor would for flying and pickups: "Level-Controler" (LevelControler, CurrentLevelVars),
+// the camera, the four on-screen buttons, and "Ship" with spaceship/spaceshipbody and WeaponPos. Player1 plays.
+using System;
+using UnityEngine;
+
+public abstract class ShipLevel : Play
+{
+	protected LevelControler lcs;
+	protected GameObject ship, spaceship, body, weaponPos;
+	protected AndroidButtons dodButton;
+
+	protected ShipLevel()
+	{
+		PlayerPrefs.SetString("CurrentPlayer", "Player1");
+		var lc = new GameObject("Level-Controler");
+		lc.active = false;
+		var vars = lc.AddComponent<CurrentLevelVars>();
+		vars.GenericPrefNames = vars.ClearOnNewGame = vars.RBSpecialVars = vars.RBSpecialString = new string[0];
+		vars.RBSpecialType = vars.RBSpecialInt = new int[0];
+		vars.RBSpecialFloat = new float[0];
+		lcs = lc.AddComponent<LevelControler>();
+		lcs.AmmoCount = new int[2];
+		lcs.StoredVariablesGameObject = Prefab<StoredVariables>("StoredVariables");
+		lcs.DeadShip = Engine.Prefab("DeadShip");
+		lcs.DropTrigger = Engine.Prefab("DropTrigger");
+		lcs.PlayerShipRespawnEffect = Engine.Prefab("Respawn");
+		lcs.OnScreenJoyStick = Button("Stick", 10, false).gameObject;
+		lcs.OnScreenTractorBeam = Button("Beam", 100, true).gameObject;
+		lcs.OnScreenFire = Button("Fire", 10, true).gameObject;
+		dodButton = Button("DoD", 190, true);
+		lcs.OnScreenDoD = dodButton.gameObject;
+		new GameObject("Main Camera").AddComponent<Camera>();
+		ship = new GameObject("Ship");
+		ship.AddComponent<CharacterController>().isGrounded = true;
+		ship.AddComponent<AudioSource>();
+		spaceship = Engine.Child(ship, "spaceship");
+		body = Engine.Child(spaceship, "spaceshipbody");
+		weaponPos = Engine.Child(spaceship, "WeaponPos");
+		lcs.ShipBody = body;
+		lc.active = true;
+	}
+
+	protected static GameObject Prefab<T>(string name, Action<T> set = null) where T : Component
+	{
+		var g = Engine.Prefab(name);
+		var c = g.AddComponent<T>();
+		if (set != null) set(c);
+		return g;
+	}
+
+	// A 64x64 touch button xpos from the right (or left) screen edge, 10 up from the bottom.
+	protected static AndroidButtons Button(string name, float xpos, bool right)
+	{
+		return Place<AndroidButtons>(name, b =>
+		{
+			b.gameObject.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 64, 64);
+			b.xpos = xpos; b.ypos = 10; b.RightSideOfScreen = right; b.TopOfScreen = false;
+			b.ButtonOnTexture = new Texture2D { name = name + "On" }; b.ButtonOffTexture = new Texture2D { name = name + "Off" };
+		});
+	}
+
+	// Puts one finger on the screen in this phase (or lifts every finger).
+	protected static void Touch(float x, float y, TouchPhase phase = TouchPhase.Stationary, int finger = 1)
+	{
+		Input.touches.Clear();
+		Input.touches.Add(new Touch { fingerId = finger, position = new Vector2(x, y), phase = phase, tapCount = 1 });
+	}
+
+	// The middle of a button on the screen, after it has placed itself.
+	protected static Vector2 Middle(AndroidButtons b)
+	{
+		Rect r = b.GetComponent<GUITexture>().pixelInset;
+		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+	}
+}
