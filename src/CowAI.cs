@@ -103,7 +103,7 @@ public class CowAI : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		Vector3 direction = default(Vector3);
 		float distance = default(float);
-		// Candidates are drawn until one is clear of avoid tags and farther than MinDistance.
+		// Candidates are drawn until the ray to one hits nothing and it lies farther than MinDistance.
 		for (int state = 1; state > 0; state++)
 		{
 			x = UnityEngine.Random.Range(FenceXMin, FenceXMax);

@@ -907,8 +907,8 @@ public class LevelControler : MonoBehaviour
     {
         float now = Time.time;
         float adjustment = 0f;
-        float elapsed = now - RoundStartTime + TimeAddjustment;
-        adjustment = ((!(elapsed >= MaxTime)) ? TimeAddjustment : (TimeAddjustment - (now - RoundStartTime + TimeAddjustment - MaxTime)));
+        float elapsed = now - RoundStartTime - TimeAddjustment;
+        adjustment = ((!(elapsed >= MaxTime)) ? TimeAddjustment : (TimeAddjustment - (now - RoundStartTime - TimeAddjustment - MaxTime)));
         CTimeLeft = RoundStartTime + MaxTime - (now - adjustment);
         if (!(CTimeLeft > 0f))
         {

@@ -254,7 +254,8 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// Stoped this instance.
 	/// </summary>
 	public virtual void  Stoped (){
-		// When the stop time runs out, the animal resumes with status 0 and a fresh stop window.
+		// When the stop time runs out, the animal resumes with status 0 and a fresh stop window,
+		// heading for a newly picked point.
 		if(!(ctime - stime <= cstoptime)){
 			isstoped = false;
 			cstatus = 0;

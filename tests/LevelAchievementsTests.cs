@@ -4,12 +4,11 @@ using Xunit;
 
 public class LevelAchievementsTests : LevelScene
 {
-	static int Icons(string name) { return GameObject.Find("Level-Controler").transform.children.Count(c => c.name == name + "Icon(Clone)"); }
+	static int Icons(string name) { return GameObject.Find("Level-Controler").transform.Cast<Transform>().Count(c => c.name == name + "Icon(Clone)"); }
 
 	[Fact]
 	public void ACountReachedInPlayUnlocksItsAchievementOnceAndTheScreenShowsIt()
 	{
-		PlayerPrefs.SetInt("Player1ltTimesKilled", 4);
 		PlaceLevel("Level1", l => l.CurrentLife = 3);
 		Engine.Seconds(1);
 		Assert.Equal(0, PlayerPrefs.GetInt("Player1BoardWithANail"));
@@ -44,8 +43,6 @@ public class LevelAchievementsTests : LevelScene
 		PlayerPrefs.SetInt("Player1ltGameComplete", 1);
 		PlayerPrefs.SetInt("Player1ltTank", 199);
 		PlaceLevel();
-		Engine.Frame();
-		vars.SetIntVal("Player1cScore", 5000);
 		Engine.Seconds(1);
 		foreach (var n in new[] { "RaiseShields", "BeepBeepInAJeep", "DaBigTime" })
 			Assert.Equal(1, Icons(n) + PlayerPrefs.GetInt("Player1" + n) - 1);

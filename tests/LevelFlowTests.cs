@@ -10,10 +10,16 @@ public class LevelFlowTests : LevelScene
 		PlaceLevel("Level1", l => { l.MaxTime = 5; l.CurrentLife = 3; });
 		var count = Place<EndTimer>("Countdown", e => { e.StartTimeAt = 3; e.gameObject.AddComponent<TextMesh>(); });
 		Place<LevelIndicator>("Indicator");
+		var sign = Place<NightDisplay>("NightSign", n => { n.nighttext = n.gameObject; n.gameObject.AddComponent<TextMesh>(); n.DestroyTime = 2; }).GetComponent<TextMesh>();
 		Engine.Seconds(3);
+		Assert.Equal("Spring 1", sign.text);
+		Assert.Null(Live("NightSign"));
 		Assert.InRange(lcs.CTimeLeft, 1.9f, 2.1f);
 		Assert.Equal("2", count.GetComponent<TextMesh>().text);
 		Assert.True(Shows("Spring 1"));
+		lcs.TimeAddjustment = 4;
+		Engine.Frame(250);
+		Assert.InRange(lcs.CTimeLeft, 0.9f, 1.1f);
 		RunToEndScreen();
 		Assert.True(Shows("LEVEL COMPLETE"));
 		Assert.True(Shows("Next Level\nSpring Level 2"));

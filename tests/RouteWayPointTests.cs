@@ -2,13 +2,9 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class RouteWayPointTests : Play
 {
-	readonly ITestOutputHelper o;
-	public RouteWayPointTests(ITestOutputHelper o) { this.o = o; }
-
 	// A WayPointSystem object with a WayPoint child at each point, as the editor lays out a route.
 	static WayPointSystem Route(string name, params Vector3[] points)
 	{
@@ -187,10 +183,55 @@ public class RouteWayPointTests : Play
 		m.LeftFrontWheel = Part(g, "WheelFL", new Vector3(-1, 0, 1.5f));
 		m.RightFrontWheel = Part(g, "WheelFR", new Vector3(1, 0, 1.5f));
 		g.active = true;
-		for (int i = 0; i < 80; i++)
+		// Each trigger reached hands it the next point; after the last it comes round to the first again.
+		Engine.Seconds(20);
+		float back = 99;
+		for (int i = 0; i < 350; i++)
 		{
-			Engine.Seconds(0.5f);
-			o.WriteLine(Time.time + " " + g.transform.position + " " + g.transform.forward);
+			Engine.Frame();
+			back = System.Math.Min(back, (g.transform.position - points[0].transform.position).magnitude);
 		}
+		Assert.True(back < 3);
+		// A cow touching the front bumper turns it towards its right turn target.
+		var before = g.transform.forward;
+		var cow = new GameObject("Cow") { tag = "cow" };
+		cow.transform.position = m.FrontBumper.transform.position + before;
+		cow.AddComponent<SphereCollider>().radius = 1;
+		Engine.Frame(10);
+		Assert.True(Vector3.Cross(before, g.transform.forward).y > 0.15f);
+	}
+
+	static int Count(string name) { return Engine.Live().Count(g => g.name == name + "(Clone)"); }
+
+	[Fact]
+	public void SpawnersPlaceFollowersRespawnsAndScatteredItems()
+	{
+		var follower = Engine.Prefab("Marker");
+		follower.AddComponent<FollowObject>();
+		var truck = Place<SpawnFollowObject>("Truck", s => s.FollowPrefab = follower).gameObject;
+		var spawner = Place<ObjectSpawner>("BarnSpawner", s => { s.ObjectToSpawn = Engine.Prefab("Crate"); s.SpawnDelay = 1; s.AttachToSpawner = true; });
+		var scatter = Place<RandomObjectPlacementSpawns>("Scatter", s =>
+		{
+			s.SpawnItem = new[] { Engine.Prefab("Hay"), Engine.Prefab("Barrel") };
+			s.TopLeft = new GameObject("TopLeft").transform; s.TopLeft.position = new Vector3(-50, 0, -50);
+			s.BottomRight = new GameObject("BottomRight").transform; s.BottomRight.position = new Vector3(50, 0, 50);
+			s.NumberTotal = 8;
+			s.pointsused = new Vector3[8];
+		});
+		Engine.Frame();
+		// The marker spawned for the truck stays on it as it moves.
+		truck.transform.position = new Vector3(5, 0, 7);
+		Engine.Frame();
+		Assert.Equal(truck.transform.position, GameObject.Find("Marker(Clone)").transform.position);
+		// Both kinds of item are scattered, all that were asked for.
+		Assert.True(Count("Hay") > 0 && Count("Barrel") > 0 && Count("Hay") + Count("Barrel") == 8);
+		// The spawner's object sits under it; a new one comes a delay after the old one goes.
+		var crate = GameObject.Find("Crate(Clone)");
+		Assert.Equal(spawner.transform, crate.transform.parent);
+		Object.Destroy(crate);
+		Engine.Seconds(0.9f);
+		Assert.Equal(0, Count("Crate"));
+		Engine.Seconds(0.2f);
+		Assert.Equal(1, Count("Crate"));
 	}
 }
