@@ -269,8 +269,7 @@ for (int rbsv = 0; rbsv < RBSpecialVars.Length; rbsv++){
 
 
 /// <summary>
-/// Writes the snapshot back for the generic stats; the special variables are only reread here, not
-/// restored.
+/// Writes the snapshot back, the special variables and the generic stats.
 /// </summary>
 public virtual void DoRollBack() {
 
@@ -278,14 +277,14 @@ for (int rbsv = 0; rbsv < RBSpecialVars.Length; rbsv++){
   int p = RBSpecialType[rbsv];
    switch (p){
     case 0:
-      RBSpecialInt[rbsv] = PlayerPrefs.GetInt(RBSpecialVars[rbsv], 0);
+      PlayerPrefs.SetInt(RBSpecialVars[rbsv], RBSpecialInt[rbsv]);
       break;
     case 1:
-      RBSpecialString[rbsv] = PlayerPrefs.GetString(RBSpecialVars[rbsv], string.Empty);
+      PlayerPrefs.SetString(RBSpecialVars[rbsv], RBSpecialString[rbsv]);
      
       break;
     case 2:
-      RBSpecialFloat[rbsv] = PlayerPrefs.GetFloat(RBSpecialVars[rbsv], 0);
+      PlayerPrefs.SetFloat(RBSpecialVars[rbsv], RBSpecialFloat[rbsv]);
 
       break;
 

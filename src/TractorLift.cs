@@ -175,7 +175,7 @@ public class TractorLift : MonoBehaviour {
 					if(TractorBeamHit.transform.tag == i)
 					if(!((ctime - stime) < LiftFireDelay)){
 						inbeam = true;
-						if(lastobjectpickedup != TractorBeamHit.transform.GetInstanceID()) PickupObject(TractorBeamHit.transform.gameObject);
+						if(lastobjectpickedup != TractorBeamHit.transform.gameObject.GetInstanceID()) PickupObject(TractorBeamHit.transform.gameObject);
 					}
 					else inbeam = false;
 			}

@@ -109,6 +109,13 @@ public class BeamLiftTests : BeamLevel
 		Assert.False(cow.InBeam);
 		Engine.Seconds(0.2f);
 		Assert.True(cow.InBeam);
+		HoldBeam(false);
+		Engine.Frame(2);
+		cow.rigidbody.isKinematic = true;
+		cow.transform.position = new Vector3(0, 0.5f, 0);
+		HoldBeam(true);
+		Engine.Seconds(1.1f);
+		Assert.False(cow.InBeam);
 
 		var pull = Place<TractorBeam>("PullBeam", b => { b.MagnetLayer = 1 << 9; b.FieldPosition = new Vector3(0, -3, 0); b.FieldRadius = 5; b.FieldForce = 100; });
 		pull.transform.position = new Vector3(-40, 5, 0);

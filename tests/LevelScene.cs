@@ -74,7 +74,7 @@ public abstract class LevelScene : Play
 		lc.AddComponent<CheckStuff>();
 		vars.GenericPrefNames = Stats;
 		vars.ClearOnNewGame = new string[0];
-		vars.RBSpecialVars = new string[0]; vars.RBSpecialType = new int[0]; vars.RBSpecialString = new string[0]; vars.RBSpecialInt = new int[0]; vars.RBSpecialFloat = new float[0];
+		vars.RBSpecialVars = new[] { "Player1cCredit" }; vars.RBSpecialType = new int[1]; vars.RBSpecialString = new string[1]; vars.RBSpecialInt = new int[1]; vars.RBSpecialFloat = new float[1];
 		ach.LTAchievementDisplayIcons = LTNames.Select(Icon).ToArray();
 		ach.SpecialAchievemntDisplayIcons = SpecialNames.Select(Icon).ToArray();
 		lcs.NextStageOnComplete = "Level2";

@@ -64,8 +64,10 @@ public class LevelShopTests : LevelScene
 	{
 		PlayerPrefs.SetInt("Player1tTimesKilled", 2);
 		PlayerPrefs.SetInt("Player1ltTimesKilled", 5);
+		PlayerPrefs.SetInt("Player1cCredit", 100);
 		PlaceLevel("Level1", l => l.GameOverTimer = 2);
 		Engine.Frame();
+		lcs.CurrentCredits = 150;
 		lcs.CurrentHealth = 0;
 		RunToEndScreen();
 		Assert.True(Shows("RETRY") && Shows("QUIT") && !Shows("CONTINUE"));
@@ -75,6 +77,7 @@ public class LevelShopTests : LevelScene
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0, PlayerPrefs.GetInt("Player1cTimesKilled"));
+		Assert.Equal(100, PlayerPrefs.GetInt("Player1cCredit"));
 		Engine.Frame();
 		lcs.CurrentHealth = 0;
 		RunToEndScreen();
