@@ -104,7 +104,7 @@ public class BeamGoalTests : BeamLevel
 		trap.transform.position = new Vector3(10, 0.5f, 0);
 		trap.gameObject.AddComponent<SphereCollider>().isTrigger = true;
 		var cow = Cow(new Vector3(5, 0.5f, 0));
-		var sick = Cow(new Vector3(-5, 0.5f, 0), t => { t.SickCowScore = 40; t.CreditToSubOnSick = 2; var s = t.gameObject.AddComponent<SickCow>(); s.IsSick = true; s.SickTriggerTags = new string[0]; });
+		var sick = Cow(new Vector3(-5, 0.5f, 0), t => { t.SickCowScore = 40; t.CreditToSubOnSick = 2; var s = t.gameObject.AddComponent<SickCow>(); s.IsSick = true; });
 		Engine.Frame();
 		cow.transform.position = trap.transform.position;
 		Engine.Frame(2);

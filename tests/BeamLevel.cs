@@ -17,8 +17,6 @@ public abstract class BeamLevel : Play
 		lcGo.active = false;
 		vars = lcGo.AddComponent<CurrentLevelVars>();
 		vars.GenericPrefNames = new[] { "Score", "Cows", "CowsF", "GameComplete" };
-		vars.ClearOnNewGame = new string[0];
-		vars.RBSpecialVars = new string[0];
 		lc = lcGo.AddComponent<LevelControler>();
 		lc.AmmoCount = new int[1];
 		lc.CowsNeeded = cowsNeeded;
@@ -85,9 +83,9 @@ public abstract class BeamLevel : Play
 		g.AddComponent<SphereCollider>();
 		// Resting on the ground, which the stand-in's physics does not hold up.
 		g.AddComponent<Rigidbody>().isKinematic = true;
-		g.AddComponent<Damage>().DamageTriggerTags = new string[0];
+		g.AddComponent<Damage>();
 		var t = g.AddComponent<ThrowableObject>();
-		t.DistanceDown = 1; t.HitableLayers = -1; t.DeathTags = new string[0];
+		t.DistanceDown = 1; t.HitableLayers = -1;
 		t.BaseScore = 100; t.CreditToAddOnGoal = 5; t.CowsPutInBy = 1;
 		t.StatsOnOff = true; t.GoalStatToAdd = "Cows";
 		t.GoalHitPrefab = GoalHit(); t.DeathPrefab = Engine.Prefab("CowSplat");

@@ -17,7 +17,6 @@ public class DamageTests : Play
 		{
 			var v = l.gameObject.AddComponent<CurrentLevelVars>();
 			v.GenericPrefNames = new[] { "Score", "Tank", "EnemiesKilled", "HayBalesDestroyed", "GameComplete" };
-			v.ClearOnNewGame = v.RBSpecialVars = new string[0];
 			l.AmmoCount = new int[1];
 		});
 		vars = lcs.GetComponent<CurrentLevelVars>();

@@ -9,20 +9,10 @@ public class EffectWeatherTests : Play
 	{
 		new GameObject("Ship");
 		var g = new GameObject("Level-Controler");
-		var v = g.AddComponent<CurrentLevelVars>();
-		v.GenericPrefNames = v.ClearOnNewGame = v.RBSpecialVars = v.RBSpecialString = new string[0];
-		v.RBSpecialType = v.RBSpecialInt = new int[0]; v.RBSpecialFloat = new float[0];
+		g.AddComponent<CurrentLevelVars>();
 		var lc = g.AddComponent<LevelControler>();
 		lc.SeasonChangeTime = seasonChangeTime; lc.AmmoCount = new int[1]; lc.CurrentLife = 3;
 		return lc;
-	}
-
-	// As the inspector leaves them: public arrays empty, not null.
-	internal static T Empty<T>(T c)
-	{
-		foreach (var f in typeof(T).GetFields().Where(f => f.FieldType.IsArray && f.GetValue(c) == null))
-			f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
-		return c;
 	}
 
 	static Material[] Mats(string name) { return Enumerable.Range(0, 8).Select(i => new Material { name = name + i }).ToArray(); }
@@ -128,7 +118,7 @@ public class EffectWeatherTests : Play
 	{
 		var cloud = Engine.Prefab("Cloud");
 		cloud.tag = "Cloud";
-		cloud.AddComponent<AudioSource>(); Empty(cloud.AddComponent<WayPointFollow>());
+		cloud.AddComponent<AudioSource>(); cloud.AddComponent<WayPointFollow>();
 		var rain = (GameObject)Object.Instantiate(cloud);
 		rain.name = "Rain"; rain.tag = "Rain"; rain.transform.parent = Engine.Prefab("Prefabs").transform;
 		var path = new GameObject("CloudPath");

@@ -73,7 +73,6 @@ public abstract class LevelScene : Play
 		var ach = lc.AddComponent<Achievements>();
 		lc.AddComponent<CheckStuff>();
 		vars.GenericPrefNames = Stats;
-		vars.ClearOnNewGame = new string[0];
 		vars.RBSpecialVars = new[] { "Player1cCredit" }; vars.RBSpecialType = new int[1]; vars.RBSpecialString = new string[1]; vars.RBSpecialInt = new int[1]; vars.RBSpecialFloat = new float[1];
 		ach.LTAchievementDisplayIcons = LTNames.Select(Icon).ToArray();
 		ach.SpecialAchievemntDisplayIcons = SpecialNames.Select(Icon).ToArray();
@@ -81,8 +80,6 @@ public abstract class LevelScene : Play
 		lcs.GameOverLevel = "HighScore";
 		lcs.nightname = "Spring 1";
 		lcs.AmmoCount = new int[1];
-		lcs.WeaponPlates = new GameObject[0];
-		lcs.TrapPlates = new GameObject[0];
 		lcs.StatToAdd = "TimesKilled";
 		lcs.ShipBody = body;
 		lcs.AudioListenerObject = new GameObject("Listener");

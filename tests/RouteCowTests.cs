@@ -12,12 +12,8 @@ public class RouteCowTests : Play
 		var lc = new GameObject("Level-Controler");
 		lc.active = false;
 		var v = lc.AddComponent<CurrentLevelVars>();
-		v.GenericPrefNames = v.ClearOnNewGame = v.RBSpecialVars = v.RBSpecialString = new string[0];
-		v.RBSpecialType = v.RBSpecialInt = new int[0];
-		v.RBSpecialFloat = new float[0];
 		var l = lc.AddComponent<LevelControler>();
 		l.AmmoCount = new int[1];
-		l.WeaponPlates = l.TrapPlates = new GameObject[0];
 		lc.active = true;
 		foreach (var p in new[] { new Vector3(-20, 0, -20), new Vector3(20, 0, 40) })
 			new GameObject("Fence") { tag = "cowfence" }.transform.position = p;
@@ -36,11 +32,8 @@ public class RouteCowTests : Play
 		cow.tag = "cow";
 		var ai = cow.AddComponent<aiscript>();
 		ai.avoidlayers = 1 << 8;
-		ai.runtags = new string[0];
 		ai.turnspeed = 5;
 		ai.StopFreq = 2;
-		ai.StatusIsAStopStatus = new bool[0];
-		ai.StatusTime = new float[0];
 		ai.AnimationNames = new[] { "walk", "moo", "eat", "look", "sit", "run", "beam" };
 		ai.AnimationSpeed = new float[7];
 		ai.SoundEffect = new AudioClip[7];
@@ -122,7 +115,6 @@ public class RouteCowTests : Play
 		var ai = cow.AddComponent<CowAI>();
 		ai.FenceXMin = ai.FenceZMin = -10; ai.FenceXMax = ai.FenceZMax = 10;
 		ai.MinDistance = 5; ai.CowStatus = 1;
-		ai.AvoidTags = ai.StopTags = ai.RunFromTags = new string[0];
 		var model = Model(cow, "WALKING", "MOO", "EAT", "FLYL", "FLYR");
 		model.gameObject.AddComponent<CowAnimation>();
 		ai.AnimatedObject = model.gameObject;

@@ -36,7 +36,6 @@ public class RouteWayPointTests : Play
 		var dust = Engine.Child(g, "Dust");
 		dust.AddComponent<ParticleEmitter>();
 		f.Dust = new[] { dust };
-		f.AvoidTags = new string[0];
 		f.StopTags = new[] { "enemy" };
 		f.FrontRayPosition = new Vector3(0, 0, 2);
 		f.FrontRayDirection = Vector3.forward;
@@ -125,7 +124,6 @@ public class RouteWayPointTests : Play
 		g.AddComponent<AudioSource>();
 		var f = g.AddComponent<NewWayPointFollow>();
 		f.WayPointSystems = route.gameObject;
-		f.AvoidTags = f.StopTags = new string[0];
 		f.DustFR = Engine.Child(g, "DustFR"); f.DustFL = Engine.Child(g, "DustFL"); f.DustRR = Engine.Child(g, "DustRR"); f.DustRL = Engine.Child(g, "DustRL");
 		foreach (var d in new[] { f.DustFR, f.DustFL, f.DustRR, f.DustRL }) d.AddComponent<ParticleEmitter>();
 		g.active = true;

@@ -154,7 +154,7 @@ public class ShipFlightTests : ShipLevel
 		Assert.Equal(0, light.intensity, 3);
 		Assert.False(flames.GetComponent<ParticleEmitter>().emit);
 
-		var pickup = Place<PickupInBeam>("Cloak", p => { p.gameObject.AddComponent<ThrowableObject>().InBeam = true; p.IsCloke = true; p.CollectedGameObject = Engine.Prefab("Poof"); p.StatToAdd = new string[0]; p.transform.position = new Vector3(0, 4, 0); });
+		var pickup = Place<PickupInBeam>("Cloak", p => { p.gameObject.AddComponent<ThrowableObject>().InBeam = true; p.IsCloke = true; p.CollectedGameObject = Engine.Prefab("Poof"); p.transform.position = new Vector3(0, 4, 0); });
 		Engine.Frame(2);
 		Assert.Same(mats[1], body.GetComponent<Renderer>().material);
 		Engine.Seconds(4.2f);

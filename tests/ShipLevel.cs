@@ -15,9 +15,6 @@ public abstract class ShipLevel : Play
 		var lc = new GameObject("Level-Controler");
 		lc.active = false;
 		var vars = lc.AddComponent<CurrentLevelVars>();
-		vars.GenericPrefNames = vars.ClearOnNewGame = vars.RBSpecialVars = vars.RBSpecialString = new string[0];
-		vars.RBSpecialType = vars.RBSpecialInt = new int[0];
-		vars.RBSpecialFloat = new float[0];
 		lcs = lc.AddComponent<LevelControler>();
 		lcs.AmmoCount = new int[2];
 		lcs.StoredVariablesGameObject = Prefab<StoredVariables>("StoredVariables");

@@ -10,7 +10,6 @@ public class ShipPickupTests : ShipLevel
 		{
 			p.gameObject.AddComponent<ThrowableObject>();
 			p.CollectedGameObject = Engine.Prefab("Collected");
-			p.StatToAdd = new string[0]; p.StatAmount = new int[0];
 			set(p);
 		});
 	}
@@ -95,7 +94,7 @@ public class ShipPickupTests : ShipLevel
 		{
 			m.transform.position = new Vector3(0, 0, z);
 			m.RocketPower = 20; m.CheckDistance = 1; m.HealthToRemove = 30;
-			m.TargetTag = "Player"; m.RadarObjectTag = "Radar"; m.OtherTags = new string[0];
+			m.TargetTag = "Player"; m.RadarObjectTag = "Radar";
 			m.ObjectExplode = Engine.Prefab("Boom");
 		});
 	}

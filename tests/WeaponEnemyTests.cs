@@ -156,7 +156,7 @@ public class WeaponEnemyTests : WeaponLevel
 		Place<Missle>("Missile", m =>
 		{
 			m.transform.position = new Vector3(0, 0, -20);
-			m.RocketPower = 20; m.TargetTag = "ShipBody"; m.RadarObjectTag = "radar"; m.OtherTags = new string[0];
+			m.RocketPower = 20; m.TargetTag = "ShipBody"; m.RadarObjectTag = "radar";
 			m.ObjectExplode = Engine.Prefab("MissileBoom");
 		});
 		var bolt = Engine.Prefab("Bolt");

@@ -18,8 +18,7 @@ public abstract class WeaponLevel : Play
 		body.AddComponent<SphereCollider>().radius = 1.5f;
 		lcs = Place<LevelControler>("Level-Controler", l =>
 		{
-			var v = l.gameObject.AddComponent<CurrentLevelVars>();
-			v.GenericPrefNames = v.ClearOnNewGame = v.RBSpecialVars = new string[0];
+			l.gameObject.AddComponent<CurrentLevelVars>();
 			l.AmmoCount = new int[1];
 			l.ShipBody = body;
 		});
