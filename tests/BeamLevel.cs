@@ -13,17 +13,15 @@ public abstract class BeamLevel : Play
 	{
 		PlayerPrefs.SetString("CurrentPlayer", "Player1");
 		PlayerPrefs.SetInt("Player1Cheats", cheats);
-		var lcGo = new GameObject("Level-Controler");
-		lcGo.active = false;
-		vars = lcGo.AddComponent<CurrentLevelVars>();
-		vars.GenericPrefNames = new[] { "Score", "Cows", "CowsF", "GameComplete" };
-		lc = lcGo.AddComponent<LevelControler>();
-		lc.AmmoCount = new int[1];
-		lc.CowsNeeded = cowsNeeded;
-		lc.LevelCompleteObject = Engine.Prefab("LevelComplete");
-		lc.OnScreenDoD = new GameObject("DoDButton"); lc.OnScreenFire = new GameObject("FireButton");
-		lc.OnScreenJoyStick = new GameObject("Stick"); lc.OnScreenTractorBeam = new GameObject("BeamButtonShown");
-		lcGo.active = true;
+		lc = PlaceLevelControler(l =>
+		{
+			l.GetComponent<CurrentLevelVars>().GenericPrefNames = new[] { "Score", "Cows", "CowsF", "GameComplete" };
+			l.CowsNeeded = cowsNeeded;
+			l.LevelCompleteObject = Engine.Prefab("LevelComplete");
+			l.OnScreenDoD = new GameObject("DoDButton"); l.OnScreenFire = new GameObject("FireButton");
+			l.OnScreenJoyStick = new GameObject("Stick"); l.OnScreenTractorBeam = new GameObject("BeamButtonShown");
+		});
+		vars = lc.GetComponent<CurrentLevelVars>();
 
 		var ship = new GameObject("Ship");
 		ship.transform.position = new Vector3(0, 10, 0);

@@ -13,12 +13,7 @@ public class DamageTests : Play
 	{
 		PlayerPrefs.SetString("CurrentPlayer", "Player1");
 		new GameObject("Ship");
-		lcs = Place<LevelControler>("Level-Controler", l =>
-		{
-			var v = l.gameObject.AddComponent<CurrentLevelVars>();
-			v.GenericPrefNames = new[] { "Score", "Tank", "EnemiesKilled", "HayBalesDestroyed", "GameComplete" };
-			l.AmmoCount = new int[1];
-		});
+		lcs = PlaceLevelControler(l => l.GetComponent<CurrentLevelVars>().GenericPrefNames = new[] { "Score", "Tank", "EnemiesKilled", "HayBalesDestroyed", "GameComplete" });
 		vars = lcs.GetComponent<CurrentLevelVars>();
 	}
 

@@ -8,11 +8,7 @@ public class EffectWeatherTests : Play
 	internal static LevelControler LevelControler(float seasonChangeTime)
 	{
 		new GameObject("Ship");
-		var g = new GameObject("Level-Controler");
-		g.AddComponent<CurrentLevelVars>();
-		var lc = g.AddComponent<LevelControler>();
-		lc.SeasonChangeTime = seasonChangeTime; lc.AmmoCount = new int[1]; lc.CurrentLife = 3;
-		return lc;
+		return PlaceLevelControler(lc => { lc.SeasonChangeTime = seasonChangeTime; lc.CurrentLife = 3; });
 	}
 
 	static Material[] Mats(string name) { return Enumerable.Range(0, 8).Select(i => new Material { name = name + i }).ToArray(); }

@@ -66,33 +66,31 @@ public abstract class LevelScene : Play
 		move.IdleRotateSound = new AudioClip();
 		ship.active = true;
 
-		var lc = new GameObject("Level-Controler");
-		lc.active = false;
-		lcs = lc.AddComponent<LevelControler>();
-		vars = lc.AddComponent<CurrentLevelVars>();
-		var ach = lc.AddComponent<Achievements>();
-		lc.AddComponent<CheckStuff>();
-		vars.GenericPrefNames = Stats;
-		vars.RBSpecialVars = new[] { "Player1cCredit" }; vars.RBSpecialType = new int[1]; vars.RBSpecialString = new string[1]; vars.RBSpecialInt = new int[1]; vars.RBSpecialFloat = new float[1];
-		ach.LTAchievementDisplayIcons = LTNames.Select(Icon).ToArray();
-		ach.SpecialAchievemntDisplayIcons = SpecialNames.Select(Icon).ToArray();
-		lcs.NextStageOnComplete = "Level2";
-		lcs.GameOverLevel = "HighScore";
-		lcs.nightname = "Spring 1";
-		lcs.AmmoCount = new int[1];
-		lcs.StatToAdd = "TimesKilled";
-		lcs.ShipBody = body;
-		lcs.AudioListenerObject = new GameObject("Listener");
-		lcs.AudioListenerObject.AddComponent<AudioSource>();
-		foreach (var n in new[] { "JoyStick", "Fire", "TractorBeam", "DoD" }) typeof(LevelControler).GetField("OnScreen" + n).SetValue(lcs, new GameObject("OnScreen" + n));
-		lcs.StoredVariablesGameObject = Prefab<StoredVariables>("StoredVariables");
-		lcs.DeadShip = Engine.Prefab("ShipWreck");
-		lcs.DropTrigger = Engine.Prefab("DropTrigger");
-		lcs.PlayerShipRespawnEffect = Prefab<ObjectFadeIn>("RespawnEffect", f => { f.TimeToFade = 1; f.StartFadeAmount = 1; f.gameObject.AddComponent<Renderer>(); });
-		lcs.LevelCompleteObject = EndScreen("LevelComplete", false);
-		lcs.GameOverObject = EndScreen("GameOver", true);
-		if (set != null) set(lcs);
-		lc.active = true;
+		lcs = PlaceLevelControler(l =>
+		{
+			vars = l.GetComponent<CurrentLevelVars>();
+			var ach = l.gameObject.AddComponent<Achievements>();
+			l.gameObject.AddComponent<CheckStuff>();
+			vars.GenericPrefNames = Stats;
+			vars.RBSpecialVars = new[] { "Player1cCredit" }; vars.RBSpecialType = new int[1]; vars.RBSpecialString = new string[1]; vars.RBSpecialInt = new int[1]; vars.RBSpecialFloat = new float[1];
+			ach.LTAchievementDisplayIcons = LTNames.Select(Icon).ToArray();
+			ach.SpecialAchievemntDisplayIcons = SpecialNames.Select(Icon).ToArray();
+			l.NextStageOnComplete = "Level2";
+			l.GameOverLevel = "HighScore";
+			l.nightname = "Spring 1";
+			l.StatToAdd = "TimesKilled";
+			l.ShipBody = body;
+			l.AudioListenerObject = new GameObject("Listener");
+			l.AudioListenerObject.AddComponent<AudioSource>();
+			foreach (var n in new[] { "JoyStick", "Fire", "TractorBeam", "DoD" }) typeof(LevelControler).GetField("OnScreen" + n).SetValue(l, new GameObject("OnScreen" + n));
+			l.StoredVariablesGameObject = Prefab<StoredVariables>("StoredVariables");
+			l.DeadShip = Engine.Prefab("ShipWreck");
+			l.DropTrigger = Engine.Prefab("DropTrigger");
+			l.PlayerShipRespawnEffect = Prefab<ObjectFadeIn>("RespawnEffect", f => { f.TimeToFade = 1; f.StartFadeAmount = 1; f.gameObject.AddComponent<Renderer>(); });
+			l.LevelCompleteObject = EndScreen("LevelComplete", false);
+			l.GameOverObject = EndScreen("GameOver", true);
+			if (set != null) set(l);
+		});
 	}
 
 	protected static GameObject Live(string name) { return GameObject.Find(name); }

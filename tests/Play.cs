@@ -31,6 +31,17 @@ public abstract class Play : IDisposable
 		return c;
 	}
 
+	// The level's "Level-Controler" with its LevelControler and CurrentLevelVars, fields set before the first frame.
+	protected static LevelControler PlaceLevelControler(Action<LevelControler> set = null)
+	{
+		return Place<LevelControler>("Level-Controler", l =>
+		{
+			l.gameObject.AddComponent<CurrentLevelVars>();
+			l.AmmoCount = new int[1];
+			if (set != null) set(l);
+		});
+	}
+
 	// Clicks the control that shows this label or texture in the next frame; true when it was there to click.
 	protected static bool Click(string label)
 	{

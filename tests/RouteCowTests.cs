@@ -9,12 +9,7 @@ public class RouteCowTests : Play
 	static void Level()
 	{
 		new GameObject("Ship");
-		var lc = new GameObject("Level-Controler");
-		lc.active = false;
-		var v = lc.AddComponent<CurrentLevelVars>();
-		var l = lc.AddComponent<LevelControler>();
-		l.AmmoCount = new int[1];
-		lc.active = true;
+		PlaceLevelControler();
 		foreach (var p in new[] { new Vector3(-20, 0, -20), new Vector3(20, 0, 40) })
 			new GameObject("Fence") { tag = "cowfence" }.transform.position = p;
 	}

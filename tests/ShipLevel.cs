@@ -12,29 +12,26 @@ public abstract class ShipLevel : Play
 	protected ShipLevel()
 	{
 		PlayerPrefs.SetString("CurrentPlayer", "Player1");
-		var lc = new GameObject("Level-Controler");
-		lc.active = false;
-		var vars = lc.AddComponent<CurrentLevelVars>();
-		lcs = lc.AddComponent<LevelControler>();
-		lcs.AmmoCount = new int[2];
-		lcs.StoredVariablesGameObject = Prefab<StoredVariables>("StoredVariables");
-		lcs.DeadShip = Engine.Prefab("DeadShip");
-		lcs.DropTrigger = Engine.Prefab("DropTrigger");
-		lcs.PlayerShipRespawnEffect = Engine.Prefab("Respawn");
-		lcs.OnScreenJoyStick = Button("Stick", 10, false).gameObject;
-		lcs.OnScreenTractorBeam = Button("Beam", 100, true).gameObject;
-		lcs.OnScreenFire = Button("Fire", 10, true).gameObject;
-		dodButton = Button("DoD", 190, true);
-		lcs.OnScreenDoD = dodButton.gameObject;
-		new GameObject("Main Camera").AddComponent<Camera>();
-		ship = new GameObject("Ship");
-		ship.AddComponent<CharacterController>().isGrounded = true;
-		ship.AddComponent<AudioSource>();
-		spaceship = Engine.Child(ship, "spaceship");
-		body = Engine.Child(spaceship, "spaceshipbody");
-		weaponPos = Engine.Child(spaceship, "WeaponPos");
-		lcs.ShipBody = body;
-		lc.active = true;
+		lcs = PlaceLevelControler(l =>
+		{
+			l.AmmoCount = new int[2];
+			l.StoredVariablesGameObject = Prefab<StoredVariables>("StoredVariables");
+			l.DeadShip = Engine.Prefab("DeadShip");
+			l.DropTrigger = Engine.Prefab("DropTrigger");
+			l.PlayerShipRespawnEffect = Engine.Prefab("Respawn");
+			l.OnScreenJoyStick = Button("Stick", 10, false).gameObject;
+			l.OnScreenTractorBeam = Button("Beam", 100, true).gameObject;
+			l.OnScreenFire = Button("Fire", 10, true).gameObject;
+			dodButton = Button("DoD", 190, true);
+			l.OnScreenDoD = dodButton.gameObject;
+			new GameObject("Main Camera").AddComponent<Camera>();
+			ship = new GameObject("Ship");
+			ship.AddComponent<CharacterController>().isGrounded = true;
+			ship.AddComponent<AudioSource>();
+			spaceship = Engine.Child(ship, "spaceship");
+			l.ShipBody = body = Engine.Child(spaceship, "spaceshipbody");
+			weaponPos = Engine.Child(spaceship, "WeaponPos");
+		});
 	}
 
 	protected static GameObject Prefab<T>(string name, Action<T> set = null) where T : Component

@@ -16,12 +16,7 @@ public abstract class WeaponLevel : Play
 		body = Engine.Child(ship, "spaceship");
 		body.tag = "ShipBody";
 		body.AddComponent<SphereCollider>().radius = 1.5f;
-		lcs = Place<LevelControler>("Level-Controler", l =>
-		{
-			l.gameObject.AddComponent<CurrentLevelVars>();
-			l.AmmoCount = new int[1];
-			l.ShipBody = body;
-		});
+		lcs = PlaceLevelControler(l => l.ShipBody = body);
 	}
 
 	// The ship's shield: a trigger sphere around it.
