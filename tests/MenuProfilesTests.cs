@@ -6,10 +6,7 @@ public class MenuProfilesTests : Play
 {
 	static void Login()
 	{
-		var music = Engine.Prefab("MenuMusic");
-		music.tag = "MusicPlayer";
-		music.AddComponent<MenuMusic>();
-		Place<PlayerLoginScreen>("Login", l => { l.EditScreen = "PlayerEdit"; l.MainMenu = "MainMenu"; l.MusicObject = music; });
+		Place<PlayerLoginScreen>("Login", l => { l.EditScreen = "PlayerEdit"; l.MainMenu = "MainMenu"; l.MusicObject = MenuScreensTests.Music(); });
 		Engine.Frame();
 	}
 

@@ -4,7 +4,7 @@ using Xunit;
 
 public class MenuScreensTests : Play
 {
-	static GameObject Music()
+	internal static GameObject Music()
 	{
 		var music = Engine.Prefab("MenuMusic");
 		music.tag = "MusicPlayer";
