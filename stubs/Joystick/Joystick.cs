@@ -12,7 +12,7 @@ public class Joystick : MonoBehaviour
 	{
 		GUITexture gui = GetComponent<GUITexture>();
 		if (!gui) return;
-		Rect area = new Rect(transform.position.x * Screen.width + gui.pixelInset.x, transform.position.y * Screen.height + gui.pixelInset.y, gui.pixelInset.width, gui.pixelInset.height);
+		Rect area = gui.GetScreenRect();
 		bool held = false;
 		for (int i = 0; i < Input.touchCount; i++)
 		{

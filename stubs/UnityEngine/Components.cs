@@ -98,8 +98,8 @@ namespace UnityEngine
 
 	public class GUIElement : Behaviour
 	{
-		public bool HitTest(Vector3 screenPosition) { return Area().Contains(screenPosition); }
-		internal virtual Rect Area() { return new Rect(0, 0, 0, 0); }
+		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
+		public virtual Rect GetScreenRect() { return new Rect(0, 0, 0, 0); }
 	}
 	public class GUIText : GUIElement { public string text = ""; public Vector2 pixelOffset; }
 	public class GUITexture : GUIElement
@@ -107,7 +107,7 @@ namespace UnityEngine
 		public Texture texture;
 		public Rect pixelInset;
 		// Placed as the editor places it: pixelInset around the object's position on the screen (0-1).
-		internal override Rect Area()
+		public override Rect GetScreenRect()
 		{
 			Vector3 p = transform.position;
 			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
