@@ -17,14 +17,6 @@ public class DamageTests : Play
 		vars = lcs.GetComponent<CurrentLevelVars>();
 	}
 
-	protected static GameObject Prefab<T>(string name, Action<T> set = null) where T : Component
-	{
-		var g = Engine.Prefab(name);
-		var c = g.AddComponent<T>();
-		if (set != null) set(c);
-		return g;
-	}
-
 	// An object with a trigger sphere at p.
 	protected static GameObject Hitter(string tag, Vector3 p)
 	{

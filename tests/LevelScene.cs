@@ -20,14 +20,6 @@ public abstract class LevelScene : Play
 		PlayerPrefs.SetString("Player1", "Zed");
 	}
 
-	protected static GameObject Prefab<T>(string name, Action<T> set = null) where T : Component
-	{
-		var g = Engine.Prefab(name);
-		var c = g.AddComponent<T>();
-		if (set != null) set(c);
-		return g;
-	}
-
 	protected static Texture Tex(string name) { return new Texture2D { name = name }; }
 
 	static GameObject Icon(string name)

@@ -31,6 +31,15 @@ public abstract class Play : IDisposable
 		return c;
 	}
 
+	// A prefab with one component, its fields set.
+	protected static GameObject Prefab<T>(string name, Action<T> set = null) where T : Component
+	{
+		var g = Engine.Prefab(name);
+		var c = g.AddComponent<T>();
+		if (set != null) set(c);
+		return g;
+	}
+
 	// The level's "Level-Controler" with its LevelControler and CurrentLevelVars, fields set before the first frame.
 	protected static LevelControler PlaceLevelControler(Action<LevelControler> set = null)
 	{

@@ -34,14 +34,6 @@ public abstract class ShipLevel : Play
 		});
 	}
 
-	protected static GameObject Prefab<T>(string name, Action<T> set = null) where T : Component
-	{
-		var g = Engine.Prefab(name);
-		var c = g.AddComponent<T>();
-		if (set != null) set(c);
-		return g;
-	}
-
 	// A 64x64 touch button xpos from the right (or left) screen edge, 10 up from the bottom.
 	protected static AndroidButtons Button(string name, float xpos, bool right)
 	{
