@@ -179,19 +179,17 @@ public class MoveViaWayPoints : MonoBehaviour
                 }
             }
         }
-        // The avoidance direction lasts only one frame. Bumpers must report a blocked tag again on
-        // the next frame to keep turning.
-        this.turndir = 0;
         Quaternion rotation = default(Quaternion);
         if (!this.EndMovement)
         {
             rotation = Quaternion.LookRotation(fndir - this.transform.position, Vector3.up);
             float distance = Vector3.Distance(this.ctarget.transform.position, this.transform.position);
-            if (distance >= this.DistanceToSlowForTurn)
+            // While a bumper makes it avoid, it keeps SlowSpeed.
+            if (this.turndir == 0 && distance >= this.DistanceToSlowForTurn)
             {
                 this.cspeed = this.FastSpeed;
             }
-            else
+            else if (this.turndir == 0)
             {
                 // Slows as the target nears. With FastSpeed 3, a distance of 6 gives 2.5 and a
                 // distance of 2 gives 1.5. Below a distance of 1 the result drops under zero and
@@ -203,6 +201,9 @@ public class MoveViaWayPoints : MonoBehaviour
                 }
             }
         }
+        // The avoidance direction lasts only one frame. Bumpers must report a blocked tag again on
+        // the next frame to keep turning.
+        this.turndir = 0;
         if (!this.atEnd)
         {
             Quaternion newrot = Quaternion.Slerp(this.transform.rotation, rotation, Time.deltaTime * this.rotspeed);

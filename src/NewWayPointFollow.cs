@@ -297,7 +297,7 @@ public class NewWayPointFollow : MonoBehaviour
 	/// </summary>
 	public virtual void CheckDecel () {
 		bool isOn = true;
-		if ( DecelToMinSpeed == isOn ) {
+		if ( DecelToMinSpeed == isOn && IsStop == false ) {
 			cspeed -= DecelSpeed;
 			soundToPlay = 4;
 			if ( cspeed <= SlowSpeed && IsStop == false ) {

@@ -5,7 +5,7 @@ using UnityEngine;
 public class TankStartSpawn : MonoBehaviour
 {
 	/// <summary>
-	/// Fields are configured but no spawning logic runs yet.
+	/// Spawns TankSpawn once at this place and hands it the route to drive.
 	/// </summary>
 	public GameObject TankSpawn;
 
@@ -25,6 +25,14 @@ public class TankStartSpawn : MonoBehaviour
 
 	public virtual void Update()
 	{
+		if (!spawned)
+		{
+			spawned = true;
+			GameObject tank = (GameObject)Instantiate(TankSpawn, transform.position, transform.rotation);
+			MoveViaWayPoints move = (MoveViaWayPoints)tank.GetComponent(typeof(MoveViaWayPoints));
+			move.WayPoints = TankWayPoints;
+			move.EndPoint = TankEndPoint;
+		}
 	}
 
 	public virtual void Main()

@@ -192,8 +192,7 @@ public class ThrowableObject : MonoBehaviour
 	}
 
     /// <summary>
-    /// Leaving a bonus ring stores its score, but only the field is set here; goal scoring below
-    /// does not add it.
+    /// Leaving a bonus ring stores its score; goal scoring below adds it.
     /// </summary>
     public virtual void OnTriggerExit(Collider other)
 	{
@@ -426,7 +425,7 @@ public class ThrowableObject : MonoBehaviour
 		{
 			if (cheatson == 0)
 			{
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore"), (int)(PrefFix.GetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore")) + (float)(BaseScore + bonus)));
+				PrefFix.SetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore"), (int)(PrefFix.GetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore")) + (float)(BaseScore + bonusringscore + bonus)));
 				lcs.CurrentCredits = lcs.CurrentCredits + CreditToAddOnGoal + fcreditbonus;
 			}
 			if (StatsOnOff && CowsPutInBy > 0)
@@ -478,7 +477,7 @@ public class ThrowableObject : MonoBehaviour
                 }
                 else
                 {
-                    vsp.LastPointsScored = (float)BaseScore + bonus;
+                    vsp.LastPointsScored = (float)(BaseScore + bonusringscore) + bonus;
                 }
             }
         }

@@ -362,7 +362,7 @@ public void Update(){
 					
 					//find and use a "PullOff" is available
 					
-					if (wp.IsAPullOffSwitch && UsePullOffPoints && wp.ObjectAtPullOff == null){
+					if (wp && wp.IsAPullOffSwitch && UsePullOffPoints && wp.ObjectAtPullOff == null){
 						
 						wp.ObjectAtPullOff = gameObject;
 						bmovesys = true;
@@ -385,7 +385,7 @@ public void Update(){
 					//swich component
 					
 					//swich to a new way point system, randomly if needed
-					if (wp.IsASwitch){
+					if (wp && wp.IsASwitch){
 						var wpsys = wp.SwitchWayPointSystems;
 						// The int overload of Random.Range excludes the max, so the clamps below
 						// only guard odd lengths such as zero.
@@ -403,7 +403,7 @@ public void Update(){
 					}
 					
 					// A chain end removes the vehicle unless it is on a pull-off.
-					if (wp.IsChainEnd){
+					if (wp && wp.IsChainEnd){
 						if (!IsPullOff)  Destroy (gameObject);
 					}
 					

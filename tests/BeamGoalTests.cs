@@ -34,7 +34,7 @@ public class BeamGoalTests : BeamLevel
 	}
 
 	[Fact]
-	public void SickCowsCostBurningCowsPayTheirBonusAndEnoughCowsCompleteTheStage()
+	public void SickCowsCostBurningCowsAndBonusRingsPayTheirBonusAndEnoughCowsCompleteTheStage()
 	{
 		Level(cowsNeeded: 2);
 		var cloud = new GameObject("SickCloud") { tag = "sickcloud" };
@@ -59,8 +59,15 @@ public class BeamGoalTests : BeamLevel
 		Assert.Equal(1, lc.CowsIn);
 		Assert.DoesNotContain(Engine.Live(), g => g.name == "LevelComplete(Clone)");
 
-		Dropped(new Vector3(0, 3, 14));
+		// The earlier goal effects have played out, as in the game.
+		foreach (var hit in Engine.Live().Where(g => g.name == "GoalHit(Clone)")) Object.Destroy(hit);
+		var ring = new GameObject("Ring") { tag = "bonusring" };
+		ring.transform.position = new Vector3(0, 4, 14);
+		ring.AddComponent<SphereCollider>().isTrigger = true;
+		Dropped(new Vector3(0, 6, 14), t => t.BonusRingScore = 200);
 		Engine.Seconds(2);
+		Assert.Equal(410, Stored("tScore"));
+		Assert.Equal("+300", GameObject.Find("VortexGateText").GetComponent<TextMesh>().text);
 		Assert.Equal(2, lc.CowsIn);
 		Assert.True(lc.StageClear);
 		Assert.Contains(Engine.Live(), g => g.name == "LevelComplete(Clone)");

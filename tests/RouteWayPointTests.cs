@@ -91,6 +91,8 @@ public class RouteWayPointTests : Play
 		Point(b, 0).IsAPullOffSwitch = true;
 		Point(b, 0).PullOffWayPointSystem = c.gameObject;
 		Point(b, 1).IsChainEnd = true;
+		// The pull-off starts at a plain point, one without a WayPoint.
+		Object.Destroy(Point(c, 0));
 		var first = Tractor(a);
 		first.UsePullOffPoints = true;
 		Engine.Seconds(5.1f);
@@ -115,18 +117,27 @@ public class RouteWayPointTests : Play
 		Assert.False(second);
 	}
 
-	[Fact]
-	public void TruckLoopsItsRouteSkippingPointsNotInTheLoop()
+	static GameObject Truck(WayPointSystem route, bool loop)
 	{
-		var route = Route("Loop", new Vector3(0, 0, 5), new Vector3(0, 0, 15), new Vector3(10, 0, 15), new Vector3(10, 0, 5));
-		Point(route, 0).PartOfLoop = false;
 		var g = new GameObject("Truck") { active = false };
 		g.AddComponent<AudioSource>();
 		var f = g.AddComponent<NewWayPointFollow>();
 		f.WayPointSystems = route.gameObject;
+		f.LoopAtEnd = loop;
 		f.DustFR = Engine.Child(g, "DustFR"); f.DustFL = Engine.Child(g, "DustFL"); f.DustRR = Engine.Child(g, "DustRR"); f.DustRL = Engine.Child(g, "DustRL");
 		foreach (var d in new[] { f.DustFR, f.DustFL, f.DustRR, f.DustRL }) d.AddComponent<ParticleEmitter>();
 		g.active = true;
+		return g;
+	}
+
+	[Fact]
+	public void TruckLoopsItsRouteSkippingPointsNotInTheLoopOrStopsAtTheEndOfARouteThatDoesNotLoop()
+	{
+		var route = Route("Loop", new Vector3(0, 0, 5), new Vector3(0, 0, 15), new Vector3(10, 0, 15), new Vector3(10, 0, 5));
+		Point(route, 0).PartOfLoop = false;
+		var g = Truck(route, true);
+		var end = Truck(Route("Road", new Vector3(-20, 0, 5), new Vector3(-20, 0, 15)), false);
+		end.transform.position = new Vector3(-20, 0, 0);
 		// After the last point it heads back round to the first point of the loop, not to the entry point.
 		Engine.Seconds(18);
 		float toEntry = 99, toLoop = 99;
@@ -137,6 +148,11 @@ public class RouteWayPointTests : Play
 			toLoop = System.Math.Min(toLoop, (g.transform.position - route.WayPoints[1].transform.position).magnitude);
 		}
 		Assert.True(toLoop < 0.25f && toEntry > 3);
+		// The other slows to rest within its stopping distance of the end of its road, and stays there.
+		Assert.InRange(end.transform.position.z, 9f, 15f);
+		var rest = end.transform.position;
+		Engine.Seconds(2);
+		Assert.Equal(rest, end.transform.position);
 	}
 
 	static GameObject Part(GameObject parent, string name, Vector3 at)
@@ -146,23 +162,11 @@ public class RouteWayPointTests : Play
 		return g;
 	}
 
-	[Fact]
-	public void JeepLoopsItsTriggersAndSteersAwayFromWhatItsBumpersTouch()
+	// A jeep's mover with its bumpers, turn targets and front wheels, set as in its prefab.
+	static MoveViaWayPoints Jeep(GameObject g)
 	{
-		var points = new[] { new Vector3(0, 0, 20), new Vector3(15, 0, 20), new Vector3(15, 0, 0) }.Select((p, i) =>
-		{
-			var w = new GameObject("JeepPoint" + i) { tag = "waypoint" };
-			w.transform.position = p;
-			var c = w.AddComponent<SphereCollider>();
-			c.isTrigger = true;
-			c.radius = 1;
-			return w;
-		}).ToArray();
-		var g = new GameObject("Jeep") { active = false };
 		g.AddComponent<Rigidbody>().isKinematic = true;
 		var m = g.AddComponent<MoveViaWayPoints>();
-		m.WayPoints = points;
-		m.Looping = true;
 		m.WayPointSystemTag = "waypoint";
 		m.NormalRotSpeed = 3;
 		m.ObjectTagsToAvoid = new[] { "cow" };
@@ -180,6 +184,25 @@ public class RouteWayPointTests : Play
 		m.RightTurnTarget = Part(g, "RightTurn", new Vector3(3, 0, 3));
 		m.LeftFrontWheel = Part(g, "WheelFL", new Vector3(-1, 0, 1.5f));
 		m.RightFrontWheel = Part(g, "WheelFR", new Vector3(1, 0, 1.5f));
+		return m;
+	}
+
+	[Fact]
+	public void JeepLoopsItsTriggersAndSteersAwayFromWhatItsBumpersTouch()
+	{
+		var points = new[] { new Vector3(0, 0, 20), new Vector3(15, 0, 20), new Vector3(15, 0, 0) }.Select((p, i) =>
+		{
+			var w = new GameObject("JeepPoint" + i) { tag = "waypoint" };
+			w.transform.position = p;
+			var c = w.AddComponent<SphereCollider>();
+			c.isTrigger = true;
+			c.radius = 1;
+			return w;
+		}).ToArray();
+		var g = new GameObject("Jeep") { active = false };
+		var m = Jeep(g);
+		m.WayPoints = points;
+		m.Looping = true;
 		g.active = true;
 		// Each trigger reached hands it the next point; after the last it comes round to the first again.
 		Engine.Seconds(20);
@@ -197,12 +220,16 @@ public class RouteWayPointTests : Play
 		cow.AddComponent<SphereCollider>().radius = 1;
 		Engine.Frame(10);
 		Assert.True(Vector3.Cross(before, g.transform.forward).y > 0.15f);
+		// and slows it to its slow speed while it avoids.
+		var from = g.transform.position;
+		Engine.Frame();
+		Assert.Equal(m.SlowSpeed * Time.smoothDeltaTime, (g.transform.position - from).magnitude, 3);
 	}
 
 	static int Count(string name) { return Engine.Live().Count(g => g.name == name + "(Clone)"); }
 
 	[Fact]
-	public void SpawnersPlaceFollowersRespawnsAndScatteredItems()
+	public void SpawnersPlaceFollowersRespawnsTanksAndScatteredItems()
 	{
 		var follower = Engine.Prefab("Marker");
 		follower.AddComponent<FollowObject>();
@@ -216,6 +243,14 @@ public class RouteWayPointTests : Play
 			s.NumberTotal = 8;
 			s.pointsused = new Vector3[8];
 		});
+		var tankStart = Place<TankStartSpawn>("TankStart", s =>
+		{
+			Jeep(s.TankSpawn = Engine.Prefab("Tank"));
+			s.TankWayPoints = new[] { new GameObject("TankPoint") };
+			s.TankWayPoints[0].transform.position = new Vector3(30, 0, 20);
+			s.TankEndPoint = new GameObject("TankEnd");
+		});
+		tankStart.transform.position = new Vector3(30, 0, 0);
 		Engine.Frame();
 		// The marker spawned for the truck stays on it as it moves.
 		truck.transform.position = new Vector3(5, 0, 7);
@@ -231,5 +266,9 @@ public class RouteWayPointTests : Play
 		Assert.Equal(0, Count("Crate"));
 		Engine.Seconds(0.2f);
 		Assert.Equal(1, Count("Crate"));
+		// One tank came out at its start and drives the route it was handed.
+		var tank = GameObject.Find("Tank(Clone)");
+		Assert.Equal(1, Count("Tank"));
+		Assert.True(System.Math.Abs(tank.transform.position.x - 30) < 0.01f && tank.transform.position.z > 1);
 	}
 }
