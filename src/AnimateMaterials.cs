@@ -37,13 +37,6 @@ public class AnimateMaterials : MonoBehaviour
         if (NumberOfCycles > 0 && cloopnum == NumberOfCycles) {
             if (EndCycleMaterial) TransformToChange.renderer.material = EndCycleMaterial;
         } else {
-            if (LightList != null)
-            {
-                int i = 0;
-                Light[] lightList = LightList;
-                // All lights go off every frame, so only the one for the current index is relit.
-                for (int len = lightList.Length; i < len; i++) lightList[i].gameObject.active = false;
-            }
             if (!(ctime - stime <= swttime))
                 if (cycindex < MaterialsList.Length) {
                     if (TransformToChange.renderer) {
@@ -57,6 +50,13 @@ public class AnimateMaterials : MonoBehaviour
                     if (NumberOfCycles > 0) cloopnum++;
                     cycindex = 0;
                 }
+            if (LightList != null)
+            {
+                int i = 0;
+                Light[] lightList = LightList;
+                // Only the light of the material that shows is on.
+                for (int len = lightList.Length; i < len; i++) lightList[i].gameObject.active = i == cycindex - 1;
+            }
         }
     }
 }

@@ -24,10 +24,11 @@ public class ChildObjectFadeOut : MonoBehaviour {
 			ownColor.a=currenta/255f;
 			transform.renderer.material.color = ownColor;
 			loopshottimer-=1;
-			// loopshottimer reaches 0 only on the 60th frame, so the child fade step runs once.
+			// Every 60th frame the child fade step runs, at most TimeToFade times.
 			// Each child with a renderer lowers currenta again.
 			if (loopshottimer==0 && loopcountmax>loopcountcur) {
 					loopcountcur+=1;
+					loopshottimer=60;
 						foreach(Transform child in transform) {
 							  if (child.renderer){
 							  		currenta-=alphacolorsteps;

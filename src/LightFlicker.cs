@@ -60,7 +60,7 @@ public class LightFlicker : MonoBehaviour
 	public virtual void  SetAmountPerFrame (){
 		// The step per frame is sampled from this frame's deltaTime, so later frames of differing
 		// length fade at a slightly different rate.
-		capf = ((MaxAmount - MinAmount)*cftime)*Time.deltaTime;
+		capf = ((MaxAmount - MinAmount)/cftime)*Time.deltaTime;
 	}
 	
 	

@@ -92,7 +92,7 @@ public class EffectObjectTests : Play
 		var part = Engine.Child(ghost.gameObject, "Sheet").AddComponent<Renderer>();
 		var flicker = Add<Light>("Lamp");
 		var lf = flicker.gameObject.AddComponent<LightFlicker>();
-		lf.SteadyFadeTime = 1; lf.NumberOfCycles = 1; lf.DestroyAfterCycles = true;
+		lf.SteadyFadeTime = 2; lf.NumberOfCycles = 1; lf.DestroyAfterCycles = true;
 		var sign = Add<Renderer>("Sign");
 		var anim = sign.gameObject.AddComponent<AnimateMaterials>();
 		anim.MaterialsList = Enumerable.Range(0, 3).Select(i => new Material { name = "M" + i }).ToArray();
@@ -108,16 +108,19 @@ public class EffectObjectTests : Play
 			Engine.Frame();
 			string lit = string.Concat(anim.LightList.Select(l => l.gameObject.active ? "1" : "0"));
 			string now = sign.material.name == "End" ? "End" : sign.material.name + lit;
-			if (seen.LastOrDefault() != now && (lit.Contains("1") || now == "End")) seen.Add(now);
+			if (seen.LastOrDefault() != now) seen.Add(now);
 		}
-		Assert.Equal(new[] { "M0100", "M1010", "M2001", "End" }, seen);
+		// Each lamp stays lit while its material shows.
+		Assert.Equal(new[] { "M0000", "M0100", "M1010", "M2001", "M2000", "End" }, seen);
 		Assert.Equal(195 / 255f, ghost.renderer.material.color.a, 4);
 		Assert.Equal(170 / 255f, part.material.color.a, 4);
-		Assert.True(flicker.intensity > 0.25f && flicker.intensity < 1);
+		// A steady fade rises from Min to Max in its SteadyFadeTime.
+		Assert.InRange(flicker.intensity, 0.3f, 0.45f);
 		Assert.True(Near(new Vector3(1.2f, 0.6f, 0), water.material.textureOffsets["_MainTex"]));
 		water.enabled = false;
-		Engine.Seconds(3);
+		Engine.Seconds(4);
 		Assert.True(Near(new Vector3(1.2f, 0.6f, 0), water.material.textureOffsets["_MainTex"]));
+		Assert.Equal(0f, part.material.color.a);
 		Assert.True(!flicker, "the light goes after its cycle");
 	}
 

@@ -7,7 +7,7 @@ public class LevelFlowTests : LevelScene
 	[Fact]
 	public void TheTimerCompletesTheStageAndContinueCarriesTheLivesIntoTheNextLevel()
 	{
-		PlaceLevel("Level1", l => { l.MaxTime = 5; l.CurrentLife = 3; });
+		PlaceLevel("Level1", l => { l.MaxTime = 5; l.CurrentLife = 3; l.NextStageOnComplete = "Level2"; });
 		var count = Place<EndTimer>("Countdown", e => { e.StartTimeAt = 3; e.gameObject.AddComponent<TextMesh>(); });
 		Place<LevelIndicator>("Indicator");
 		var sign = Place<NightDisplay>("NightSign", n => { n.nighttext = n.gameObject; n.gameObject.AddComponent<TextMesh>(); n.DestroyTime = 2; }).GetComponent<TextMesh>();

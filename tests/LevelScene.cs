@@ -67,7 +67,6 @@ public abstract class LevelScene : Play
 			vars.RBSpecialVars = new[] { "Player1cCredit" }; vars.RBSpecialType = new int[1]; vars.RBSpecialString = new string[1]; vars.RBSpecialInt = new int[1]; vars.RBSpecialFloat = new float[1];
 			ach.LTAchievementDisplayIcons = LTNames.Select(Icon).ToArray();
 			ach.SpecialAchievemntDisplayIcons = SpecialNames.Select(Icon).ToArray();
-			l.NextStageOnComplete = "Level2";
 			l.GameOverLevel = "HighScore";
 			l.nightname = "Spring 1";
 			l.StatToAdd = "TimesKilled";

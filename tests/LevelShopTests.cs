@@ -16,7 +16,7 @@ public class LevelShopTests : LevelScene
 	public void AfterALevelTheScreenListsTheStatsAndTheShopSellsWhatTheCreditsCover()
 	{
 		Saved(2600, 3, 1, 4, 1);
-		PlaceLevel("Level1", l => l.MaxTime = 1);
+		PlaceLevel("Level1", l => { l.MaxTime = 1; l.NextStageOnComplete = "Level2"; });
 		Engine.Frame();
 		vars.SetIntVal("Player1cScore", 300);
 		RunToEndScreen();

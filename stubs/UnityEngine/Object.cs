@@ -115,11 +115,11 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(t);
 			c.owner = this;
-			// As Unity's serializer does, a script's serialized arrays start empty, never null.
+			// As Unity's serializer does, a script's serialized arrays start empty and its strings "", never null.
 			if (t.Assembly != typeof(Object).Assembly)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (f.FieldType.IsArray && !f.IsNotSerialized && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && f.GetValue(c) == null)
-						f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					if ((f.FieldType.IsArray || f.FieldType == typeof(string)) && !f.IsNotSerialized && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && f.GetValue(c) == null)
+						f.SetValue(c, f.FieldType.IsArray ? System.Array.CreateInstance(f.FieldType.GetElementType(), 0) : "");
 			components.Add(c);
 			return c;
 		}
