@@ -320,9 +320,9 @@ public void Update(){
 		//loop check
 		if (WayPoints!=null){
 			
-			// Index past the last point means one full pass is done; later passes skip waypoints
-			// not marked PartOfLoop.
-			if (cwpoint == WayPoints.Length)
+			// Index past the last point means one full pass is done; a looping route starts again and
+			// later passes skip waypoints not marked PartOfLoop. Without LoopAtEnd the end is reached below.
+			if ((cwpoint == WayPoints.Length)&&(LoopAtEnd == true))
 			{
 				
 				if (!NotFirstPass) NotFirstPass = true;

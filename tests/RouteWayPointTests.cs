@@ -117,6 +117,23 @@ public class RouteWayPointTests : Play
 		Assert.False(second);
 	}
 
+	[Fact]
+	public void TractorWithoutLoopAtEndStopsAtItsLastPointWithTheStopSound()
+	{
+		var route = Route("Route", new Vector3(0, 0, 10), new Vector3(10, 0, 10), new Vector3(10, 0, 0));
+		var t = Tractor(route);
+		t.LoopAtEnd = false;
+		t.Percision = 0.5f;
+		t.StopSound = new AudioClip { name = "stop" };
+		Engine.Seconds(16);
+		var at = t.transform.position;
+		Assert.True((at - new Vector3(10, 0, 0)).magnitude < 0.5f);
+		Engine.Seconds(3);
+		Assert.Equal(at, t.transform.position);
+		Assert.Equal(0f, t.cspeed);
+		Assert.Equal("stop", t.audio.clip.name);
+	}
+
 	static GameObject Truck(WayPointSystem route, bool loop)
 	{
 		var g = new GameObject("Truck") { active = false };
