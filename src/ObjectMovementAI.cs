@@ -15,7 +15,7 @@ public class ObjectMovementAI : MonoBehaviour
     		transform.Translate(Vector3.forward * FastSpeed * Time.smoothDeltaTime);
     	}else{
 			transform.Translate(Vector3.forward * SlowSpeed * Time.smoothDeltaTime);
-			if (!(Physics.Raycast( transform.position, transform.forward , DistanceToCheck/2, (int)IgnorLayers))){
+			if (Physics.Raycast( transform.position, transform.forward , DistanceToCheck/2, (int)IgnorLayers)){
 			transform.Rotate(Vector3.up, TurnSpeed * Time.smoothDeltaTime);
 			}
     	}

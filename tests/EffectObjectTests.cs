@@ -21,6 +21,9 @@ public class EffectObjectTests : Play
 		lc.transform.rotation = Quaternion.Euler(0, 30, 0);
 		var fwd = Add<ObjectMoveFoward>("Plane");
 		var ai = Add<ObjectMovementAI>("Bird");
+		var hawk = Add<ObjectMovementAI>("Hawk", new Vector3(20, 0, 0));
+		hawk.TurnSpeed = 90; hawk.IgnorLayers = 1;
+		Add<BoxCollider>("Wall", new Vector3(20, 0, 4)).size = new Vector3(4, 4, 1);
 		var rot = Add<ObjectRotate>("Windmill");
 		rot.xSpeedMod = 0; rot.ySpeedMod = Mathf.PI / 2; rot.ParticalSystem = rot.gameObject;
 		var sparks = Engine.Child(rot.gameObject, "Sparks").AddComponent<ParticleEmitter>();
@@ -40,6 +43,8 @@ public class EffectObjectTests : Play
 		var shadow = Engine.Child(ship, "Shadow").AddComponent<BlobShadow>();
 		Engine.Frame(5);
 		Assert.False(sparks.emit);
+		// A wall within half its check distance turns the hawk.
+		Assert.True(hawk.transform.eulerAngles.y > 1);
 		Engine.Frame(45);
 		Assert.True(sparks.emit);
 		Assert.True(Near(new Vector3(0, 0, 10), fwd.transform.position));
