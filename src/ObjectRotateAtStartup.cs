@@ -16,9 +16,9 @@ public class ObjectRotateAtStartup : MonoBehaviour {
 	public float maxZ;
 	
 	/// <summary>
-	/// This runs every frame, so the random components are drawn anew each frame.
+	/// This runs once, at start, so the random components are drawn once.
 	/// </summary>
-	public virtual void Update () {
+	public virtual void Start () {
 		// These are raw quaternion components, not Euler angles, and the min/max fields are in the
 		// same units.
 		float randX = transform.rotation.x;

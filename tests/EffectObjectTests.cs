@@ -35,6 +35,8 @@ public class EffectObjectTests : Play
 		steps.RotateAngle = 30; steps.TimeBetweenRotation = 0.25f; steps.RotationAngle = 1;
 		var start = Add<ObjectRotateAtStartup>("Crate");
 		start.StartRotation = new Quaternion(0, 0, 0, 0.7071f); start.RandomY = true; start.minY = start.maxY = 0.7071f;
+		var box = Add<ObjectRotateAtStartup>("Box");
+		box.StartRotation = start.StartRotation; box.RandomY = true; box.maxY = 1;
 		Add<OnGroundObject>("Rock", new Vector3(3, 9, 3)).DistanceFromGround = 2;
 		var down = Add<RightWayUp>("Lamp");
 		var upright = Add<ObjectUpRight>("Barn");
@@ -43,8 +45,9 @@ public class EffectObjectTests : Play
 		var shadow = Engine.Child(ship, "Shadow").AddComponent<BlobShadow>();
 		Engine.Frame(5);
 		Assert.False(sparks.emit);
-		// A wall within half its check distance turns the hawk.
+		// A wall within half its check distance turns the hawk; the box keeps the turn drawn at its start.
 		Assert.True(hawk.transform.eulerAngles.y > 1);
+		Vector3 boxForward = box.transform.forward;
 		Engine.Frame(45);
 		Assert.True(sparks.emit);
 		Assert.True(Near(new Vector3(0, 0, 10), fwd.transform.position));
@@ -54,6 +57,7 @@ public class EffectObjectTests : Play
 		Assert.Equal(2, scale.transform.localScale.x, 3);
 		Assert.Equal(90, steps.transform.localEulerAngles.y, 2);
 		Assert.True(Near(Vector3.right, start.transform.forward));
+		Assert.True(Near(boxForward, box.transform.forward));
 		Assert.True(Near(new Vector3(3, 2, 3), GameObject.Find("Rock").transform.position));
 		Assert.True(Near(-Vector3.up, down.transform.forward));
 		Assert.True(Near(lc.transform.forward, upright.transform.forward));
