@@ -48,8 +48,8 @@ public class SeasonObjectActivate : MonoBehaviour {
 			if(wasactive && !notpaused)
 			{
 				ActivateObject();
-				notpaused = true;
 			}
+			notpaused = true;
 		
 			if(CSeason != lcs.Season)
 			{

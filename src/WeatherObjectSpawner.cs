@@ -106,7 +106,7 @@ public class WeatherObjectSpawner : MonoBehaviour//Spawns Objects at spawn point
 	public virtual void  GetSpawnInfo (){
 		int RndArrNum = default(int);
 		if(SpawnPoints.Length>0){
-			RndArrNum = Random.Range(-1,SpawnPoints.Length);
+			RndArrNum = Random.Range(0,SpawnPoints.Length);
 		}
 		// The index is clamped into 0 to Length-1 before the array is read.
 		if ( RndArrNum > SpawnPoints.Length - 1 )
