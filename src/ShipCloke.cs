@@ -82,8 +82,8 @@ public class ShipCloke : MonoBehaviour {
 				
 				if(ctime - lasttime > cplusetime/2)
 				{
-					// Past the middle of the array, it flickers between the current material and
-					// material 0 instead of stepping.
+					// Past the middle of the array, it flickers between the current material (at most
+					// the last one) and material 0 instead of stepping.
 					if(cmat > ShipMaterials.Length / 2)
 					{
 						if(ctime - tlasttime > toggletime)
@@ -92,7 +92,7 @@ public class ShipCloke : MonoBehaviour {
 							if(toggletrans)
 							{
 								foreach(GameObject go in ShipObjects)
-									go.transform.renderer.material = ShipMaterials[cmat];
+									go.transform.renderer.material = ShipMaterials[Mathf.Clamp(cmat, 0, ShipMaterials.Length - 1)];
 									
 								toggletrans = false;
 							} else
@@ -134,8 +134,11 @@ public class ShipCloke : MonoBehaviour {
 				foreach(GameObject go in ShipObjects)
 					go.transform.renderer.material = ShipMaterials[0];
 				
-				// Leaving the cloak restores material 0 and restarts the sequence at index 1.
+				// Leaving the cloak restores material 0 and restarts the sequence at index 1, with
+				// the flicker at its first interval.
 				cmat = 1;
+				toggletime = cplusetime / 4;
+				toggletrans = true;
 			}
 			
 		}

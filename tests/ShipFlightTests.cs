@@ -168,6 +168,34 @@ public class ShipFlightTests : ShipLevel
 	}
 
 	[Fact]
+	public void ACloakWithTwoLooksFlickersAtItsFirstPaceEachTime()
+	{
+		lcs.ClokeTimeTotal = 4;
+		var mats = new[] { new Material(), new Material() };
+		var look = body.AddComponent<Renderer>();
+		look.material = mats[0];
+		var cloak = ship.AddComponent<ShipCloke>();
+		cloak.ShipObjects = new[] { body };
+		cloak.ShipMaterials = mats;
+		for (int round = 0; round < 2; round++)
+		{
+			lcs.isCloked = true;
+			Engine.Seconds(2.1f);
+			int flips = 0;
+			for (int i = 0; i < 25; i++)
+			{
+				var was = look.material;
+				Engine.Frame();
+				if (look.material != was) flips++;
+			}
+			Assert.InRange(flips, 1, 3);
+			Engine.Seconds(2.5f);
+			Assert.False(lcs.isCloked);
+			Assert.Same(mats[0], look.material);
+		}
+	}
+
+	[Fact]
 	public void TheOlderMoverSlidesByTheAxesAndPlaysTheAlienTurn()
 	{
 		var alien = new GameObject("Alien").AddComponent<Animation>();
