@@ -133,7 +133,7 @@ public class WeaponAttachment : MonoBehaviour {
 		if (!(ctime - stime <= FireDelay)&&(FireNow)&&(buttonReleased)){
 			
 				// The empty-ammo check here applies only when isDOD is set; FireWeapon still
-				// checks ammo before spawning.
+				// checks ammo before spawning and ends the shot without it.
 				if ((lcs.AmmoCount[AmmoCountNum] == 0)&&(LimitedAmmo)&&(isDOD))	{
 				
 																	return;
@@ -214,6 +214,14 @@ public class WeaponAttachment : MonoBehaviour {
 				
 				
 				
+			} else {
+				
+				// With no ammo the shot ends unfired.
+				isFiring = false;
+				
+				if (WeaponLight) WeaponLight.intensity = 0;
+				
+				playsound = false;
 			}
 			
 			

@@ -63,6 +63,25 @@ public class WeaponPlayerTests : WeaponLevel
 	}
 
 	[Fact]
+	public void AGunOutOfAmmoEndsItsShotUnfiredAndStaysQuietWhenAmmoComes()
+	{
+		var gun = Engine.Child(ship, "Gun");
+		gun.active = false;
+		var w = gun.AddComponent<WeaponAttachment>();
+		w.WeaponToAttach1 = Engine.Prefab("Bolt"); w.WeaponLight = gun.AddComponent<Light>();
+		w.FireEndDelay = 0.1f; w.FireButton = FireButton(); w.LimitedAmmo = true;
+		gun.active = true;
+		Touch(true);
+		Engine.Seconds(0.3f);
+		Touch(false);
+		Engine.Frame(2);
+		Assert.Equal(0, w.WeaponLight.intensity);
+		lcs.AmmoCount[0] = 1;
+		Engine.Seconds(0.3f);
+		Assert.Empty(Clones("Bolt"));
+	}
+
+	[Fact]
 	public void LargeLaserNearbyWrecksTheObjectOnlyOnItsCheckedSides()
 	{
 		var tank = Thing("Tank", "tank", new Vector3(20, 0, 0));
