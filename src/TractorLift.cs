@@ -378,7 +378,10 @@ public class TractorLift : MonoBehaviour {
 	}
 	
 	public void OnTriggerExit(Collider col){
-		if(col.tag == RadarObjectTag) slowlift = false;
+		if(col.tag == RadarObjectTag) {
+			slowlift = false;
+			RadarObject = null;
+		}
 	}
 	
 

@@ -9,6 +9,15 @@ public class BeamLiftTests : BeamLevel
 	{
 		Level();
 		goal.transform.position = new Vector3(50, 0, 0);
+		// A radar that has passed through the lift leaves it at full speed.
+		lift.SlowLiftSpeed = 0.01f; lift.RadarObjectTag = "radar"; lift.mask = ~4;
+		lift.gameObject.layer = 2;
+		lift.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+		var radar = new GameObject("Radar") { tag = "radar" };
+		radar.transform.position = new Vector3(0, 2, 0);
+		radar.AddComponent<SphereCollider>();
+		Engine.Frame(2);
+		radar.transform.position = new Vector3(0, 50, 0);
 		var cow = Cow(new Vector3(0, 0.5f, 0));
 		lc.IsCurrentlyCloked = true;
 		HoldBeam(true);
