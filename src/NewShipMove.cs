@@ -316,7 +316,7 @@ public class NewShipMove : MonoBehaviour
     }
     public virtual bool IsMoving()
     {
-        return !this.MovingFBLR;
+        return this.MovingFBLR;
     }
     public virtual void OnCollisionEnter(Collision c)
     {

@@ -154,11 +154,11 @@ public class ShipMove : MonoBehaviour
 
 	
 	/// <summary>
-	/// Returns the inverse of MovingFBLR, so it is true when the ship is not moving.
+	/// Returns MovingFBLR, so it is true while the ship is moving.
 	/// </summary>
 	public bool IsMoving() 
     {
-        return !MovingFBLR;
+        return MovingFBLR;
     }
     
     public void OnCollisionEnter(Collision c)

@@ -35,6 +35,7 @@ public class ShipFlightTests : ShipLevel
 		Input.SetAxis("Vertical", 1);
 		Engine.Seconds(0.5f);
 		Assert.InRange(ship.transform.position.z, 2.8f, 3f);
+		Assert.True(m.IsMoving());
 		Input.SetButton("Jump", true);
 		Engine.Seconds(0.5f);
 		Assert.InRange(ship.transform.position.y, 2, 2.5f);
@@ -48,6 +49,7 @@ public class ShipFlightTests : ShipLevel
 		Engine.Seconds(1.3f);
 		Assert.Equal(0, ship.transform.position.z, 3);
 		Assert.Null(Warning());
+		Assert.False(m.IsMoving());
 	}
 
 	[Fact]
@@ -200,14 +202,17 @@ public class ShipFlightTests : ShipLevel
 	{
 		var alien = new GameObject("Alien").AddComponent<Animation>();
 		alien.clips = new[] { new AnimationClip { name = "goleft" }, new AnimationClip { name = "idle" } };
-		ship.AddComponent<ShipMove>().AlienObject = alien.gameObject;
+		var mover = ship.AddComponent<ShipMove>();
+		mover.AlienObject = alien.gameObject;
 		Input.SetAxis("Horizontal", -1);
 		Engine.Seconds(1);
 		Assert.InRange(ship.transform.position.x, -6, -5.8f);
 		Assert.Equal("goleft", alien.playing);
+		Assert.True(mover.IsMoving());
 		Input.SetAxis("Horizontal", 0);
 		Engine.Frame(2);
 		Assert.Equal("idle", alien.playing);
+		Assert.False(mover.IsMoving());
 	}
 
 	[Fact]
