@@ -176,9 +176,9 @@ public class AndroidButtons : MonoBehaviour
 
                 if (gui.HitTest(touch.position))
                 {
-                    // Only a new finger landing on the button counts as a press. A finger already
-                    // latched does not retrigger every frame.
-                    if (lastFingerId == -1 || lastFingerId != touch.fingerId)
+                    // Only a finger landing on the free button counts as a press. A finger already
+                    // latched does not retrigger every frame, nor does a second finger take it over.
+                    if (lastFingerId == -1)
                     {
                         lastFingerId = touch.fingerId;
                         gui.texture = ButtonOnTexture;
