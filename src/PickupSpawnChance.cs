@@ -15,9 +15,9 @@ public class PickupSpawnChance : MonoBehaviour
 
     public virtual void Start ()
     {
-        // Range with int arguments excludes the upper bound, so this yields -1 to Length-1; the
-        // clamp folds -1 into 0, giving index 0 double weight.
-        var randomNumber = UnityEngine.Random.Range(-1, PickUps.Length);
+        // Range with int arguments excludes the upper bound, so this yields 0 to Length-1, each
+        // pickup equally likely.
+        var randomNumber = UnityEngine.Random.Range(0, PickUps.Length);
         if (randomNumber < 0) {
             randomNumber = 0;
         }
@@ -25,9 +25,9 @@ public class PickupSpawnChance : MonoBehaviour
             randomNumber = PickUps.Length - 1;
         }
 
-        // Integer Range gives 1 to 99, so a frequency of 50 spawns when rand2 is 1 to 49, a 49 in
-        // 99 chance; 100 or more always spawns.
-        var rand2 = UnityEngine.Random.Range(1, 100);
+        // Integer Range gives 0 to 99, so a frequency of 50 spawns when rand2 is 0 to 49, a 50 in
+        // 100 chance; 100 or more always spawns.
+        var rand2 = UnityEngine.Random.Range(0, 100);
         if (rand2 < PickUpsFreq[randomNumber]) {
             pickUP = (GameObject)Instantiate(PickUps[randomNumber], transform.position, transform.rotation);
             if (ThrownOutofPortal[randomNumber])
