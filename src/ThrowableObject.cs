@@ -185,9 +185,9 @@ public class ThrowableObject : MonoBehaviour
 		// hit at once.
 		if (HasBeenThrown)
 		{
-			CheckRayCasts();
-			// Cached offset point where the goal effect later spawns.
+			// Cached offset point where the goal effect spawns, taken before the rays of this step.
 			tp = new Vector3(transform.position.x + LocationX, transform.position.y + LocationY, transform.position.z + LocationZ);
+			CheckRayCasts();
 		}
 	}
 
@@ -428,7 +428,7 @@ public class ThrowableObject : MonoBehaviour
 				PrefFix.SetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore"), (int)(PrefFix.GetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore")) + (float)(BaseScore + bonusringscore + bonus)));
 				lcs.CurrentCredits = lcs.CurrentCredits + CreditToAddOnGoal + fcreditbonus;
 			}
-			if (StatsOnOff && CowsPutInBy > 0)
+			if (StatsOnOff && cheatson == 0 && CowsPutInBy > 0)
 			{
 				if (GoalStatToAdd != string.Empty && !gsset)
 				{
