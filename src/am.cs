@@ -87,8 +87,9 @@ public class am : MonoBehaviour
 		{
 			onfire = ((Damage)pointsObject.GetComponent(typeof(Damage))).onfire;
 		}
-		// Without a ThrowableObject the previous capture's cpoints and Credits stay and are booked
-		// again.
+		// Without a ThrowableObject the capture books no points or credits.
+		cpoints = 0;
+		Credits = 0;
 		if ((bool)pointsObject.GetComponent(typeof(ThrowableObject)) && (bool)((ThrowableObject)pointsObject.GetComponent(typeof(ThrowableObject))))
 		{
 			ThrowableObject throwable = (ThrowableObject)pointsObject.GetComponent(typeof(ThrowableObject));
