@@ -147,7 +147,7 @@ public class AndroidTiltControls : MonoBehaviour
             num = ForwardSpeed * position.y;
             // SimpleMove applies gravity and expects a per-second speed, so no delta-time factor
             // is used here.
-            if (!lcs.isDead) component.SimpleMove(vector * (num * speedmod));
+            if (!lcs || !lcs.isDead) component.SimpleMove(vector * (num * speedmod));
             FixSaucerRotation(true);
         } else {
             FixSaucerRotation(false);
@@ -161,7 +161,7 @@ public class AndroidTiltControls : MonoBehaviour
         if (y > SlideSensitivy || !(y >= -SlideSensitivy)) {
             vector2 = ObjectToMove.transform.TransformDirection(-Vector3.right);
             num2 = SlideSpeed * y;
-            if (!lcs.isDead) component.SimpleMove(vector2 * num2 * speedmod);
+            if (!lcs || !lcs.isDead) component.SimpleMove(vector2 * num2 * speedmod);
         }
     }
 }

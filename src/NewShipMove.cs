@@ -164,7 +164,7 @@ public class NewShipMove : MonoBehaviour
         // stays set.
         this.moveDirection.y = this.moveDirection.y - this.gravity * Time.deltaTime;
         CharacterController controller = (CharacterController)this.GetComponent(typeof(CharacterController));
-        if (!this.lcs.isDead)
+        if (!this.lcs || !this.lcs.isDead)
         {
             if (controller.enabled)
             {

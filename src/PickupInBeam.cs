@@ -53,9 +53,9 @@ public class PickupInBeam : MonoBehaviour {
 					}
 				}
 				int i;
-				// StatAmount needs at least as many entries as StatToAdd, and this loop reads the
-				// controller found above.
-				for (i = 0; i < StatToAdd.Length; ++i) if (StatToAdd[i] != String.Empty) {
+				// StatAmount needs at least as many entries as StatToAdd, and this loop runs only
+				// with the controller found above.
+				for (i = 0; lcnt && i < StatToAdd.Length; ++i) if (StatToAdd[i] != String.Empty) {
 					// Each stat is added under three keys, prefixed "c", "t" and "lt", for the
 					// current player.
 					string ckey = lcnt.CurrentPlayer + "c" + StatToAdd[i];
