@@ -11,6 +11,8 @@ public class LargeLaserHit : MonoBehaviour
     public GameObject DeathPrefab;
     public GameObject ObjectToDestroy;
 
+    private bool hasdied;
+
     public virtual void FixedUpdate()
     {
         RaycastHit hitobject = new RaycastHit();
@@ -41,10 +43,11 @@ public class LargeLaserHit : MonoBehaviour
                 break;
             }
 
-        if (valtohit)
+        if (valtohit && !hasdied)
         {
-            // The wreck spawns at this object's pose, not at the hit point. ObjectToDestroy may be
-            // a different object.
+            // One wreck only, though several rays hit. The wreck spawns at this object's pose, not
+            // at the hit point. ObjectToDestroy may be a different object.
+            hasdied = true;
             GameObject spawnes = (GameObject)Instantiate(DeathPrefab, transform.position, transform.rotation);
             Destroy(ObjectToDestroy);
         }

@@ -17,16 +17,18 @@ public class LaserPointer : MonoBehaviour
     public virtual void FixedUpdate()
     {
         RaycastHit[] hits = null;
+        float nearest = Mathf.Infinity;
 
-        // RaycastAll returns hits in no guaranteed order.
+        // RaycastAll returns hits in no guaranteed order, so the nearest tagged hit is kept.
         hits = Physics.RaycastAll(transform.position, transform.forward, (float)50);
 
         for (int y = 0; y < hits.Length; y++)
         {
             RaycastHit hit = hits[y];
             for (int i = 0; i < hitableobjecttags.Length; i++)
-                if (hit.collider.tag == hitableobjecttags[i])
+                if (hit.collider.tag == hitableobjecttags[i] && hit.distance < nearest)
                 {
+                    nearest = hit.distance;
                     LineRenderer line = (LineRenderer)GetComponent(typeof(LineRenderer));
                     line.SetVertexCount(2);
                     line.SetPosition(1, new Vector3(0, 0, hit.distance));
