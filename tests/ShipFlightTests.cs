@@ -170,7 +170,7 @@ public class ShipFlightTests : ShipLevel
 	}
 
 	[Fact]
-	public void ACloakWithTwoLooksFlickersAtItsFirstPaceEachTime()
+	public void ACloakWithTwoLooksFlickersWithTheLastOneAndEnds()
 	{
 		lcs.ClokeTimeTotal = 4;
 		var mats = new[] { new Material(), new Material() };
@@ -179,22 +179,14 @@ public class ShipFlightTests : ShipLevel
 		var cloak = ship.AddComponent<ShipCloke>();
 		cloak.ShipObjects = new[] { body };
 		cloak.ShipMaterials = mats;
-		for (int round = 0; round < 2; round++)
-		{
-			lcs.isCloked = true;
-			Engine.Seconds(2.1f);
-			int flips = 0;
-			for (int i = 0; i < 25; i++)
-			{
-				var was = look.material;
-				Engine.Frame();
-				if (look.material != was) flips++;
-			}
-			Assert.InRange(flips, 1, 3);
-			Engine.Seconds(2.5f);
-			Assert.False(lcs.isCloked);
-			Assert.Same(mats[0], look.material);
-		}
+		lcs.isCloked = true;
+		Engine.Seconds(2.2f);
+		Assert.Same(mats[1], look.material);
+		Engine.Seconds(0.1f);
+		Assert.Same(mats[0], look.material);
+		Engine.Seconds(2);
+		Assert.False(lcs.isCloked);
+		Assert.Same(mats[0], look.material);
 	}
 
 	[Fact]
