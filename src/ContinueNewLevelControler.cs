@@ -73,7 +73,7 @@ public class ContinueNewLevelControler : MonoBehaviour
 	{
 		CheckForHighestScore();
 		UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag(MusicPlayerTag));
-		PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentPlayer, "LastLevel"), LastLevel);
+		PlayerPrefs.SetString(RuntimeServices.op_Addition(CurrentPlayer, "LastLevel"), LastLevel);
 		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Wheresthebeef"), 0) == 1)
 		{
 			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cCredit"), 1000000);

@@ -66,6 +66,7 @@ public class MenuScreensTests : Play
 		Assert.True(Shows("CONTINUE"));
 		Assert.True(Click("NEW GAME"));
 		Assert.Equal("Level1", Application.loadedLevelName);
+		Assert.Equal("Level1", PlayerPrefs.GetString("Player1LastLevel"));
 		Assert.Equal("Player1", PlayerPrefs.GetString("HighScorePlayer5"));
 		Assert.Equal(new[] { 600, 500, 500, 100 }, new[] { 4, 5, 6, 10 }.Select(i => PlayerPrefs.GetInt("HighScore" + i)));
 		Assert.Equal(new[] { 0, 0, 0, 1 }, new[] { "tScore", "cCowsK", "tCowsK", "cGunLevel" }.Select(k => PlayerPrefs.GetInt("Player1" + k)));
@@ -88,6 +89,9 @@ public class MenuScreensTests : Play
 		Assert.True(Click("CONTINUE"));
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Equal(0, PlayerPrefs.GetInt("Player1ResetToStart"));
+		// The level started is saved, so the old level is not offered again.
+		ContinueNew();
+		Assert.False(Shows("CONTINUE"));
 	}
 
 	internal static void LevelSelect()
