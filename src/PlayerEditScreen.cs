@@ -75,9 +75,10 @@ public class PlayerEditScreen : MonoBehaviour
 				PlayerToDelete = i;
 				doDelete = true;
 			}
-			// The loop stops at the first slot with no saved name, so rows after an empty slot are
-			// not drawn; the Delete All button is drawn only once at least one saved name exists.
-			if (PlayerPrefs.GetString("Player" + (i + 1)) == string.Empty)
+			// The loop stops at the first slot with no saved name and none saved after it, so one
+			// empty row is drawn for a new name; the Delete All button is drawn only once at least
+			// one saved name exists.
+			if (PlayerPrefs.GetString("Player" + (i + 1)) == string.Empty && string.Join(string.Empty, playerList, i + 1, 4 - i) == string.Empty)
 			{
 				break;
 			}

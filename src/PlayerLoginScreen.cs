@@ -45,10 +45,10 @@ public class PlayerLoginScreen : MonoBehaviour
 		{
 			if(playerList[i] != "")
 			{
-				// Stops at the first empty key, so a filled slot after a gap is not shown.
+				// Skips an empty key, so a filled slot after a gap is still shown.
 				if(PlayerPrefs.GetString("Player" + (i+1),"") == "")
 				{
-					 break;
+					 continue;
 				}
 				
 				// Buttons start one gap from the top; with 50, slot 0 is at y 50 and slot 2 at y

@@ -65,6 +65,13 @@ public class MenuProfilesTests : Play
 		// The deleted player leaves the high-score table and the rest move up.
 		Assert.Equal(new[] { "Player2", "Player101", "" }, new[] { 1, 2, 3 }.Select(i => PlayerPrefs.GetString("HighScorePlayer" + i)));
 		Assert.Equal(700, PlayerPrefs.GetInt("HighScore2"));
+		// The player after the emptied slot is still shown, edited and picked.
+		Engine.Frame();
+		Assert.True(Shows("BEA") && Shows("DELETE"));
+		Login();
+		Assert.True(Click("BEA"));
+		Assert.Equal("Player2", PlayerPrefs.GetString("CurrentPlayer"));
+		Edit();
 		Rename("CAT", 0);
 		Assert.True(Click("Delete All"));
 		Assert.True(Click("YES"));
