@@ -103,7 +103,7 @@ public class LevelSelectLevelControler : MonoBehaviour
 	
 	public virtual void  CreateButtons (){
 		
-		
+		ccol = 0; crow = 0; ccoldist = StartColumnPosition; crowdist = StartRowPosition;
 		// LevelToLoad must have at least as many entries as LevelButtons, or indexing it throws.
 		for(int a = 0; a < LevelButtons.Length; a++){
 			// A level is unlocked when its saved value is above zero, or when the player's
@@ -120,11 +120,8 @@ public class LevelSelectLevelControler : MonoBehaviour
 					
 				}
 			}
-			// ccoldist and crowdist persist across OnGUI calls and start at zero, not at
-			// StartColumnPosition and StartRowPosition, so the first pass lays out from the
-			// origin. The position wraps back only after a full Columns by Rows grid, so the
-			// layout repeats correctly each frame only when the button count fills the grid
-			// exactly.
+			// Each pass lays out from StartColumnPosition and StartRowPosition; the position
+			// wraps back after a full Columns by Rows grid.
 			ccoldist += DistanceBetweenColumns;
 			ccol++;
 			if(ccol == Columns){

@@ -105,6 +105,7 @@ public class MenuScreensTests : Play
 			l.ForwardButtonTexture = new Texture { name = "Next" };
 			l.BackButtonTexture = new Texture { name = "Back" };
 			l.MainMenu = "MainMenu"; l.PrevPage = "LevelSelect0"; l.NextPage = "LevelSelect2";
+			l.StartColumnPosition = 100; l.StartRowPosition = 50; l.DistanceBetweenColumns = 80; l.IconWidth = 64;
 		});
 		Engine.Frame();
 	}
@@ -126,6 +127,9 @@ public class MenuScreensTests : Play
 		var music = new GameObject("MenuMusic(Clone)").AddComponent<MenuMusic>();
 		LevelSelect();
 		Assert.False(Shows("L2"));
+		// Each frame lays the buttons out from the start position, a column apart.
+		Engine.Frame();
+		Assert.Equal(new[] { "68,50", "148,50" }, GUI.screen.Where(c => c.text == "L1" || c.text == "Locked").Select(c => c.rect.x + "," + c.rect.y));
 		Assert.True(Click("Locked"));
 		Assert.Null(Application.requestedLevel);
 		Assert.True(Click("L1"));
