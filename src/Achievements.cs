@@ -123,7 +123,7 @@ public class Achievements : MonoBehaviour
         LTInt[6] = 1000;
         LTInt[7] = 100;
         LTInt[8] = 100;
-        LTInt[9] = 1000;
+        LTInt[9] = 10000;
         LTInt[10] = 200;
         LTInt[11] = 200;
         LTInt[12] = 100;

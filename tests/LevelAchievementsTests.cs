@@ -42,10 +42,11 @@ public class LevelAchievementsTests : LevelScene
 		PlayerPrefs.SetInt("Player1ltArmyJeep", 200);
 		PlayerPrefs.SetInt("Player1ltGameComplete", 1);
 		PlayerPrefs.SetInt("Player1ltTank", 199);
+		PlayerPrefs.SetInt("Player1ltEnemiesKilled", 3000);
 		PlaceLevel();
 		Engine.Seconds(1);
-		foreach (var n in new[] { "RaiseShields", "BeepBeepInAJeep", "DaBigTime" })
+		foreach (var n in new[] { "RaiseShields", "BeepBeepInAJeep", "DaBigTime", "MegaKill" })
 			Assert.Equal(1, Icons(n) + PlayerPrefs.GetInt("Player1" + n) - 1);
-		Assert.Equal(3, LTNames.Concat(SpecialNames).Sum(n => PlayerPrefs.GetInt("Player1" + n)));
+		Assert.Equal(4, LTNames.Concat(SpecialNames).Sum(n => PlayerPrefs.GetInt("Player1" + n)));
 	}
 }
