@@ -164,7 +164,7 @@ break;
 }
 // After an "ht" stage the next caption is Level 1 of the following season; after Winter both parts
 // are emptied, and OnGUI then hides the caption.
-if(level == "ht")
+if(level == "ht" || level == "HT")
 		{
 				nextlevel = " Level 1";
 				switch(season) {
