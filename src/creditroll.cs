@@ -53,8 +53,8 @@ public class creditroll : MonoBehaviour {
 	/// </summary>
 	public virtual void Update () 
 	{
-		// transform.up is passed into a local-space Translate.
-		transform.Translate(transform.up * Time.deltaTime * amounttomove);
+		// Moves along the credits' own up, in local space.
+		transform.Translate(Vector3.up * Time.deltaTime * amounttomove);
 		ctime = Time.time;
 		if(!(ctime - stime <= TimeToStartFade))
 		{
