@@ -23,8 +23,8 @@ public class ObjectFadeIn : MonoBehaviour
        	     // The step per frame uses the frame time of the first frame. For example, from 1 to 0
        	     // over 0.5 seconds at 0.02 seconds per frame, it moves 0.04 per frame.
        	     amountper = (StartFadeAmount - EndFadeAmount) / TimeToFade;
-             fadeamount = StartFadeAmount;
            } else amountper = (EndFadeAmount - StartFadeAmount) / TimeToFade;
+           fadeamount = StartFadeAmount;
            amountper = amountper * Time.deltaTime;
            lutime = Time.time;
     }
