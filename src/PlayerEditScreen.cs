@@ -63,8 +63,7 @@ public class PlayerEditScreen : MonoBehaviour
 			// pressing it updates playerList at once, but PlayerPrefs is written only after YES.
 			if (playerNew[i] != playerList[i] && GUI.Button(new Rect(300, h, 200, 50), "SAVE"))
 			{
-				// On NO, playerList keeps the new name in memory while PlayerPrefs keeps the old
-				// one, so the two can differ until the scene reloads.
+				// On NO, the name goes back to the stored one.
 				playerList[i] = playerNew[i];
 				PlayerToEdit = i;
 				doEdit = true;
@@ -148,6 +147,7 @@ public class PlayerEditScreen : MonoBehaviour
 		}
 		if (GUI.Button(new Rect(200, 225, 100, 50), "NO"))
 		{
+			if (doEdit) playerList[PlayerToEdit] = playerNew[PlayerToEdit] = PlayerPrefs.GetString("Player" + (PlayerToEdit + 1), string.Empty);
 			doDelete = false;
 			doDeleteAll = false;
 			doEdit = false;
