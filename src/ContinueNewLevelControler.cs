@@ -128,6 +128,7 @@ public class ContinueNewLevelControler : MonoBehaviour
 		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cDeathRayLevel"), 1);
 		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "ShieldOn"), 0);
 		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "Zappers"), 0);
+		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "ResetToStart"), 0);
 		// Runs after cCredit was set to 0 above, so this credit value wins when the flag is set.
 		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Wheresthebeef"), 0) == 1)
 		{

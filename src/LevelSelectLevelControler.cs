@@ -147,6 +147,7 @@ public class LevelSelectLevelControler : MonoBehaviour
 			PlayerPrefs.SetInt(CurrentPlayer + "c" + NewArray[a],0);
 			PlayerPrefs.SetInt(CurrentPlayer + "t" + NewArray[a],0);
 		}
+		PlayerPrefs.SetInt(CurrentPlayer + "ResetToStart",0);
 	
 	
 	}

@@ -92,6 +92,13 @@ public class MenuScreensTests : Play
 		// The level started is saved, so the old level is not offered again.
 		ContinueNew();
 		Assert.False(Shows("CONTINUE"));
+		// A new game after a win drops the pending return to the start.
+		PlayerPrefs.SetInt("Player1ResetToStart", 1);
+		Assert.True(Click("NEW GAME"));
+		PlayerPrefs.SetString("Player1LastLevel", "Level2");
+		ContinueNew();
+		Assert.True(Click("CONTINUE"));
+		Assert.Equal("Level2", Application.loadedLevelName);
 	}
 
 	internal static void LevelSelect()
@@ -116,6 +123,7 @@ public class MenuScreensTests : Play
 		PlayerPrefs.SetString("CurrentPlayer", "Player1");
 		PlayerPrefs.SetInt("Player1Level1", 1);
 		PlayerPrefs.SetInt("Player1tCowsK", 4);
+		PlayerPrefs.SetInt("Player1ResetToStart", 1);
 		string[] arrows = { "Next", "LevelSelect2", "Back", "LevelSelect0", "MAIN MENU", "MainMenu" };
 		for (int i = 0; i < arrows.Length; i += 2)
 		{
@@ -135,7 +143,7 @@ public class MenuScreensTests : Play
 		Assert.True(Click("L1"));
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("Player1LevelSelected"));
-		Assert.Equal(0, PlayerPrefs.GetInt("Player1tCowsK"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Player1tCowsK") + PlayerPrefs.GetInt("Player1ResetToStart"));
 		Assert.False(music);
 	}
 }
