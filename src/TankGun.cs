@@ -349,11 +349,12 @@ public class TankGun : MonoBehaviour
 		quaternion.w = rotation.w;
 		quaternion.x = rotation.x;
 		quaternion.y = rotation.y;
-		float num = (TargetObject.transform.position - Gun.transform.position).magnitude;
-		float num2 = TargetObject.transform.position.y + TargetHeight;
-		// Elevation is Tan of height over distance scaled by 57.29578 (degrees per radian) and
-		// negated, e.g. height 3 at distance 30 gives about -5.7 degrees before AngleAdj.
-		float num3 = 57.29578f * Mathf.Tan(num2 / num) * -1;
+		float num = (new Vector3(TargetObject.transform.position.x, 0, TargetObject.transform.position.z) - new Vector3(Gun.transform.position.x, 0, Gun.transform.position.z)).magnitude;
+		float num2 = TargetObject.transform.position.y + TargetHeight - Gun.transform.position.y;
+		// Elevation is Atan of the height above the gun over the horizontal distance, scaled by
+		// 57.29578 (degrees per radian) and negated, e.g. height 3 at distance 30 gives about -5.7
+		// degrees before AngleAdj.
+		float num3 = 57.29578f * Mathf.Atan(num2 / num) * -1;
 		float num4 = num3 + AngleAdj;
 		Quaternion local = Gun.transform.rotation;
 		Vector3 eulerAngles = local.eulerAngles;

@@ -176,11 +176,11 @@ public class Turrent : MonoBehaviour
 		// Yaw uses only the horizontal offset, so the base never tilts.
 		Quaternion newtrot2 = Quaternion.LookRotation(new Vector3(TargetObject.transform.position.x, 0, TargetObject.transform.position.z) - new Vector3(TurrentBase.transform.position.x, 0, TurrentBase.transform.position.z));
 		TurrentBase.transform.rotation = Quaternion.Slerp(TurrentBase.transform.rotation, newtrot2, Time.deltaTime * TurrentRotationSpeed);
-		float dissta = (TargetObject.transform.position - TurrentMain.transform.position).magnitude;
-		float yhei = TargetObject.transform.position.y + TargetHeight;
+		float dissta = (new Vector3(TargetObject.transform.position.x, 0, TargetObject.transform.position.z) - new Vector3(TurrentMain.transform.position.x, 0, TurrentMain.transform.position.z)).magnitude;
+		float yhei = TargetObject.transform.position.y + TargetHeight - TurrentMain.transform.position.y;
 		// Converts to degrees (57.29578 per radian) and negates, so a target above the turret
 		// gives a negative pitch.
-		float feta = 57.29578f * Mathf.Tan(yhei/dissta) * -1;
+		float feta = 57.29578f * Mathf.Atan(yhei/dissta) * -1;
 		// Clamps the magnitude between RotationMin and RotationMax, keeping the sign.
 		if (!(feta <= 0))
 		{

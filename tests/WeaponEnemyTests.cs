@@ -30,6 +30,21 @@ public class WeaponEnemyTests : WeaponLevel
 		});
 	}
 
+	// A tank at a, turned by yaw, its turret and gun firing a shell a second.
+	static TankGun PlaceTank(Vector3 at, float yaw)
+	{
+		return Place<TankGun>("Tank", t =>
+		{
+			t.transform.position = at;
+			t.transform.rotation = Quaternion.Euler(0, yaw, 0);
+			t.Turrent = t.GunBase = Engine.Child(t.gameObject, "Turret");
+			t.Gun = Engine.Child(t.Turrent, "Gun");
+			t.ShellSpawn = Engine.Child(t.Gun, "Spawn");
+			t.Shell = ShellPrefab(); t.TimeBetweenFire = 1; t.TargetHeight = 0;
+			t.BlockedViewTag = "blockview"; t.BlockViewLayers = ~4;
+		});
+	}
+
 	[Fact]
 	public void TurretShellsTakeTheShipsHealthOrTheShieldsButNotWhileCloaked()
 	{
@@ -67,21 +82,26 @@ public class WeaponEnemyTests : WeaponLevel
 		var turn = Engine.Child(huey, "Body").AddComponent<HueyTurn>();
 		turn.TargetObject = turn.ForwardObject = cow; turn.TurnSpeed = 5;
 		var sign = Place<AlwaysFaceShip>("Sign", a => a.transform.position = new Vector3(5, 3, 5));
-		Place<TankGun>("Tank", t =>
-		{
-			t.transform.position = new Vector3(0, 0, 10);
-			t.transform.rotation = Quaternion.Euler(0, 180, 0);
-			t.Turrent = t.GunBase = Engine.Child(t.gameObject, "Turret");
-			t.Gun = Engine.Child(t.Turrent, "Gun");
-			t.ShellSpawn = Engine.Child(t.Gun, "Spawn");
-			t.Shell = ShellPrefab(); t.TimeBetweenFire = 1; t.TargetHeight = 0;
-			t.BlockedViewTag = "blockview"; t.BlockViewLayers = ~4; t.TargetObject = cow;
-		});
+		PlaceTank(new Vector3(0, 0, 10), 180).TargetObject = cow;
 		Engine.Seconds(7);
 		Assert.True(Faces(jeep, body.transform.position - jeep.transform.position));
 		Assert.True(Faces(turn, body.transform.position - turn.transform.position));
 		Assert.True(Faces(sign, new Vector3(5, 0, 5)));
 		Assert.True(lcs.CurrentHealth < 100);
+	}
+
+	// On a hill 20 up, 5 from the ship flying 10 higher: the barrels pitch up 63 degrees, straight at it.
+	[Fact]
+	public void GunsOnAHillPitchTheirBarrelsAtTheShipAboveThemAndHitIt()
+	{
+		ship.transform.position = new Vector3(0, 30, 0);
+		var turret = PlaceTurret();
+		turret.transform.position = new Vector3(0, 20, 5);
+		var tank = PlaceTank(new Vector3(5, 20, 0), -90);
+		Engine.Seconds(1.8f);
+		Assert.True(Faces(turret.TurrentMain.transform, body.transform.position - turret.TurrentMain.transform.position));
+		Assert.True(Faces(tank.Gun.transform, body.transform.position - tank.Gun.transform.position));
+		Assert.Equal(50, lcs.CurrentHealth);
 	}
 
 	[Fact]

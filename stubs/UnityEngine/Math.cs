@@ -174,7 +174,7 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Sign(float f) { return f >= 0 ? 1f : -1f; }
-		public static float Tan(float f) { return (float)Math.Tan(f); }
+		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 	}
 
