@@ -163,7 +163,7 @@ bool firestatadded;
 
  public virtual void CheckOnFire() {
   if (!onfire)
-   if (chitpoints == HPToIgnightAt || InstantIgnight){
+   if (chitpoints <= HPToIgnightAt || InstantIgnight){
      if (BurnEffectAttachment != null || InstantIgnight)
       if(BurnEffectAttachment != null){
        GameObject TempBurn = (GameObject)Instantiate(BurnEffectAttachment, transform.position, transform.rotation);

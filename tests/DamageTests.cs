@@ -28,7 +28,7 @@ public class DamageTests : Play
 
 	protected static Material Mat(string name) { return new Material { name = name }; }
 
-	// A tank as the editor sets it up: 100 HP, a shell takes 40, it ignites at 60 and burns 10 HP a second.
+	// A tank as the editor sets it up: 100 HP, a shell takes 40, it ignites at 70 HP or less and burns 10 HP a second.
 	protected static Damage Tank(Vector3 p)
 	{
 		return Place<Damage>("Tank", d =>
@@ -38,7 +38,7 @@ public class DamageTests : Play
 			d.MainMeshObject = Engine.Child(d.gameObject, "TankMesh");
 			d.MainMeshObject.AddComponent<Renderer>();
 			d.CanBeDestroyed = true;
-			d.TotalHitPoints = 100; d.HPToIgnightAt = 60; d.BurnPointsPerSec = 10;
+			d.TotalHitPoints = 100; d.HPToIgnightAt = 70; d.BurnPointsPerSec = 10;
 			d.BurnMaterials = new[] { Mat("Burnt1"), Mat("Burnt2") };
 			d.DamageTriggerTags = new[] { "Shell", "Molotov" };
 			d.DamageTriggerPointsPerTag = new float[] { 40, 5 };
