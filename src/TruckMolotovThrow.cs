@@ -21,6 +21,7 @@ public class TruckMolotovThrow : MonoBehaviour
 	private int intn;
 	private int AnimationStatus;
 	private bool canFire;
+	private bool animating;
 	private float timetoyield;
 	private object throwrotation;
 	private bool cleartofire;
@@ -95,9 +96,9 @@ public class TruckMolotovThrow : MonoBehaviour
 			{
 				if (cspawntime - sspawntime > FireDelay)
 				{
-					// Started every frame while the delay has elapsed; canFire is set only once
+					// Each stage starts once the previous one has ended; canFire is set only once
 					// the sequence reaches its third stage.
-					StartCoroutine(AnimationPlay());
+					if (!animating) StartCoroutine(AnimationPlay());
 					if (canFire)
 					{
 						SpawnObject();
@@ -144,6 +145,7 @@ public class TruckMolotovThrow : MonoBehaviour
 
 	public virtual IEnumerator AnimationPlay()
 	{
+		animating = true;
 		IEnumerator children = UnityRuntimeServices.GetEnumerator(transform);
 		while(children.MoveNext())
 		{
@@ -198,6 +200,7 @@ public class TruckMolotovThrow : MonoBehaviour
 				}
 			}
 		}
+		animating = false;
 	}
 
 	public virtual void Main()

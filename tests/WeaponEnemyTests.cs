@@ -203,7 +203,7 @@ public class WeaponEnemyTests : WeaponLevel
 	}
 
 	[Fact]
-	public void TruckPassengerWindsUpAndThrowsMolotovsAtTheShip()
+	public void TruckPassengerWindsUpBeforeEachMolotovItThrowsAtTheShip()
 	{
 		var molotov = Engine.Prefab("Molotov");
 		molotov.AddComponent<SphereCollider>().isTrigger = true;
@@ -227,5 +227,10 @@ public class WeaponEnemyTests : WeaponLevel
 		Engine.Seconds(1);
 		Assert.Equal(95, lcs.CurrentHealth);
 		Assert.Single(Clones("Fireball"));
+		Engine.Seconds(0.6f);
+		Assert.Equal("throw", farmer.playing);
+		Assert.Empty(Clones("Molotov"));
+		Engine.Seconds(0.2f);
+		Assert.Single(Clones("Molotov"));
 	}
 }
