@@ -29,13 +29,13 @@ public class ObjectDeath : MonoBehaviour
 				PrefFix = (CurrentLevelVars)lc.GetComponent(typeof(CurrentLevelVars));
 				cheaton = lcs.CheatsOn;	
 			}			
-      // When cheats are on, no score, credits or stats are recorded.
-      if ( cheaton == 0 ) {
+      // When cheats are on, or with no level controller, no score, credits or stats are recorded.
+      if ( cheaton == 0 && lc ) {
  		   // Score is kept per player under a key made of the player name plus "tScore".
  		   PrefFix.SetIntVal( lcs.CurrentPlayer +"tScore", PrefFix.GetIntVal( lcs.CurrentPlayer +"tScore") + PointsToAddOnDeath );
            if ( CreditToAddOnDeath > 0 ) lcs.CurrentCredits = lcs.CurrentCredits + CreditToAddOnDeath;
      	}
-      if ( PointsGObject ) {
+      if ( PointsGObject && lc ) {
 		// The points display faces the same way as the level controller.
 		po = (GameObject)Instantiate( PointsGObject, transform.position, lc.transform.rotation );
 		if ( po ) {
@@ -51,7 +51,7 @@ public virtual void  Update (){
 	     if ( ( ctime - stime ) > TimeToLive ) {
            if ( SpawnObjectOnDeath ) ao = (GameObject)Instantiate( SpawnObjectOnDeath, transform.position, transform.rotation );
            if ( AttachToParent == true && ao ) ao.transform.parent = transform.parent;
-           if ( cheaton == 0 ) {
+           if ( cheaton == 0 && lc ) {
 			if ( StatToAdd != string.Empty ) {
            // sset makes the stat be added once, even if Update runs again before Destroy takes
            // effect.

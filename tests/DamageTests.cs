@@ -201,6 +201,22 @@ public class DamageTests : Play
 		Assert.Equal(new Vector3(5, 12, 3), GameObject.Find("Smoke(Clone)").transform.position);
 	}
 
+	// A blast in a scene with no level controller adds nothing anywhere, and still spawns its crater and ends.
+	[Fact]
+	public void ABlastWithNoLevelControllerStillEndsOnTime()
+	{
+		UnityEngine.Object.Destroy(lcs.gameObject);
+		Engine.Frame();
+		UnityEngine.Object.Instantiate(Prefab<ObjectDeath>("Boom", o =>
+		{
+			o.PointsToAddOnDeath = 100; o.StatToAdd = "EnemiesKilled"; o.StatAmountToAdd = 1;
+			o.PointsGObject = Prefab<GoalDisplay>("Points"); o.SpawnObjectOnDeath = Engine.Prefab("Crater");
+		}));
+		Engine.Seconds(2.1f);
+		Assert.Null(GameObject.Find("Boom(Clone)"));
+		Assert.NotNull(GameObject.Find("Crater(Clone)"));
+	}
+
 	static GameObject Body(string name, string tag, Vector3 p, bool trigger = false)
 	{
 		var g = new GameObject(name) { tag = tag };
