@@ -60,7 +60,7 @@ return false;
 public void GetSpawnInfo() {
 int rndsp = 0;
 if(SpawnWPSystems.Length > 0)
-rndsp = Random.Range((int)-1,(int)SpawnWPSystems.Length);
+rndsp = Random.Range((int)0,(int)SpawnWPSystems.Length);
 if(rndsp > SpawnWPSystems.Length-1)
 rndsp = SpawnWPSystems.Length-1;
 if(rndsp < 0)
