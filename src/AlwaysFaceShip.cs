@@ -19,7 +19,7 @@ public class AlwaysFaceShip : MonoBehaviour
         Vector3 dirToPlayerShip;
         dirToPlayerShip = Vector3.zero;
  
-        if (lcs.PlayerShip)
+        if (lcs && lcs.PlayerShip)
         {
             // Y is zeroed on both points so only yaw changes. The object stays level whatever the
             // ship's height.
