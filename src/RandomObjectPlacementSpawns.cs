@@ -15,6 +15,8 @@ public class RandomObjectPlacementSpawns : MonoBehaviour
 	public void Start () 
 	{
 		bool addpoint = false;
+		// One slot for each point placed.
+		pointsused = new Vector3[NumberTotal];
 		
 		for(int cp = 0;cp < NumberTotal;cp++)
 		{
@@ -32,17 +34,13 @@ public class RandomObjectPlacementSpawns : MonoBehaviour
 			if(DistanceFromTheGround > 0)
 				newpos.y = DistanceFromTheGround;
 			
-			// The point is accepted if it is farther than DistanceAppart from any stored point,
-			// not from all of them.
-			foreach(Vector3 vpu in pointsused)
-				if((newpos-vpu).magnitude > DistanceAppart)
-				{
-					// pointsused must have at least NumberTotal entries, or this index throws;
-					// unfilled entries stay at the origin.
-					pointsused[cp] = newpos;
-					
-					addpoint = true;
-				}
+			// The point is accepted only if it is farther than DistanceAppart from each point
+			// placed before it.
+			addpoint = true;
+			for(int up = 0;up < cp;up++)
+				if((newpos-pointsused[up]).magnitude <= DistanceAppart)
+					addpoint = false;
+			pointsused[cp] = newpos;
 			
 			
 			if(addpoint)

@@ -255,10 +255,9 @@ public class RouteWayPointTests : Play
 		var scatter = Place<RandomObjectPlacementSpawns>("Scatter", s =>
 		{
 			s.SpawnItem = new[] { Engine.Prefab("Hay"), Engine.Prefab("Barrel") };
-			s.TopLeft = new GameObject("TopLeft").transform; s.TopLeft.position = new Vector3(-50, 0, -50);
-			s.BottomRight = new GameObject("BottomRight").transform; s.BottomRight.position = new Vector3(50, 0, 50);
+			s.TopLeft = new GameObject("TopLeft").transform; s.TopLeft.position = new Vector3(-20, 0, -20);
+			s.BottomRight = new GameObject("BottomRight").transform; s.BottomRight.position = new Vector3(20, 0, 20);
 			s.NumberTotal = 8;
-			s.pointsused = new Vector3[8];
 		});
 		var tankStart = Place<TankStartSpawn>("TankStart", s =>
 		{
@@ -273,8 +272,10 @@ public class RouteWayPointTests : Play
 		truck.transform.position = new Vector3(5, 0, 7);
 		Engine.Frame();
 		Assert.Equal(truck.transform.position, GameObject.Find("Marker(Clone)").transform.position);
-		// Both kinds of item are scattered, all that were asked for.
+		// Both kinds of item are scattered, all that were asked for, each more than DistanceAppart from the others.
 		Assert.True(Count("Hay") > 0 && Count("Barrel") > 0 && Count("Hay") + Count("Barrel") == 8);
+		var items = Engine.Live().Where(g => g.name == "Hay(Clone)" || g.name == "Barrel(Clone)").Select(g => g.transform.position).ToArray();
+		Assert.All(items, p => Assert.Equal(1, items.Count(q => (p - q).magnitude <= scatter.DistanceAppart)));
 		// The spawner's object sits under it; a new one comes a delay after the old one goes.
 		var crate = GameObject.Find("Crate(Clone)");
 		Assert.Equal(spawner.transform, crate.transform.parent);
