@@ -179,8 +179,10 @@ public class MoveViaWayPoints : MonoBehaviour
                 }
             }
         }
-        Quaternion rotation = default(Quaternion);
-        if (!this.EndMovement)
+        // With no target (an empty looping route, or past the last point with no EndPoint) it keeps
+        // its heading and speed.
+        Quaternion rotation = this.transform.rotation;
+        if (!this.EndMovement && (bool)this.ctarget)
         {
             rotation = Quaternion.LookRotation(fndir - this.transform.position, Vector3.up);
             float distance = Vector3.Distance(this.ctarget.transform.position, this.transform.position);

@@ -243,6 +243,26 @@ public class RouteWayPointTests : Play
 		Assert.Equal(m.SlowSpeed * Time.smoothDeltaTime, (g.transform.position - from).magnitude, 3);
 	}
 
+	[Fact]
+	public void JeepWithoutAnEndPointDrivesOnPastItsLastPointAndOneWithoutPointsWaits()
+	{
+		var point = new GameObject("JeepPoint") { tag = "waypoint" };
+		point.transform.position = new Vector3(0, 0, 10);
+		var c = point.AddComponent<SphereCollider>();
+		c.isTrigger = true;
+		var g = new GameObject("Jeep") { active = false };
+		Jeep(g).WayPoints = new[] { point };
+		var idle = new GameObject("Idle") { active = false };
+		Jeep(idle).Looping = true;
+		idle.transform.position = new Vector3(20, 0, 0);
+		g.active = idle.active = true;
+		Engine.Seconds(8);
+		var at = g.transform.position;
+		Engine.Seconds(1);
+		Assert.True(at.z > 11 && g.transform.position.z > at.z + 0.2f);
+		Assert.Equal(new Vector3(20, 0, 0), idle.transform.position);
+	}
+
 	static int Count(string name) { return Engine.Live().Count(g => g.name == name + "(Clone)"); }
 
 	[Fact]
