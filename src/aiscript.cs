@@ -75,13 +75,12 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 		}
 		nextPoint = PickPoint();	
 		Vector3 gotopoint = (nextPoint - transform.position).normalized;
-		turnawaydir = ( transform.forward - transform.position ).normalized;
+		turnawaydir = gotopoint;
 		turnawaydir.y = 0;
 		sstime = Time.time;
 		throwscript = (ThrowableObject)transform.GetComponent(typeof(ThrowableObject));
-		// FirstMoveDistance is used as a world z coordinate, not as an offset from the start
-		// position.
-		firstpoint = new Vector3(transform.position.x,transform.position.y,FirstMoveDistance);
+		// The first move goes FirstMoveDistance straight ahead from the start position.
+		firstpoint = transform.position + transform.forward * FirstMoveDistance;
 		
 		// These are raw quaternion components, not Euler angles. Update writes them back in the
 		// same form.

@@ -103,6 +103,22 @@ public class RouteCowTests : Play
 	}
 
 	[Fact]
+	public void CowLeavesTheBarnStraightAheadThenTurnsTowardsItsPoint()
+	{
+		new GameObject("Ship");
+		PlaceLevelControler();
+		var cow = (GameObject)Object.Instantiate(CowPrefab(), new Vector3(20, 0, 15), Quaternion.identity);
+		var ai = cow.GetComponent<aiscript>();
+		ai.TopLeft = new Vector3(20, 0, 20);
+		ai.BottomRight = new Vector3(40, 0, 40);
+		ai.StopChance = 0;
+		Engine.Seconds(7.5f);
+		Assert.Equal(Vector3.forward, cow.transform.forward);
+		Engine.Seconds(3);
+		Assert.True(cow.transform.forward.x > 0.2f && cow.transform.forward.z > 0);
+	}
+
+	[Fact]
 	public void OlderWalkerWalksInsideItsFenceRunsWhenSickAndDeadCowGoes()
 	{
 		Level();
