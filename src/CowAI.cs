@@ -318,7 +318,8 @@ public class CowAI : MonoBehaviour
 				PlayCowAnimation(CowStatus, "Update Onfire or Sick");
 			}
 			// The cow only turns and moves while farther than Precision from its target and in a
-			// moving status, 1 walk or 6 run.
+			// moving status, 1 walk or 6 run; stopped short of it (by a stop tag or the beam) it
+			// decides again.
 			if (!((transform.position - nextpos).magnitude <= Precision))
 			{
 				if (CowStatus == 1 || CowStatus == 6)
@@ -326,6 +327,10 @@ public class CowAI : MonoBehaviour
 					targetRotation = Quaternion.LookRotation(nextpos - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp(transform.rotation, (Quaternion)targetRotation, Time.deltaTime * TurnSpeed);
 					transform.Translate(Vector3.forward * Time.smoothDeltaTime * cspeed, Space.Self);
+				}
+				else
+				{
+					DesideNext();
 				}
 			}
 			else

@@ -118,10 +118,9 @@ public class RouteCowTests : Play
 		Assert.True(cow.transform.forward.x > 0.2f && cow.transform.forward.z > 0);
 	}
 
-	[Fact]
-	public void OlderWalkerWalksInsideItsFenceRunsWhenSickAndDeadCowGoes()
+	// The older walker, walking inside a fence of 20 by 20 around the origin.
+	static CowAI OldCow()
 	{
-		Level();
 		var cow = new GameObject("OldCow") { active = false };
 		var ai = cow.AddComponent<CowAI>();
 		ai.FenceXMin = ai.FenceZMin = -10; ai.FenceXMax = ai.FenceZMax = 10;
@@ -131,8 +130,19 @@ public class RouteCowTests : Play
 		ai.AnimatedObject = model.gameObject;
 		cow.AddComponent<ThrowableObject>();
 		cow.AddComponent<Damage>();
-		var sick = cow.AddComponent<SickCow>();
+		cow.AddComponent<SickCow>();
 		cow.active = true;
+		return ai;
+	}
+
+	[Fact]
+	public void OlderWalkerWalksInsideItsFenceRunsWhenSickAndDeadCowGoes()
+	{
+		Level();
+		var ai = OldCow();
+		var cow = ai.gameObject;
+		var model = ai.AnimatedObject.animation;
+		var sick = cow.GetComponent<SickCow>();
 		Engine.Seconds(5);
 		// It walks off towards points drawn inside the fence, not to the origin where it stands.
 		Assert.True(cow.transform.position.magnitude > 0.5f);
@@ -153,5 +163,26 @@ public class RouteCowTests : Play
 		Engine.Seconds(0.2f);
 		Assert.False(dead.gameObject);
 		Assert.True(part && part.transform.parent == null);
+	}
+
+	[Fact]
+	public void OlderWalkerStoppedByAStopTagWalksOnOnceTheWayIsClear()
+	{
+		Level();
+		var ai = OldCow();
+		ai.StopTags = new[] { "cow" };
+		ai.CowStopChance = 0;
+		Engine.Seconds(1);
+		var other = new GameObject("OtherCow") { tag = "cow" };
+		other.transform.position = ai.transform.position + ai.transform.forward * 1.5f;
+		other.AddComponent<SphereCollider>().radius = 0.5f;
+		Engine.Frame();
+		Assert.InRange(ai.CowStatus, 2, 4);
+		Object.Destroy(other);
+		Engine.Seconds(1.5f);
+		var at = ai.transform.position;
+		Engine.Seconds(1);
+		Assert.Equal(1, ai.CowStatus);
+		Assert.True((ai.transform.position - at).magnitude > 0.5f);
 	}
 }
