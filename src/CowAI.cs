@@ -288,10 +288,6 @@ public class CowAI : MonoBehaviour
 					j++;
 				}
 			}
-			else
-			{
-				GetNextPos();
-			}
 		}
 	}
 
