@@ -57,9 +57,9 @@ public class ObjectSpawner : MonoBehaviour {
 					SpawnObject();
 					if (RandomSpawn) SetRandomDelay();
 				}
-				// With OneTimeSpawn this stops after the first frame with no live object, whether
-				// or not that frame spawned.
-				if (OneTimeSpawn) canspawnagain = false;
+				// With OneTimeSpawn this stops once the one object has been spawned, at startup or
+				// after the delay.
+				if (OneTimeSpawn && (SpawnAtStartup || spnobj)) canspawnagain = false;
 			} else {
 				sspawntime = Time.time;
 			}

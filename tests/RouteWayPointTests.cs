@@ -272,6 +272,7 @@ public class RouteWayPointTests : Play
 		follower.AddComponent<FollowObject>();
 		var truck = Place<SpawnFollowObject>("Truck", s => s.FollowPrefab = follower).gameObject;
 		var spawner = Place<ObjectSpawner>("BarnSpawner", s => { s.ObjectToSpawn = Engine.Prefab("Crate"); s.SpawnDelay = 1; s.AttachToSpawner = true; });
+		Place<ObjectSpawner>("ShedSpawner", s => { s.ObjectToSpawn = Engine.Prefab("Cart"); s.SpawnDelay = 1; s.SpawnAtStartup = false; s.OneTimeSpawn = true; });
 		var scatter = Place<RandomObjectPlacementSpawns>("Scatter", s =>
 		{
 			s.SpawnItem = new[] { Engine.Prefab("Hay"), Engine.Prefab("Barrel") };
@@ -304,6 +305,11 @@ public class RouteWayPointTests : Play
 		Assert.Equal(0, Count("Crate"));
 		Engine.Seconds(0.2f);
 		Assert.Equal(1, Count("Crate"));
+		// The one-time spawner's object comes after its delay, once.
+		Assert.Equal(1, Count("Cart"));
+		Object.Destroy(GameObject.Find("Cart(Clone)"));
+		Engine.Seconds(1.5f);
+		Assert.Equal(0, Count("Cart"));
 		// One tank came out at its start and drives the route it was handed.
 		var tank = GameObject.Find("Tank(Clone)");
 		Assert.Equal(1, Count("Tank"));
