@@ -55,6 +55,7 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	private bool isstoped = false;// is it stopped... used when it is in the beam
 	private float sxrot = 0;//original x rotation
 	private float szrot = 0;// original z rotation
+	private bool runfromsight = false;// the run was started by seeing a run tag, so it ends once the way ahead is clear
 	private float sypos = 0;//original y position
 	
 	private ThrowableObject throwscript;// the script attached to our fence to tell us of the object is stuck in a beam and dropped back on the ground already
@@ -285,7 +286,7 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 				for(int x = 0; x < runtags.Length;x++){
 					// A tag listed in runtags switches the animal into run mode.
 					if(wc.transform.tag == runtags[x])
-						inrun = true;
+						inrun = runfromsight = true;
 				}
 				turnawaydir += ( wc.normal * turnspeed );
 				turnawaydir.y = 0;
@@ -294,6 +295,8 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 			}
 		}else{
 			cspeed = forwardspeed;
+			if(runfromsight)
+				inrun = runfromsight = false;
 		}
 		// Narrower forward rays add extra steering away from any surface they hit.
 		if( Physics.Raycast (transform.position, transform.forward+new Vector3(-0.25f,0,0), out wc, checkdistance, avoidlayers) ){

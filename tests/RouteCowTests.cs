@@ -118,6 +118,28 @@ public class RouteCowTests : Play
 		Assert.True(cow.transform.forward.x > 0.2f && cow.transform.forward.z > 0);
 	}
 
+	[Fact]
+	public void CowRunsFromWhatItSeesUntilTheWayAheadIsClear()
+	{
+		Level();
+		var cow = (GameObject)Object.Instantiate(CowPrefab(), Vector3.zero, Quaternion.identity);
+		var ai = cow.GetComponent<aiscript>();
+		ai.runtags = new[] { "Player" };
+		ai.StopChance = 0;
+		Engine.Seconds(11);
+		var ship = new GameObject("Saucer") { tag = "Player", layer = 8 };
+		ship.transform.position = cow.transform.position + cow.transform.forward * 8;
+		ship.AddComponent<SphereCollider>();
+		Engine.Frame();
+		Assert.True(ai.inrun);
+		Object.Destroy(ship);
+		Engine.Seconds(3);
+		var at = cow.transform.position;
+		Engine.Frame(10);
+		Assert.False(ai.inrun);
+		Assert.Equal(0.1f, (cow.transform.position - at).magnitude, 2);
+	}
+
 	// The older walker, walking inside a fence of 20 by 20 around the origin.
 	static CowAI OldCow()
 	{
