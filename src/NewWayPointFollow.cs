@@ -156,7 +156,7 @@ public class NewWayPointFollow : MonoBehaviour
 			// ahead-right; with the right ray blocked it brakes at ten times DecelSpeed per frame.
 			if ( IsAvoiding == true )  if ( StopToAvoid == false ) {
 					DecelToMinSpeed = true;
-					targetPos = transform.TransformDirection( new Vector3( 1f, 0f, 1f) );
+					targetPos = transform.TransformPoint( new Vector3( 1f, 0f, 1f) );
 			} else {
 				cspeed -= DecelSpeed * 10;
 				if ( cspeed  <  0 ) cspeed = 0;

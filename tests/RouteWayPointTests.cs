@@ -172,6 +172,24 @@ public class RouteWayPointTests : Play
 		Assert.Equal(rest, end.transform.position);
 	}
 
+	[Fact]
+	public void TruckSteersAheadRightAroundWhatItAvoids()
+	{
+		var g = Truck(Route("Road", new Vector3(50, 0, 10), new Vector3(50, 0, 40)), true);
+		g.transform.position = new Vector3(50, 0, 0);
+		var f = g.GetComponent<NewWayPointFollow>();
+		f.AvoidTags = new[] { "cow" };
+		f.FrontRayPosition = new Vector3(0, 0, 2);
+		f.FrontRayDirection = Vector3.forward;
+		f.FrontRayDistance = 4;
+		Engine.Seconds(1);
+		var cow = new GameObject("Cow") { tag = "cow" };
+		cow.transform.position = g.transform.position + new Vector3(0, 0, 5);
+		cow.AddComponent<SphereCollider>();
+		Engine.Frame(5);
+		Assert.True(g.transform.forward.x > 0.05f);
+	}
+
 	static GameObject Part(GameObject parent, string name, Vector3 at)
 	{
 		var g = Engine.Child(parent, name);
