@@ -44,7 +44,7 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	private Vector3 nextPoint = Vector3.zero;// where we will move to next, if we get close we set a new point to move to, forever looping
 	private bool canMove = true;// used to determine if we are moving or not
 	private float cspeed;// current speed
-	private int animstat;//animation status
+	private int animstat = -1;//animation status, the animation last started
 	private Vector3 turnawaydir;// direction to turn toward
 	private float ctime;//current time, used to check if stopped
 	private float stime;//time started going to stop
@@ -180,8 +180,9 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// </param>
 	public virtual void  AnimateObject ( int animationid  ){
 		// AnimationNames, AnimationSpeed and SoundEffect share one index, so each must cover
-		// InBeamAnimation and RunAnimation.
-		if(TransformToAnimate){
+		// InBeamAnimation and RunAnimation. An animation and its sound start only when it changes.
+		if(TransformToAnimate && animationid != animstat){
+			animstat = animationid;
 			TransformToAnimate.animation.CrossFade(AnimationNames[animationid]);
 			TransformToAnimate.animation[AnimationNames[animationid]].speed = AnimationSpeed[animationid];
 			if(SoundEffect[animationid])

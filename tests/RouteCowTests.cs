@@ -112,10 +112,13 @@ public class RouteCowTests : Play
 		ai.TopLeft = new Vector3(20, 0, 20);
 		ai.BottomRight = new Vector3(40, 0, 40);
 		ai.StopChance = 0;
+		ai.SoundEffect[0] = new AudioClip();
 		Engine.Seconds(7.5f);
 		Assert.Equal(Vector3.forward, cow.transform.forward);
 		Engine.Seconds(3);
 		Assert.True(cow.transform.forward.x > 0.2f && cow.transform.forward.z > 0);
+		// Its walk sound played once, when it began to walk.
+		Assert.Single(AudioSource.playedAtPoint);
 	}
 
 	[Fact]
