@@ -271,10 +271,10 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// </summary>
 	public virtual void  ObjectAvoidance (){
 		RaycastHit wc = new RaycastHit();
-		Vector3 gotvector = new Vector3(-1,0,0);
+		Vector3 gotvector = -transform.right;
 		// Two short diagonal rays check the left and right sides. If the left ray hits, the right
 		// ray is not cast, so wc holds the left hit.
-		if( Physics.Raycast (transform.position, transform.forward+gotvector, out wc, SideDistance, avoidlayers)|| ( Physics.Raycast (transform.position, transform.forward+new Vector3(1,0,0), out wc, SideDistance, avoidlayers)) ){
+		if( Physics.Raycast (transform.position, transform.forward+gotvector, out wc, SideDistance, avoidlayers)|| ( Physics.Raycast (transform.position, transform.forward+transform.right, out wc, SideDistance, avoidlayers)) ){
 		cspeed = forwardspeed/2;
 		turnawaydir += ( wc.normal * turnspeed );
 		turnawaydir.y = 0;
@@ -300,11 +300,11 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 				inrun = runfromsight = false;
 		}
 		// Narrower forward rays add extra steering away from any surface they hit.
-		if( Physics.Raycast (transform.position, transform.forward+new Vector3(-0.25f,0,0), out wc, checkdistance, avoidlayers) ){
+		if( Physics.Raycast (transform.position, transform.forward-transform.right*0.25f, out wc, checkdistance, avoidlayers) ){
 			turnawaydir += ( wc.normal * turnspeed );
 			turnawaydir.y = 0;
 		}
-		if( Physics.Raycast (transform.position, transform.forward+new Vector3(0.25f,0,0), out wc, checkdistance, avoidlayers) ){
+		if( Physics.Raycast (transform.position, transform.forward+transform.right*0.25f, out wc, checkdistance, avoidlayers) ){
 			turnawaydir += ( wc.normal * turnspeed );
 			turnawaydir.y = 0;
 		}

@@ -122,6 +122,25 @@ public class RouteCowTests : Play
 	}
 
 	[Fact]
+	public void CowFacingAnyWayTurnsFromWhatIsAtItsSide()
+	{
+		new GameObject("Ship");
+		PlaceLevelControler();
+		var cow = (GameObject)Object.Instantiate(CowPrefab(), Vector3.zero, Quaternion.Euler(0, 90, 0));
+		var ai = cow.GetComponent<aiscript>();
+		ai.TopLeft = new Vector3(20, 0, 0);
+		ai.BottomRight = new Vector3(40, 0, 0);
+		ai.StopChance = 0;
+		Engine.Seconds(9);
+		Assert.Equal(Vector3.right, cow.transform.forward);
+		var post = new GameObject("Post") { layer = 8 };
+		post.transform.position = cow.transform.position + new Vector3(0.7f, 0, 0.7f);
+		post.AddComponent<SphereCollider>().radius = 0.3f;
+		Engine.Frame(3);
+		Assert.True(cow.transform.forward.z < -0.05f);
+	}
+
+	[Fact]
 	public void CowRunsFromWhatItSeesUntilTheWayAheadIsClear()
 	{
 		Level();
