@@ -18,11 +18,11 @@ public class WayPointSystem : MonoBehaviour {
 	Vector3 NextPos = Vector3.zero;		
 	
     // Draws the route as lines between consecutive points; the first line has zero length, and
-    // null entries are skipped.
+    // null entries are skipped (with the first one empty, the first line starts at the origin).
     if (WayPoints != null && WayPoints.Length > 0){
 	
 	
-	NextPos = WayPoints[0].transform.position;
+	if (WayPoints[0] != null) NextPos = WayPoints[0].transform.position;
 	
 	foreach (var wp in WayPoints){
 		if (wp != null){
