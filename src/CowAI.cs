@@ -111,7 +111,7 @@ public class CowAI : MonoBehaviour
 			candidate = new Vector3(x, hightfromground, z);
 			direction = (candidate - transform.position).normalized;
 			distance = (transform.position - candidate).magnitude;
-			if (Physics.Raycast(transform.position, transform.TransformDirection(direction), out hit, distance))
+			if (Physics.Raycast(transform.position, direction, out hit, distance))
 			{
 				int i = 0;
 				string[] avoidTags = AvoidTags;

@@ -210,6 +210,25 @@ public class RouteCowTests : Play
 	}
 
 	[Fact]
+	public void OlderWalkerFacingAnyWayPicksPointsOnItsSideOfAWall()
+	{
+		Level();
+		var ai = OldCow();
+		ai.AvoidTags = new[] { "wall" };
+		ai.transform.rotation = Quaternion.Euler(0, 180, 0);
+		var wall = new GameObject("Wall") { tag = "wall" };
+		wall.transform.position = new Vector3(0.75f, 0, 0);
+		wall.AddComponent<BoxCollider>().size = new Vector3(1, 4, 100);
+		float east = 0;
+		for (int i = 0; i < 300; i++)
+		{
+			Engine.Frame();
+			east = System.Math.Max(east, ai.transform.position.x);
+		}
+		Assert.True(east < 0.5f);
+	}
+
+	[Fact]
 	public void OlderWalkerStoppedByAStopTagWalksOnOnceTheWayIsClear()
 	{
 		Level();
