@@ -288,6 +288,10 @@ public class CowAI : MonoBehaviour
 					j++;
 				}
 			}
+			else
+			{
+				GetNextPos();
+			}
 		}
 	}
 
