@@ -22,6 +22,16 @@ public class RouteWayPointTests : Play
 
 	static WayPoint Point(WayPointSystem s, int i) { return s.WayPoints[i].GetComponent<WayPoint>(); }
 
+	// The tractor is within 0.5 of the point and, three seconds on, has not moved and has no speed.
+	static void StaysStoppedAt(WayPointFollow t, Vector3 point)
+	{
+		var at = t.transform.position;
+		Assert.True((at - point).magnitude < 0.5f);
+		Engine.Seconds(3);
+		Assert.Equal(at, t.transform.position);
+		Assert.Equal(0f, t.cspeed);
+	}
+
 	// A tractor with two wheels, dust, its body box and a front ray that sees 4 m ahead of its bumper.
 	static WayPointFollow Tractor(WayPointSystem route)
 	{
@@ -102,11 +112,7 @@ public class RouteWayPointTests : Play
 		Assert.Equal(first.gameObject, Point(b, 0).ObjectAtPullOff);
 		// At the end of the pull-off it stops for good.
 		Engine.Seconds(10);
-		var at = first.transform.position;
-		Assert.True((at - new Vector3(10, 0, 28)).magnitude < 0.5f);
-		Engine.Seconds(2);
-		Assert.Equal(at, first.transform.position);
-		Assert.Equal(0f, first.cspeed);
+		StaysStoppedAt(first, new Vector3(10, 0, 28));
 		// The next tractor finds the pull-off taken, drives on to the chain end and is removed there.
 		var second = Tractor(b);
 		second.transform.position = new Vector3(10, 0, 0);
@@ -126,11 +132,7 @@ public class RouteWayPointTests : Play
 		t.Percision = 0.5f;
 		t.StopSound = new AudioClip { name = "stop" };
 		Engine.Seconds(16);
-		var at = t.transform.position;
-		Assert.True((at - new Vector3(10, 0, 0)).magnitude < 0.5f);
-		Engine.Seconds(3);
-		Assert.Equal(at, t.transform.position);
-		Assert.Equal(0f, t.cspeed);
+		StaysStoppedAt(t, new Vector3(10, 0, 0));
 		Assert.Equal("stop", t.audio.clip.name);
 	}
 
