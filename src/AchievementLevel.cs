@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using Boo.Lang;
 [Serializable]
 public class AchievementLevel : MonoBehaviour
@@ -41,7 +39,7 @@ public class AchievementLevel : MonoBehaviour
         GUI.skin = MenuGUISkin;
         // The name shown is whatever is saved under the current player's key (e.g. "Player1"). It
         // is empty when nothing is stored.
-        GUI.Label(new Rect(0, 0, Screen.width, 18), RuntimeServices.op_Addition(PlayerPrefs.GetString(CurrentPlayer, string.Empty), "\'s Achievements"));
+        GUI.Label(new Rect(0, 0, Screen.width, 18), PlayerPrefs.GetString(CurrentPlayer, string.Empty) + "\'s Achievements");
         if (GUI.Button(new Rect(Screen.width - 225, Screen.height - 80, 200, 75), "Main Menu")) Application.LoadLevel(MainMenu);
         CreateIconsForAchievements();
     }
@@ -57,7 +55,7 @@ public class AchievementLevel : MonoBehaviour
         crow = 0;
         ccoldist = StartColumnPosition;
         crowdist = StartRowPosition;
-        var a = 0; while (a < Extensions.get_length((System.Array)(AchievementsList))){
+        var a = 0; while (a < AchievementsList.Length){
             // UnlockedAchievements is sized from AchievementsList, and AchievementTexture and
             // AchievementLabel need at least as many entries.
             if (UnlockedAchievements[a] == 0)
@@ -95,11 +93,11 @@ public class AchievementLevel : MonoBehaviour
     /// </summary>
     public virtual void GetLockedAchievements()
     {
-        UnlockedAchievements = new int[Extensions.get_length((System.Array)(AchievementsList))];
+        UnlockedAchievements = new int[AchievementsList.Length];
         {
-            var a = 0; for (; a < ((System.Array) AchievementsList).Length; ++a)
+            var a = 0; for (; a < AchievementsList.Length; ++a)
             {
-                if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, AchievementsList[a]), 0) != 0) UnlockedAchievements[a] = 1; else UnlockedAchievements[a] = 0;
+                if (PlayerPrefs.GetInt(CurrentPlayer + AchievementsList[a], 0) != 0) UnlockedAchievements[a] = 1; else UnlockedAchievements[a] = 0;
             }
         }
     }
