@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using Boo.Lang;
 /// <summary>
 /// Compares saved counters against thresholds twice a second. On first reach it stores 1 under
@@ -52,37 +50,37 @@ public class Achievements : MonoBehaviour
     {
         // LTStrings, LTInt, LTPrefsString and LTAchievementDisplayIcons are parallel by index, so
         // the icon array needs all 13 entries.
-        var a = 0; while (a < Extensions.get_length((System.Array)(LTStrings))){
-            if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, LTStrings[a])) == 0 && PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, LTPrefsString[a])) >= LTInt[a])
+        var a = 0; while (a < LTStrings.Length){
+            if (PlayerPrefs.GetInt(CurrentPlayer + LTStrings[a]) == 0 && PrefFix.GetIntVal(CurrentPlayer + LTPrefsString[a]) >= LTInt[a])
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, LTStrings[a]), 1);
-                var c = (GameObject)UnityEngine.Object.Instantiate(LTAchievementDisplayIcons[a], transform.position, transform.rotation);
-                c.transform.parent = transform;
+                PlayerPrefs.SetInt(CurrentPlayer + LTStrings[a], 1);
+                var icon = (GameObject)UnityEngine.Object.Instantiate(LTAchievementDisplayIcons[a], transform.position, transform.rotation);
+                icon.transform.parent = transform;
             }
             ++a;
         }
         // SpecialAchievemntDisplayIcons needs an entry for each of the 5 special achievements, in
         // the same order.
-        var w = 0; while (w < Extensions.get_length((System.Array)(SpecialStrings))){
-            if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, SpecialStrings[w])) == 0)
+        var w = 0; while (w < SpecialStrings.Length){
+            if (PlayerPrefs.GetInt(CurrentPlayer + SpecialStrings[w]) == 0)
                 if (w == 1)
                 {
                     // BrokenShield has no single counter. It needs both cTimesKilled and cShields
                     // above zero, so its empty prefs key is never read.
-                    if (PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, "cTimesKilled")) > 0 && PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, "cShields")) > 0)
+                    if (PrefFix.GetIntVal(CurrentPlayer + "cTimesKilled") > 0 && PrefFix.GetIntVal(CurrentPlayer + "cShields") > 0)
                     {
-                        PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, SpecialStrings[w]), 1);
-                        var x = (GameObject)UnityEngine.Object.Instantiate(SpecialAchievemntDisplayIcons[w], transform.position, transform.rotation);
-                        x.transform.parent = transform;
+                        PlayerPrefs.SetInt(CurrentPlayer + SpecialStrings[w], 1);
+                        var icon = (GameObject)UnityEngine.Object.Instantiate(SpecialAchievemntDisplayIcons[w], transform.position, transform.rotation);
+                        icon.transform.parent = transform;
                     }
                 }
                 else
                 {
-                    if (PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, SpecialPrefsString[w])) >= SpecialInt[w])
+                    if (PrefFix.GetIntVal(CurrentPlayer + SpecialPrefsString[w]) >= SpecialInt[w])
                     {
-                        PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, SpecialStrings[w]), 1);
-                        var y = (GameObject)UnityEngine.Object.Instantiate(SpecialAchievemntDisplayIcons[w], transform.position, transform.rotation);
-                        y.transform.parent = transform;
+                        PlayerPrefs.SetInt(CurrentPlayer + SpecialStrings[w], 1);
+                        var icon = (GameObject)UnityEngine.Object.Instantiate(SpecialAchievemntDisplayIcons[w], transform.position, transform.rotation);
+                        icon.transform.parent = transform;
                     }
                 }
             ++w;
@@ -114,19 +112,19 @@ public class Achievements : MonoBehaviour
         LTStrings[11] = "TanksForTheMemories";
         LTStrings[12] = "RollInTheHay";
         // For example, MegaKill unlocks once ltEnemiesKilled reaches 3000.
-        LTInt[0] = 3000;
-        LTInt[1] = 200;
-        LTInt[2] = 2000;
-        LTInt[3] = 1;
-        LTInt[4] = 500;
-        LTInt[5] = 25;
-        LTInt[6] = 1000;
-        LTInt[7] = 100;
-        LTInt[8] = 100;
-        LTInt[9] = 10000;
-        LTInt[10] = 200;
-        LTInt[11] = 200;
-        LTInt[12] = 100;
+        LTInt[0] = MegaKill;
+        LTInt[1] = CopKiller;
+        LTInt[2] = MenInUniform;
+        LTInt[3] = LightMyFire;
+        LTInt[4] = BurnBabyBurn;
+        LTInt[5] = JumpedOverTheMoon;
+        LTInt[6] = BovinianRhapsody;
+        LTInt[7] = HealthHog;
+        LTInt[8] = RaisingShieldsCaptain;
+        LTInt[9] = DestroyAllHuemons;
+        LTInt[10] = BeepBeepinAJeep;
+        LTInt[11] = TanksForTheMemories;
+        LTInt[12] = RollInTheHay;
         LTPrefsString[0] = "ltEnemiesKilled";
         LTPrefsString[1] = "ltPoliceCar";
         LTPrefsString[2] = "ltArmyMenKilled";
@@ -146,7 +144,7 @@ public class Achievements : MonoBehaviour
         SpecialStrings[2] = "MegaScore";
         SpecialStrings[3] = "DaBigTime";
         SpecialStrings[4] = "BoardWithANail";
-        SpecialInt[0] = 9;
+        SpecialInt[0] = EightIsntEnough;
         SpecialInt[1] = 1;
         // Copied from MegaScoreValue once in Start, so later inspector changes do not apply.
         SpecialInt[2] = MegaScoreValue;
