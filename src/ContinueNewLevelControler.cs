@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using Boo.Lang.Runtime.DynamicDispatching;
 using UnityEngine;
 using UnityScript.Lang;
@@ -31,16 +30,16 @@ public class ContinueNewLevelControler : MonoBehaviour
 		CurrentPlayerName = PlayerPrefs.GetString(CurrentPlayer, string.Empty);
 		// Save keys are the player slot name plus a suffix, for example "Player1LastLevel";
 		// FirstLevel is used when none is stored.
-		LastLevel = PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentPlayer, "LastLevel"), FirstLevel);
+		LastLevel = PlayerPrefs.GetString(CurrentPlayer + "LastLevel", FirstLevel);
 	}
 
 	public virtual void CheckForWin()
 	{
 		// A pending reset flag sends the continue to Level1 and is cleared so it applies once.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "ResetToStart"), 0) == 1)
+		if (PlayerPrefs.GetInt(CurrentPlayer + "ResetToStart", 0) == 1)
 		{
 			LastLevel = "Level1";
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "ResetToStart"), 0);
+			PlayerPrefs.SetInt(CurrentPlayer + "ResetToStart", 0);
 		}
 	}
 
@@ -73,10 +72,10 @@ public class ContinueNewLevelControler : MonoBehaviour
 	{
 		CheckForHighestScore();
 		UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag(MusicPlayerTag));
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(CurrentPlayer, "LastLevel"), LastLevel);
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Wheresthebeef"), 0) == 1)
+		PlayerPrefs.SetString(CurrentPlayer + "LastLevel", LastLevel);
+		if (PlayerPrefs.GetInt(CurrentPlayer + "Wheresthebeef", 0) == 1)
 		{
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cCredit"), 1000000);
+			PlayerPrefs.SetInt(CurrentPlayer + "cCredit", 1000000);
 		}
 		Application.LoadLevel(LastLevel);
 	}
@@ -111,28 +110,27 @@ public class ContinueNewLevelControler : MonoBehaviour
 		};
 		UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag(MusicPlayerTag));
 		int i = 0;
-		int count = statNames.Length;
-		while (i < count)
+		while (i < statNames.Length)
 		{
 			// Each stat has two keys, the prefix "c" plus the name and "t" plus the name, and both
 			// are zeroed for the current player.
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "c"), statNames[i]), 0);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "t"), statNames[i]), 0);
+			PlayerPrefs.SetInt(CurrentPlayer + "c" + statNames[i], 0);
+			PlayerPrefs.SetInt(CurrentPlayer + "t" + statNames[i], 0);
 			i++;
 		}
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "LevelSelected"), 0);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cCredit"), 0);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cGunLevel"), 1);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cArmorLevel"), 1);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cSpeedLevel"), 1);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cDeathRayLevel"), 1);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "ShieldOn"), 0);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "Zappers"), 0);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "ResetToStart"), 0);
+		PlayerPrefs.SetInt(CurrentPlayer + "LevelSelected", 0);
+		PlayerPrefs.SetInt(CurrentPlayer + "cCredit", 0);
+		PlayerPrefs.SetInt(CurrentPlayer + "cGunLevel", 1);
+		PlayerPrefs.SetInt(CurrentPlayer + "cArmorLevel", 1);
+		PlayerPrefs.SetInt(CurrentPlayer + "cSpeedLevel", 1);
+		PlayerPrefs.SetInt(CurrentPlayer + "cDeathRayLevel", 1);
+		PlayerPrefs.SetInt(CurrentPlayer + "ShieldOn", 0);
+		PlayerPrefs.SetInt(CurrentPlayer + "Zappers", 0);
+		PlayerPrefs.SetInt(CurrentPlayer + "ResetToStart", 0);
 		// Runs after cCredit was set to 0 above, so this credit value wins when the flag is set.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Wheresthebeef"), 0) == 1)
+		if (PlayerPrefs.GetInt(CurrentPlayer + "Wheresthebeef", 0) == 1)
 		{
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cCredit"), 1000000);
+			PlayerPrefs.SetInt(CurrentPlayer + "cCredit", 1000000);
 		}
 	}
 
@@ -142,9 +140,9 @@ public class ContinueNewLevelControler : MonoBehaviour
 		// largest of their tScore values.
 		for (int i = 1; i < 6; i++)
 		{
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Player", i), "tScore")) > PlayerPrefs.GetInt("HighScore"))
+			if (PlayerPrefs.GetInt("Player" + i + "tScore") > PlayerPrefs.GetInt("HighScore"))
 			{
-				PlayerPrefs.SetInt("HighScore", PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Player", i), "tScore")));
+				PlayerPrefs.SetInt("HighScore", PlayerPrefs.GetInt("Player" + i + "tScore"));
 			}
 		}
 	}
@@ -160,13 +158,13 @@ public class ContinueNewLevelControler : MonoBehaviour
 		bool found = false;
 		// Only a positive total score is entered, so a zero score leaves the ten-entry table
 		// untouched.
-		int score = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "tScore"), 0);
+		int score = PlayerPrefs.GetInt(CurrentPlayer + "tScore", 0);
 		int insertAt = 0;
 		if (score > 0)
 		{
 			for (int i = 1; i < 11; i++)
 			{
-				scores[from] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("HighScore", i));
+				scores[from] = PlayerPrefs.GetInt("HighScore" + i);
 				// insertAt is the first slot whose stored score is not above the new one, so a tie
 				// places the new entry ahead of the older one.
 				if (!found && scores[from] <= score)
@@ -174,7 +172,7 @@ public class ContinueNewLevelControler : MonoBehaviour
 					insertAt = from;
 					found = true;
 				}
-				names[from] = PlayerPrefs.GetString(RuntimeServices.op_Addition("HighScorePlayer", i));
+				names[from] = PlayerPrefs.GetString("HighScorePlayer" + i);
 				from++;
 			}
 			from = 0;
@@ -204,8 +202,8 @@ public class ContinueNewLevelControler : MonoBehaviour
 				newNames[insertAt] = CurrentPlayer;
 				for (int k = 0; k < newScores.Length; k++)
 				{
-					PlayerPrefs.SetString(RuntimeServices.op_Addition("HighScorePlayer", k + 1), newNames[k]);
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition("HighScore", k + 1), newScores[k]);
+					PlayerPrefs.SetString("HighScorePlayer" + (k + 1), newNames[k]);
+					PlayerPrefs.SetInt("HighScore" + (k + 1), newScores[k]);
 				}
 			}
 		}
