@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using Boo.Lang.Runtime.DynamicDispatching;
 using UnityScript.Lang;
 using UnityEngine;
@@ -265,8 +264,8 @@ public class LevelControler : MonoBehaviour
     {
         // Credits and zappers are saved per player (the key is prefixed with CurrentPlayer) so
         // they persist if the game closes mid-level.
-        PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "cCredit"), CurrentCredits);
-        PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "Zappers"), CurrentZappers);
+        PlayerPrefs.SetInt(CurrentPlayer + "cCredit", CurrentCredits);
+        PlayerPrefs.SetInt(CurrentPlayer + "Zappers", CurrentZappers);
     }
 
     /// <summary>
@@ -278,7 +277,7 @@ public class LevelControler : MonoBehaviour
         // The StoredVariables clone is left behind by SetValuesForNextLevel in the previous scene.
         // It is destroyed once read, so only one carries into the next load. On the first level
         // none exists and CurrentLife keeps its inspector value.
-        if ((bool)GameObject.Find("StoredVariables(Clone)"))
+        if (GameObject.Find("StoredVariables(Clone)"))
         {
             sv = GameObject.Find("StoredVariables(Clone)");
             svars = (StoredVariables)sv.GetComponent(typeof(StoredVariables));
@@ -287,8 +286,8 @@ public class LevelControler : MonoBehaviour
         }
         CurrentPlayer = PlayerPrefs.GetString("CurrentPlayer", "Player1");
         CurrentPName = PlayerPrefs.GetString(CurrentPlayer, "Player1");
-        CheatsOn = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Cheats"));
-        LevelSelected = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "LevelSelected"));
+        CheatsOn = PlayerPrefs.GetInt(CurrentPlayer + "Cheats");
+        LevelSelected = PlayerPrefs.GetInt(CurrentPlayer + "LevelSelected");
         // Either cheats or a chosen start level sends completion to NextStageOnCheat, but only
         // when that stage name is set.
         if (CheatsOn > 0 && NextStageOnCheat != "")
@@ -299,8 +298,8 @@ public class LevelControler : MonoBehaviour
         {
             NextStageOnComplete = NextStageOnCheat;
         }
-        CurrentCredits = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "cCredit"), 0);
-        CurrentZappers = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Zappers"));
+        CurrentCredits = PlayerPrefs.GetInt(CurrentPlayer + "cCredit", 0);
+        CurrentZappers = PlayerPrefs.GetInt(CurrentPlayer + "Zappers");
         // Slot 0 of AmmoCount is the zapper count, so AmmoCount needs at least one element.
         AmmoCount[0] = CurrentZappers;
         UpGradeCheat = PlayerPrefs.GetInt("Wantfries", 0);
@@ -342,7 +341,7 @@ public class LevelControler : MonoBehaviour
         GameObject storedObject = (GameObject)UnityEngine.Object.Instantiate(StoredVariablesGameObject, transform.position, transform.rotation);
         svars = (StoredVariables)storedObject.GetComponent(typeof(StoredVariables));
         svars.CLives = CurrentLife;
-        PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, "Zappers"), CurrentZappers);
+        PlayerPrefs.SetInt(CurrentPlayer + "Zappers", CurrentZappers);
     }
 
     public virtual void ShipKilled()
@@ -384,11 +383,11 @@ public class LevelControler : MonoBehaviour
         // Marks this level as reached for the player, by scene name, unless cheats are on.
         if (CheatsOn == 0)
         {
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition(CurrentPlayer, Application.loadedLevelName), 1);
+            PlayerPrefs.SetInt(CurrentPlayer + Application.loadedLevelName, 1);
         }
         // Armour scales max health. For example, with BaseMaxHealth 100, level 3 gives 150 and
         // level 4 gives 175. A "Wantfries" value of 1 forces the level-4 multiplier.
-        int armorLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "cArmorLevel"), 1);
+        int armorLevel = PlayerPrefs.GetInt(CurrentPlayer + "cArmorLevel", 1);
         if (armorLevel == 1)
         {
             armormod = 1f;
@@ -405,14 +404,14 @@ public class LevelControler : MonoBehaviour
         {
             armormod = 1.75f;
         }
-        if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Wantfries"), 0) == 1)
+        if (PlayerPrefs.GetInt(CurrentPlayer + "Wantfries", 0) == 1)
         {
             armormod = 1.75f;
         }
         MaxHealth = BaseMaxHealth * armormod;
         CurrentHealth = MaxHealth;
-        HeathCheat = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Angusburgers"), 0);
-        PlayerPrefs.SetString(RuntimeServices.op_Addition(CurrentPlayer, "LastLevel"), Application.loadedLevelName);
+        HeathCheat = PlayerPrefs.GetInt(CurrentPlayer + "Angusburgers", 0);
+        PlayerPrefs.SetString(CurrentPlayer + "LastLevel", Application.loadedLevelName);
     }
 
     public virtual void StageLoad()
@@ -434,7 +433,6 @@ public class LevelControler : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool deadState = true;
         // When HeathCheat is 1, health is refilled every frame, so the ship never reaches zero.
         if (HeathCheat == 1)
         {
@@ -509,7 +507,7 @@ public class LevelControler : MonoBehaviour
                 }
             }
         }
-        if (isDead == deadState)
+        if (isDead)
         {
             MoveShipToStart();
         }
@@ -548,12 +546,12 @@ public class LevelControler : MonoBehaviour
             mouseLook.DidPause(ispaused);
             foreach (Transform grandChild in child.transform)
             {
-                if ((bool)grandChild.GetComponent("WeaponAttachment"))
+                if (grandChild.GetComponent("WeaponAttachment"))
                 {
                     WeaponAttachment weaponAttachment = (WeaponAttachment)grandChild.GetComponent("WeaponAttachment");
                     weaponAttachment.enabled = enableControls;
                 }
-                if ((bool)grandChild.GetComponent("TractorLift"))
+                if (grandChild.GetComponent("TractorLift"))
                 {
                     TractorLift tractorLift = (TractorLift)grandChild.GetComponent("TractorLift");
                     tractorLift.enabled = enableControls;
@@ -590,7 +588,7 @@ public class LevelControler : MonoBehaviour
             {
                 cPlateToSpawn = TrapPlates[UnityEngine.Random.Range(0, TrapPlates.Length)];
                 ctplts = (GameObject)UnityEngine.Object.Instantiate(cPlateToSpawn, PlateSpawnLocation.position, PlateSpawnLocation.rotation);
-                if ((bool)PlateSpawnEffect)
+                if (PlateSpawnEffect)
                 {
                     UnityEngine.Object.Instantiate(PlateSpawnEffect, PlateSpawnLocation.position, PlateSpawnLocation.rotation);
                 }
@@ -619,7 +617,7 @@ public class LevelControler : MonoBehaviour
                 {
                     WeaponPlateIsDead = false;
                     cwplts = (GameObject)UnityEngine.Object.Instantiate(cPlateToSpawn, PlateSpawnLocation.position, PlateSpawnLocation.rotation);
-                    if ((bool)PlateSpawnEffect)
+                    if (PlateSpawnEffect)
                     {
                         UnityEngine.Object.Instantiate(PlateSpawnEffect, PlateSpawnLocation.position, PlateSpawnLocation.rotation);
                     }
@@ -651,17 +649,17 @@ public class LevelControler : MonoBehaviour
         int readIndex = 0;
         int writeIndex = 0;
         bool found = false;
-        int totalScore = PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, "tScore"));
+        int totalScore = PrefFix.GetIntVal(CurrentPlayer + "tScore");
         int insertIndex = 0;
         for (int i = 1; i < 11; i++)
         {
-            scores[readIndex] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("HighScore", i));
+            scores[readIndex] = PlayerPrefs.GetInt("HighScore" + i);
             if (!found && scores[readIndex] <= totalScore)
             {
                 insertIndex = readIndex;
                 found = true;
             }
-            playerNames[readIndex] = PlayerPrefs.GetString(RuntimeServices.op_Addition("HighScorePlayer", i));
+            playerNames[readIndex] = PlayerPrefs.GetString("HighScorePlayer" + i);
             readIndex++;
         }
         readIndex = 0;
@@ -687,14 +685,14 @@ public class LevelControler : MonoBehaviour
             newPlayerNames[insertIndex] = CurrentPlayer;
             for (int k = 0; k < newScores.Length; k++)
             {
-                PlayerPrefs.SetString(RuntimeServices.op_Addition("HighScorePlayer", k + 1), newPlayerNames[k]);
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("HighScore", k + 1), newScores[k]);
+                PlayerPrefs.SetString("HighScorePlayer" + (k + 1), newPlayerNames[k]);
+                PlayerPrefs.SetInt("HighScore" + (k + 1), newScores[k]);
             }
         }
         // The un-numbered "HighScore" key holds the single best total, kept apart from the table.
-        if (PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, "tScore")) > PlayerPrefs.GetInt("HighScore"))
+        if (PrefFix.GetIntVal(CurrentPlayer + "tScore") > PlayerPrefs.GetInt("HighScore"))
         {
-            PlayerPrefs.SetInt("HighScore", PrefFix.GetIntVal(RuntimeServices.op_Addition(CurrentPlayer, "tScore")));
+            PlayerPrefs.SetInt("HighScore", PrefFix.GetIntVal(CurrentPlayer + "tScore"));
         }
     }
 
@@ -725,8 +723,7 @@ public class LevelControler : MonoBehaviour
     /// </summary>
     public virtual void CheckShipHealth()
     {
-        bool deadState = true;
-        if (isDead == deadState)
+        if (isDead)
         {
             if (!(Time.time - startDeathTimeSpawn <= TimeToRespawn))
             {
@@ -762,12 +759,12 @@ public class LevelControler : MonoBehaviour
             // cheats are off.
             if (StatToAdd != "" && CheatsOn == 0)
             {
-                int currentStat = PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "c"), StatToAdd));
-                int totalStat = PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "t"), StatToAdd));
-                int lifetimeStat = PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "lt"), StatToAdd));
-                PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "c"), StatToAdd), currentStat + StatAmount);
-                PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "t"), StatToAdd), totalStat + StatAmount);
-                PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentPlayer, "lt"), StatToAdd), lifetimeStat + StatAmount);
+                int currentStat = PrefFix.GetIntVal(CurrentPlayer + "c" + StatToAdd);
+                int totalStat = PrefFix.GetIntVal(CurrentPlayer + "t" + StatToAdd);
+                int lifetimeStat = PrefFix.GetIntVal(CurrentPlayer + "lt" + StatToAdd);
+                PrefFix.SetIntVal(CurrentPlayer + "c" + StatToAdd, currentStat + StatAmount);
+                PrefFix.SetIntVal(CurrentPlayer + "t" + StatToAdd, totalStat + StatAmount);
+                PrefFix.SetIntVal(CurrentPlayer + "lt" + StatToAdd, lifetimeStat + StatAmount);
             }
             isDead = true;
         }
@@ -791,7 +788,6 @@ public class LevelControler : MonoBehaviour
     /// </summary>
     public virtual void ShowPlayer(bool activeYN)
     {
-        bool showState = true;
         CharacterController characterController = (CharacterController)PlayerShip.GetComponent(typeof(CharacterController));
         characterController.enabled = activeYN;
         OnScreenDoD.active = activeYN;
@@ -871,21 +867,21 @@ public class LevelControler : MonoBehaviour
                     {
                         foreach (Transform alienSubPart in alienPart)
                         {
-                            if ((bool)alienSubPart.renderer)
+                            if (alienSubPart.renderer)
                             {
                                 alienSubPart.renderer.enabled = activeYN;
                             }
                         }
                     }
                 }
-                else if ((bool)part.renderer)
+                else if (part.renderer)
                 {
                     part.renderer.enabled = activeYN;
                 }
             }
         }
         // The ship returns to its start position only when it is shown again.
-        if (activeYN == showState)
+        if (activeYN)
         {
             PlayerShip.transform.position = PlayerShipPosition;
         }
