@@ -101,13 +101,12 @@ public class ComicHelpPage : MonoBehaviour {
 			}
 		}
 		
-		GUI.skin=(GUISkin)cSkin;
+		GUI.skin=cSkin;
 		
 		if (showForward ==true && GUI.Button(new Rect (ForwardPos, UpDownPos, 64, 64),ForwardButtonTexture)){
 			// The music object must go before the next page loads, or it plays on.
 			if (KillMainMenuMusicOnForward==true){
-				var killref2 = GameObject.FindGameObjectWithTag(MusicPlayerTag);
-				Destroy(killref2);
+				Destroy(GameObject.FindGameObjectWithTag(MusicPlayerTag));
 			}
 			Application.LoadLevel(NextPage);	
 		}
@@ -116,8 +115,7 @@ public class ComicHelpPage : MonoBehaviour {
 		}
 		if (showMainMenu ==true && GUI.Button(new Rect (MainPos, UpDownPos, 150, 64),"MAIN MENU")){
 			if (GameObject.FindGameObjectWithTag("MusicPlayer")){
-				var killref = GameObject.FindGameObjectWithTag("MusicPlayer");
-				Destroy(killref);
+				Destroy(GameObject.FindGameObjectWithTag("MusicPlayer"));
 			}
 			Application.LoadLevel(MainMenu);	
 		}
