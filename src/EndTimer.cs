@@ -12,7 +12,7 @@ public void Start() {
 lc = GameObject.Find("Level-Controler");
 lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
 cdtime = StartTimeAt;
-((TextMesh)((GameObject)this.gameObject).GetComponent(typeof(TextMesh))).text = string.Empty;	
+((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text = string.Empty;	
 }
 public void Update() {
 ttime = (int)lcs.CTimeLeft;
@@ -21,9 +21,9 @@ if(ttime < StartTimeAt) {
 // up.
 if(ttime < cdtime) {
 cdtime -= 1;
-((TextMesh)((GameObject)this.gameObject).GetComponent(typeof(TextMesh))).text = cdtime.ToString();	
+((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text = cdtime.ToString();	
 }
 }else
-((TextMesh)((GameObject)this.gameObject).GetComponent(typeof(TextMesh))).text = string.Empty;	
+((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text = string.Empty;	
 }
 }

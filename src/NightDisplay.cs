@@ -18,7 +18,7 @@ public class NightDisplay : MonoBehaviour
     private LevelControler lcs;
 
     public virtual void  Start (){
-        lc = (GameObject)GameObject.Find("Level-Controler");
+        lc = GameObject.Find("Level-Controler");
         if(lc)lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
         ((TextMesh)nighttext.GetComponent(typeof(TextMesh))).text=lcs.nightname;
         sdtime = Time.time;
@@ -26,7 +26,7 @@ public class NightDisplay : MonoBehaviour
     public virtual void  Update (){
         ctime = Time.time;
        transform.Translate( transform.up * SlideSpeed * Time.deltaTime);
-        if ((ctime - sdtime)>DestroyTime) Destroy((Object)gameObject);
+        if ((ctime - sdtime)>DestroyTime) Destroy(gameObject);
     }
     public virtual void  Main (){}
 }
