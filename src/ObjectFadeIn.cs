@@ -29,7 +29,7 @@ public class ObjectFadeIn : MonoBehaviour
            lutime = Time.time;
     }
     public virtual void  Update (){
-        GameObject rm;
+        GameObject lc;
         LevelControler lcs;
         if ( timedout == false ) {
 	     ctime = Time.time;
@@ -50,13 +50,13 @@ public class ObjectFadeIn : MonoBehaviour
                 transform.renderer.material.color = fadecolor;
          } else endNow = true;
          if ( endNow == true ) {
-           rm = null; 
-           rm = (GameObject)GameObject.Find("Level-Controler");
-           if ( rm ) {
-              lcs = (LevelControler)rm.GetComponent(typeof(LevelControler));
+           lc = null; 
+           lc = GameObject.Find("Level-Controler");
+           if ( lc ) {
+              lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
 			  if ( lcs ) lcs.HasSpawned = true;
            }
-           Destroy((Object)gameObject);
+           Destroy(gameObject);
         }
     }
     public virtual void  Main () {}
