@@ -57,7 +57,7 @@ public class OptionsGUI : MonoBehaviour {
 		CheatsOn = PlayerPrefs.GetInt(CurrentPlayer + "Cheats");
 		FixCheatText();
 		// Without an object carrying MusicPlayerTag the mute setting is never applied.
-		if (((UnityEngine.Object)GameObject.FindGameObjectWithTag(MusicPlayerTag))) {
+		if (GameObject.FindGameObjectWithTag(MusicPlayerTag)) {
 			MusicPlayer = (AudioSource)GameObject.FindGameObjectWithTag(MusicPlayerTag).GetComponent(typeof(AudioSource));
 			// The volume the source had at start is kept as the level to restore when music is
 			// switched back on.
@@ -71,7 +71,7 @@ public class OptionsGUI : MonoBehaviour {
 	
 	public virtual void Update () {
 		// Reapplies the mute state every frame so it wins over anything else setting the volume.
-		if (((UnityEngine.Object)(MusicPlayer))) {
+		if (MusicPlayer) {
 			if (MusicOnOff == 1) {
 				MusicPlayer.volume = 0f;
 				musicon = false;
@@ -87,32 +87,31 @@ public class OptionsGUI : MonoBehaviour {
 	/// </summary>
 	public virtual void FixCheatText () {
 		cheattxt = String.Empty;
-		int cos = 0;
+		int anyCheatOn = 0;
 		if (BarbecueCheat == 1) {
 			cheattxt = "Barbecue Cheat:  ON\n";
-			cos = 1;
+			anyCheatOn = 1;
 		}
 		if (BurgerdogCheat == 1) {
 			cheattxt = cheattxt + "Burgerdog Cheat: ON\n";
-			cos = 1;
+			anyCheatOn = 1;
 		}
 		if (WantfriesCheat == 1) {
 			cheattxt = cheattxt + "Wantfries Cheat: ON\n";
-			cos = 1;
+			anyCheatOn = 1;
 		}
 		if (WheresthebeefCheat == 1) {
 			cheattxt = cheattxt + "Wheresthebeef Cheat: ON\n";
-			cos = 1;
+			anyCheatOn = 1;
 		}
 		if (AngusburgersCheat == 1) {
 			cheattxt = cheattxt + "Angusburgers Cheat : ON\n";
-			cos = 1;
+			anyCheatOn = 1;
 		}
-		PlayerPrefs.SetInt(CurrentPlayer + "Cheats", cos);
+		PlayerPrefs.SetInt(CurrentPlayer + "Cheats", anyCheatOn);
 	}
 	
 	public virtual void OnGUI () {
-		bool isTrue = true;
 		ctime = Time.time;
 		GUI.skin = OptionSkin;
 		GUI.Label(new Rect(10f, volhight, 100f, 50f), "VOLUME:");
@@ -139,7 +138,7 @@ public class OptionsGUI : MonoBehaviour {
 		// lm holds the last known toggle state so the preference is written only when the toggle
 		// actually changes.
 		if (lm != musicon) {
-			if (musicon == isTrue) {
+			if (musicon) {
 				MusicOnOff = 0;
 				lm = true;
 				PlayerPrefs.SetInt(CurrentPlayer + "MusicOnOff", 0);
