@@ -142,10 +142,10 @@ public class LevelSelectLevelControler : MonoBehaviour
 	/// Each stat has a current ("c") and total ("t") key per player; both are reset to zero.
 	/// </summary>
 	public virtual void  ClearStatsForGame (){
-		string[] NewArray = new string[] {"Score","FarmTruck","PoliceCar","ArmyJeep","ArmyTrucks","Tank","RadarTank","MIB","BoltTank","LaserArmyJeep","Huey","Cows","CowsV","CowsF","CowsT","CowsK","Shields","Health","ArmyMenKilled","EnemiesKilled","TimesKilled","HayBalesDestroyed","GameComplete"};
-		for(int a = 0; a < NewArray.Length; a++){
-			PlayerPrefs.SetInt(CurrentPlayer + "c" + NewArray[a],0);
-			PlayerPrefs.SetInt(CurrentPlayer + "t" + NewArray[a],0);
+		string[] statNames = new string[] {"Score","FarmTruck","PoliceCar","ArmyJeep","ArmyTrucks","Tank","RadarTank","MIB","BoltTank","LaserArmyJeep","Huey","Cows","CowsV","CowsF","CowsT","CowsK","Shields","Health","ArmyMenKilled","EnemiesKilled","TimesKilled","HayBalesDestroyed","GameComplete"};
+		for(int a = 0; a < statNames.Length; a++){
+			PlayerPrefs.SetInt(CurrentPlayer + "c" + statNames[a],0);
+			PlayerPrefs.SetInt(CurrentPlayer + "t" + statNames[a],0);
 		}
 		PlayerPrefs.SetInt(CurrentPlayer + "ResetToStart",0);
 	

@@ -64,14 +64,14 @@ public class PlayerLoginScreen : MonoBehaviour
 			}
 		}
 		
-		string temptxt = null;
+		string addButtonText = null;
 		
 		if(EmptyList)
-			temptxt = "ADD NEW PLAYERS";
+			addButtonText = "ADD NEW PLAYERS";
 		else
-			temptxt = "ADD/EDIT PLAYERS";
+			addButtonText = "ADD/EDIT PLAYERS";
 		
-		if (GUI.Button (new Rect(Screen.width / 2 - 125,Screen.height - 60,250, 50), temptxt))
+		if (GUI.Button (new Rect(Screen.width / 2 - 125,Screen.height - 60,250, 50), addButtonText))
  			Application.LoadLevel(EditScreen);
 			
 
