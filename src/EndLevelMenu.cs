@@ -289,15 +289,15 @@ if (GUI.Button(new Rect(225, (Screen.height - 75), 200, 50), btnName))
 		// Each upgrade bar is 24 pixels per level, so level 4 fills 96 of the 100-pixel frame.
 		GUI.DrawTexture(new Rect(Screen.width - 127, cnxpos + 37, (24 * cweplevel), 48), WepBarTexture);
 		GUI.DrawTexture(new Rect(Screen.width - 129, cnxpos + 35, 100, 50), UpGradeBars);
-		bool bval  = false;
+		bool canBuyWeapon  = false;
 		// A purchase needs credits of at least the cost and a level below 4; otherwise the greyed
 		// button does nothing.
 		if(cCredit > WepUpCost || cCredit == WepUpCost)
 			if(cweplevel < 4)
-				bval = true;
+				canBuyWeapon = true;
 			else
-				bval = false;
-			if(bval == true) {
+				canBuyWeapon = false;
+			if(canBuyWeapon == true) {
 				if (GUI.Button(new Rect(Screen.width - 200, cnxpos + 37, 50, 50), WepTexture))
 					{
 						cCredit -= WepUpCost;
@@ -314,13 +314,13 @@ if (GUI.Button(new Rect(225, (Screen.height - 75), 200, 50), btnName))
 			GUI.DrawTexture(new Rect(Screen.width - 129, cnxpos + 35, 100, 50), UpGradeBarsBG);
 			GUI.DrawTexture(new Rect(Screen.width - 127, cnxpos + 37, (24 * carmorlevel), 48), ArmorBarTexture);
 			GUI.DrawTexture(new Rect(Screen.width - 129, cnxpos + 35, 100, 50), UpGradeBars);
-			bool bval1  = false;
+			bool canBuyArmor  = false;
 			if(cCredit > ArmorUpCost || cCredit == ArmorUpCost)
 				if(carmorlevel < 4)
-					bval1 = true;
+					canBuyArmor = true;
 				else
-					bval1 = false;
-				if(bval1 == true) {
+					canBuyArmor = false;
+				if(canBuyArmor == true) {
 					if (GUI.Button(new Rect(Screen.width - 200, cnxpos + 37, 50, 50), ArmorTexture))
 						{
 							cCredit -= ArmorUpCost;
@@ -337,13 +337,13 @@ if (GUI.Button(new Rect(225, (Screen.height - 75), 200, 50), btnName))
 				GUI.DrawTexture(new Rect(Screen.width - 129, cnxpos + 35, 100, 50), UpGradeBarsBG);
 				GUI.DrawTexture(new Rect(Screen.width - 127, cnxpos + 37, (24 * cspeedlevel), 48), SpeedBarTexture);
 				GUI.DrawTexture(new Rect(Screen.width - 129, cnxpos + 35, 100, 50), UpGradeBars);
-				bool bval2  = false;
+				bool canBuySpeed  = false;
 				if(cCredit > SpeedUpCost || cCredit == SpeedUpCost)
 					if(cspeedlevel < 4)
-						bval2 = true;
+						canBuySpeed = true;
 					else
-						bval2 = false;
-					if(bval2 == true) {
+						canBuySpeed = false;
+					if(canBuySpeed == true) {
 						if (GUI.Button(new Rect(Screen.width - 200, cnxpos + 37, 50, 50), SpeedTexture))
 							{
 								cCredit -= SpeedUpCost;
@@ -360,13 +360,13 @@ if (GUI.Button(new Rect(225, (Screen.height - 75), 200, 50), btnName))
 					GUI.DrawTexture(new Rect(Screen.width - 129, cnxpos + 35, 100, 50), UpGradeBarsBG);
 					GUI.DrawTexture(new Rect(Screen.width - 127, cnxpos + 37, (24 * cdeathraylevel), 48), DeathRayBarTexture);
 					GUI.DrawTexture(new Rect(Screen.width - 129, cnxpos + 35, 100, 50), UpGradeBars);
-					bool bval3  = false;
+					bool canBuyDeathRay  = false;
 					if(cCredit > DeathRayUpCost || cCredit == DeathRayUpCost)
 						if(cdeathraylevel < 4)
-							bval3 = true;
+							canBuyDeathRay = true;
 						else
-							bval3 = false;
-						if(bval3 == true) {
+							canBuyDeathRay = false;
+						if(canBuyDeathRay == true) {
 							if (GUI.Button(new Rect(Screen.width - 200, cnxpos + 37, 50, 50), DeathRayTexture))
 								{
 									cCredit -= DeathRayUpCost;
