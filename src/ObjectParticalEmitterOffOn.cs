@@ -22,15 +22,12 @@ public class ObjectParticalEmitterOffOn : MonoBehaviour {
 
 		ponoff = StartWithParticalsOn;
 
-		Component[] particles = ((GameObject)ObjectWithParticals).GetComponentsInChildren(typeof(ParticleEmitter));
+		Component[] emitters = ObjectWithParticals.GetComponentsInChildren(typeof(ParticleEmitter));
 		while (true) {
 			{
-				int i = 0;
-				Component[] emitters = particles;
-				int count = emitters.Length;
-				for (; i < count; i++) {
-					// The cast check skips emitters destroyed since Start collected them.
-					if ((ParticleEmitter)emitters[i])((ParticleEmitter)emitters[i]).emit = ponoff;
+				for (int i = 0; i < emitters.Length; i++) {
+					// The check skips emitters destroyed since Start collected them.
+					if (emitters[i])((ParticleEmitter)emitters[i]).emit = ponoff;
 				}
 			}
 			yield return null;

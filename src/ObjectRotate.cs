@@ -18,14 +18,11 @@ public class ObjectRotate : MonoBehaviour {
 	public virtual IEnumerator Start () {
 		// Without a particle object the coroutine ends at once and OnOff has no effect.
 		if (ParticalSystem) {
-			Component[] particles = ((GameObject)ParticalSystem).GetComponentsInChildren(typeof(ParticleEmitter));
+			Component[] emitters = ParticalSystem.GetComponentsInChildren(typeof(ParticleEmitter));
 			while (true) {
 				{
-					int i = 0;
-					Component[] emitters = particles;
-					int count = emitters.Length;
-					for (; i < count; i++) {
-						if ((ParticleEmitter)emitters[i])((ParticleEmitter)emitters[i]).emit = OnOff;
+					for (int i = 0; i < emitters.Length; i++) {
+						if (emitters[i])((ParticleEmitter)emitters[i]).emit = OnOff;
 					}
 				}
 				yield return null;
