@@ -38,8 +38,8 @@ public class TornadoMove : MonoBehaviour {
 	public IEnumerator Start()
 	{
 
-		var  y = transform.position.y + StartEndHight;
-		var z =  transform.position ; z.y = y  ;  transform.position  = z ;
+		var  raisedY = transform.position.y + StartEndHight;
+		var pos =  transform.position ; pos.y = raisedY  ;  transform.position  = pos ;
 		stime = ( Time.time );
 		// Lifetime is picked once per tornado, e.g. 30 to 60 seconds with the defaults.
 		ttl = (Random.Range( MinTimeToLive,  MaxTimeToLive));
@@ -88,14 +88,14 @@ public class TornadoMove : MonoBehaviour {
 				// Drops by a fixed amount per frame, not per second, and stops once y is 0 or
 				// below.
 				if(transform.position.y > 0){
-						var i = transform.position.y - DropPerFrame;
-						var z =  transform.position ; z.y = i  ;  transform.position  = z ;
+						var droppedY = transform.position.y - DropPerFrame;
+						var pos =  transform.position ; pos.y = droppedY  ;  transform.position  = pos ;
 				}
 		}
 
 		else {
-				var x = transform.position.y + DropPerFrame;
-				var y =  transform.position ; y.y = x  ;  transform.position  = y ;
+				var raisedY = transform.position.y + DropPerFrame;
+				var pos =  transform.position ; pos.y = raisedY  ;  transform.position  = pos ;
 				
 				// Destroyed only after the full ttl, so the rise phase always plays out first.
 				if(ctime - stime > ttl) Destroy(this.gameObject);

@@ -12,7 +12,7 @@ public class TornadoTosser : MonoBehaviour {
 
 
 	//Working Settings
-	private GameObject[] to;
+	private GameObject[] throwables;
 	private GameObject shp;
 
 
@@ -29,10 +29,10 @@ public class TornadoTosser : MonoBehaviour {
 		
 		// Tags are searched every frame; each tagged object within MaxDistFromObj gets a random
 		// explosion force with an upward modifier of 3.
-		foreach(string z in ThrowableTag)
+		foreach(string throwableTag in ThrowableTag)
 		{
-			to = GameObject.FindGameObjectsWithTag(z);
-				foreach(GameObject t in to)
+			throwables = GameObject.FindGameObjectsWithTag(throwableTag);
+				foreach(GameObject t in throwables)
 					if((t.transform.position - transform.position).magnitude < MaxDistFromObj) t.rigidbody.AddExplosionForce(Random.Range(MinForce, MaxForce), transform.position, MaxDistFromObj, 3.0f);
 
 		}
