@@ -31,22 +31,21 @@ public class ObjectScale : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		bool isTrue = true;
 		// Without ReverseScale both flags clear after one pass, so neither branch runs and scaling
 		// stops.
 		if (ctimecount >= timecount) {
 			ctimecount = 0;
 			if (ReverseScale) {
-				if (AtTop == isTrue) AtTop = false; else AtTop = true;
-				if (AtBottom == isTrue) AtBottom = false; else AtBottom = true;
+				if (AtTop) AtTop = false; else AtTop = true;
+				if (AtBottom) AtBottom = false; else AtBottom = true;
 			} else {
 				AtTop = false;
 				AtBottom = false;
 			}
 		}
 		// Scaling starts upward because AtBottom starts true.
-		if (!AtTop && AtBottom == isTrue) ObjectToScale.transform.localScale = ObjectToScale.transform.localScale + new Vector3(scalexunits, scaleyunits, scalezunits);
-		if (AtTop == isTrue && !AtBottom) ObjectToScale.transform.localScale = ObjectToScale.transform.localScale - new Vector3(scalexunits, scaleyunits, scalezunits);
+		if (!AtTop && AtBottom) ObjectToScale.transform.localScale = ObjectToScale.transform.localScale + new Vector3(scalexunits, scaleyunits, scalezunits);
+		if (AtTop && !AtBottom) ObjectToScale.transform.localScale = ObjectToScale.transform.localScale - new Vector3(scalexunits, scaleyunits, scalezunits);
 		ctimecount += 1f;
 	}
 }

@@ -43,9 +43,8 @@ public class Wind : MonoBehaviour//script to run wind
 	/// Update is called once per frame.
 	/// </summary>
 	public virtual void  Update (){ 
-		bool trueovar = true;
 		ctime = Time.time;
-		if(changewinddir == trueovar){  //Rotates at a random rotation
+		if(changewinddir){  //Rotates at a random rotation
 			transform.Rotate(0,nextrotdir,0);
 		}
 		// The cycle is steady for WindChangeFrequency seconds, then turns for 1 to
@@ -60,7 +59,7 @@ public class Wind : MonoBehaviour//script to run wind
 		}
 		// The turn length is measured from the moment turning began, because swctime was reset
 		// when it started.
-		if(!(ctime - swctime <= rotchangetime) && changewinddir == trueovar){  //if we need to stop rotation and were rotating, stop it
+		if(!(ctime - swctime <= rotchangetime) && changewinddir){  //if we need to stop rotation and were rotating, stop it
 			changewinddir = false;
 			swctime = Time.time;
 		}
