@@ -21,17 +21,17 @@ public class ObjectRotateAtStartup : MonoBehaviour {
 	public virtual void Start () {
 		// These are raw quaternion components, not Euler angles, and the min/max fields are in the
 		// same units.
-		float randX = transform.rotation.x;
-		float randY = transform.rotation.y;
-		float randZ = transform.rotation.z;
+		float currentX = transform.rotation.x;
+		float currentY = transform.rotation.y;
+		float currentZ = transform.rotation.z;
 		if (RandomX) {
-			if (LocalRotaion) StartRotation.x = UnityEngine.Random.Range(randX + minX, randX + maxX); else StartRotation.x = UnityEngine.Random.Range(minX, maxX);
+			if (LocalRotaion) StartRotation.x = UnityEngine.Random.Range(currentX + minX, currentX + maxX); else StartRotation.x = UnityEngine.Random.Range(minX, maxX);
 		}
 		if (RandomY) {
-			if (LocalRotaion) StartRotation.y = UnityEngine.Random.Range(randY + minY, randY + maxY); else StartRotation.y = UnityEngine.Random.Range(minY, maxY);
+			if (LocalRotaion) StartRotation.y = UnityEngine.Random.Range(currentY + minY, currentY + maxY); else StartRotation.y = UnityEngine.Random.Range(minY, maxY);
 		}
 		if (RandomZ) {
-			if (LocalRotaion) StartRotation.z = UnityEngine.Random.Range(randZ + minZ, randZ + maxZ); else StartRotation.z = UnityEngine.Random.Range(minZ, maxZ);
+			if (LocalRotaion) StartRotation.z = UnityEngine.Random.Range(currentZ + minZ, currentZ + maxZ); else StartRotation.z = UnityEngine.Random.Range(minZ, maxZ);
 		}
 		// Assigning unnormalized components directly can give a non-unit quaternion.
 		transform.rotation = StartRotation;

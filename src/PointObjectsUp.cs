@@ -11,14 +11,14 @@ public class PointObjectsUp : MonoBehaviour
 	/// ShipBody; Update is empty.
 	/// </summary>
 	private LevelControler lcs;
-	private GameObject po;
+	private GameObject shipBody;
 	
 	public void Start() 
 	{
 		
 		lc = GameObject.Find("Level-Controler");
 		lcs = lc.GetComponent(typeof(LevelControler)) as LevelControler;
-		po = lcs.ShipBody;
+		shipBody = lcs.ShipBody;
 		
 	}
 	

@@ -14,9 +14,8 @@ public class SpaceShipParticalEmiters : MonoBehaviour
 	{
 		// Throws if no object named "Ship" exists; the component it looks up is not stored
 		// anywhere.
-		GameObject gameObject = GameObject.Find("Ship");
-		NewShipMove newShipMove = null;
-		newShipMove = (NewShipMove)gameObject.GetComponent(typeof(NewShipMove));
+		GameObject ship = GameObject.Find("Ship");
+		NewShipMove newShipMove = (NewShipMove)ship.GetComponent(typeof(NewShipMove));
 	}
 
 	public virtual void Main()
