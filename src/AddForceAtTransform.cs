@@ -22,7 +22,7 @@ public class AddForceAtTransform : MonoBehaviour
         {
             if (cframe == 0) CheckRandom();
             cframe++;
-            ((Component)(((Component)(transform)).transform)).rigidbody.AddForceAtPosition(cforce, PointOfForce.position);
+            transform.rigidbody.AddForceAtPosition(cforce, PointOfForce.position);
         }
     }
     public virtual void CheckRandom()

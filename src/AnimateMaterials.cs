@@ -52,10 +52,8 @@ public class AnimateMaterials : MonoBehaviour
                 }
             if (LightList != null)
             {
-                int i = 0;
-                Light[] lightList = LightList;
                 // Only the light of the material that shows is on.
-                for (int len = lightList.Length; i < len; i++) lightList[i].gameObject.active = i == cycindex - 1;
+                for (int i = 0; i < LightList.Length; i++) LightList[i].gameObject.active = i == cycindex - 1;
             }
         }
     }

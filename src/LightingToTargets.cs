@@ -18,7 +18,7 @@ public class LightingToTargets : MonoBehaviour
 		float tz = Random.Range(MinTarget.position.z,MaxTarget.position.z);
 		ObjectToMove.transform.position = new Vector3(tx,ty,tz);
 		if(ObjectToSpawn){
-			GameObject tobject = (GameObject)Instantiate(ObjectToSpawn,new Vector3(tx,ty,tz),MinTarget.rotation);
+			Instantiate(ObjectToSpawn,new Vector3(tx,ty,tz),MinTarget.rotation);
 		}
 		
 	}

@@ -6,9 +6,9 @@ public class MiniMapAttachment : MonoBehaviour
 	public GameObject MiniMapIcon;
 	
 	public virtual void  Start (){
-		GameObject tobject = (GameObject)Instantiate(MiniMapIcon,transform.position,transform.rotation);
+		GameObject icon = (GameObject)Instantiate(MiniMapIcon,transform.position,transform.rotation);
 		// Parented so the icon follows the object and is destroyed with it.
-		tobject.transform.parent = transform;
+		icon.transform.parent = transform;
 	}
 	
 	

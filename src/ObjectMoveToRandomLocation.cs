@@ -17,7 +17,7 @@ public class ObjectMoveToRandomLocation : MonoBehaviour
 		    float ux;
             float uy;
             float uz;
-            lc = (GameObject)GameObject.Find("Level-Controler");
+            lc = GameObject.Find("Level-Controler");
             ux = Random.Range (RandomXMin, RandomXMax);
             uy = Random.Range (RandomYMin, RandomYMax);
             uz = Random.Range(RandomZMin, RandomZMax);
@@ -25,7 +25,7 @@ public class ObjectMoveToRandomLocation : MonoBehaviour
             if (ObjectToSpawn)    {
                 // The spawned object's up direction follows the level controller's forward, so
                 // this needs a Level-Controler object.
-                GameObject oobj = (GameObject)Instantiate(ObjectToSpawn, new Vector3(ux, 5, uz), Quaternion.LookRotation(-Vector3.up, lc.transform.forward));
+                Instantiate(ObjectToSpawn, new Vector3(ux, 5, uz), Quaternion.LookRotation(-Vector3.up, lc.transform.forward));
             }
     }
     

@@ -104,7 +104,7 @@ public class WeatherObjectSpawner : MonoBehaviour//Spawns Objects at spawn point
 	/// Gets the spawn information.
 	/// </summary>
 	public virtual void  GetSpawnInfo (){
-		int RndArrNum = default(int);
+		int RndArrNum = 0;
 		if(SpawnPoints.Length>0){
 			RndArrNum = Random.Range(0,SpawnPoints.Length);
 		}
