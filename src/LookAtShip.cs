@@ -15,7 +15,7 @@ public class LookAtShip : MonoBehaviour
 		transform.LookAt(Target.transform.position,Vector3.up);
 		// Ray along the facing direction, limited to BlockViewLayers; a hit currently triggers
 		// nothing.
-		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit,(float)Mathf.Infinity,BlockViewLayers)){
+		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit,Mathf.Infinity,BlockViewLayers)){
           
           
         }

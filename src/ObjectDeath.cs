@@ -23,7 +23,7 @@ public class ObjectDeath : MonoBehaviour
 
     	public virtual void  Start (){
       	   stime = Time.time;
-	       lc = (GameObject)GameObject.Find("Level-Controler");
+	       lc = GameObject.Find("Level-Controler");
 			if ( lc ) {
 			  lcs = (LevelControler)lc.GetComponent("LevelControler");
 				PrefFix = (CurrentLevelVars)lc.GetComponent(typeof(CurrentLevelVars));
@@ -65,7 +65,7 @@ public virtual void  Update (){
            }
         }
       }
-         if ( KillParent == false ) Destroy( (Object)gameObject ); else Destroy( (Object)gameObject.transform.root.gameObject );
+         if ( KillParent == false ) Destroy( gameObject ); else Destroy( gameObject.transform.root.gameObject );
 		}
       if ( po ) {
 		// The points display follows this object in X and Z but keeps its own height.

@@ -17,7 +17,7 @@ public class ThrownPartsExploderSettings : MonoBehaviour
 	public virtual void Start()
 	{
 		ExplosionAdvanced exp = (ExplosionAdvanced)Explosvie.GetComponent(typeof(ExplosionAdvanced));
-        if ((bool)exp)
+        if (exp)
         {
             exp.explosionPower = ExplosviePower;
         }
