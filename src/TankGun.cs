@@ -146,10 +146,10 @@ public class TankGun : MonoBehaviour
 		lastpos = transform.position;
 		// With no target assigned, the ship body from the level controller is used.
 		lc = GameObject.Find("Level-Controler");
-		if ((bool)lc)
+		if (lc)
 		{
 			lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
-			if ((bool)lcs && !TargetObject)
+			if (lcs && !TargetObject)
 			{
 				TargetObject = lcs.ShipBody;
 			}
@@ -171,7 +171,7 @@ public class TankGun : MonoBehaviour
 	{
 		// Completes a pending warm-up: fires once the warm-up object is gone and the target is
 		// still in range, or cancels it when out of range.
-		if (startedtofire && (bool)TargetObject)
+		if (startedtofire && TargetObject)
 		{
 			// An OutOfRange of 0 means unlimited range.
 			if ((transform.position - TargetObject.transform.position).magnitude < OutOfRange || OutOfRange == 0)
@@ -225,30 +225,30 @@ public class TankGun : MonoBehaviour
 	public virtual void FireShell()
 	{
 		RaycastHit hitInfo = default(RaycastHit);
-		object obj = null;
-		bool flag = false;
+		object isDead = null;
+		bool isCloaked = false;
 		cleartofire = false;
 		if (!BoltTank)
 		{
 			hasFired = true;
 		}
 		lastfiretime = Time.time;
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("Level-Controler");
-		if ((bool)gameObject)
+		GameObject lcObject = null;
+		lcObject = GameObject.Find("Level-Controler");
+		if (lcObject)
 		{
-			LevelControler levelControler = (LevelControler)gameObject.GetComponent("LevelControler");
-			if ((bool)levelControler)
+			LevelControler levelControler = (LevelControler)lcObject.GetComponent("LevelControler");
+			if (levelControler)
 			{
 				// isDead is an untyped object, so runtime equality and boolean conversion are used
 				// on it below.
-				obj = levelControler.isDead;
-				flag = levelControler.IsCurrentlyCloked;
+				isDead = levelControler.isDead;
+				isCloaked = levelControler.IsCurrentlyCloked;
 			}
 		}
 		// Fires only when the player is alive, not cloaked, and the forward ray hits something on
 		// BlockViewLayers.
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(obj, false) && !flag && Physics.Raycast(ShellSpawn.transform.position, ShellSpawn.transform.TransformDirection(Vector3.forward), out hitInfo, float.PositiveInfinity, BlockViewLayers))
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(isDead, false) && !isCloaked && Physics.Raycast(ShellSpawn.transform.position, ShellSpawn.transform.TransformDirection(Vector3.forward), out hitInfo, float.PositiveInfinity, BlockViewLayers))
 		{
 			if (hitInfo.transform.tag == BlockedViewTag)
 			{
@@ -258,7 +258,7 @@ public class TankGun : MonoBehaviour
 			{
 				if (!btdelay)
 				{
-					if ((bool)WarmUpObject)
+					if (WarmUpObject)
 					{
 						// Bolt sequence: spawn the warm-up object; once it has destroyed itself,
 						// shoot and begin the material delay.
@@ -294,7 +294,7 @@ public class TankGun : MonoBehaviour
 			}
 		}
 		// On player death, the bolt tank's dishes revert to the first material.
-		if (BoltTank && Boo.Lang.Runtime.RuntimeServices.ToBool(obj))
+		if (BoltTank && Boo.Lang.Runtime.RuntimeServices.ToBool(isDead))
 		{
 			BoltTankZapperDishes.renderer.material = BoltTankMaterials[0];
 		}
@@ -329,7 +329,7 @@ public class TankGun : MonoBehaviour
 
 	public virtual void ShootNow()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Shell, ShellSpawn.transform.position, ShellSpawn.transform.rotation);
+		UnityEngine.Object.Instantiate(Shell, ShellSpawn.transform.position, ShellSpawn.transform.rotation);
 		AudioSource.PlayClipAtPoint(FireSound, transform.position);
 		if (!BoltTank)
 		{
@@ -343,58 +343,53 @@ public class TankGun : MonoBehaviour
 		// 0.
 		Quaternion to = Quaternion.LookRotation(new Vector3(TargetObject.transform.position.x, 0, TargetObject.transform.position.z) - new Vector3(Turrent.transform.position.x, 0, Turrent.transform.position.z));
 		Turrent.transform.rotation = Quaternion.Slerp(Turrent.transform.rotation, to, Time.deltaTime * TurrentRotationSpeed);
-		Quaternion rotation = GunBase.transform.rotation;
-		Quaternion quaternion = Quaternion.LookRotation(new Vector3(TargetObject.transform.position.x, TargetObject.transform.position.y, TargetObject.transform.position.z) - new Vector3(Gun.transform.position.x, Gun.transform.position.y, Gun.transform.position.z));
+		Quaternion baseRotation = GunBase.transform.rotation;
+		Quaternion aim = Quaternion.LookRotation(new Vector3(TargetObject.transform.position.x, TargetObject.transform.position.y, TargetObject.transform.position.z) - new Vector3(Gun.transform.position.x, Gun.transform.position.y, Gun.transform.position.z));
 		// Only z is kept from the look rotation; the quaternion is not used afterwards.
-		quaternion.w = rotation.w;
-		quaternion.x = rotation.x;
-		quaternion.y = rotation.y;
-		float num = (new Vector3(TargetObject.transform.position.x, 0, TargetObject.transform.position.z) - new Vector3(Gun.transform.position.x, 0, Gun.transform.position.z)).magnitude;
-		float num2 = TargetObject.transform.position.y + TargetHeight - Gun.transform.position.y;
+		aim.w = baseRotation.w;
+		aim.x = baseRotation.x;
+		aim.y = baseRotation.y;
+		float dist = (new Vector3(TargetObject.transform.position.x, 0, TargetObject.transform.position.z) - new Vector3(Gun.transform.position.x, 0, Gun.transform.position.z)).magnitude;
+		float height = TargetObject.transform.position.y + TargetHeight - Gun.transform.position.y;
 		// Elevation is Atan of the height above the gun over the horizontal distance, scaled by
 		// 57.29578 (degrees per radian) and negated, e.g. height 3 at distance 30 gives about -5.7
 		// degrees before AngleAdj.
-		float num3 = 57.29578f * Mathf.Atan(num2 / num) * -1;
-		float num4 = num3 + AngleAdj;
-		Quaternion local = Gun.transform.rotation;
-		Vector3 eulerAngles = local.eulerAngles;
-		float num5;
-		eulerAngles.x = num5 = num4;
-		Vector3 vector;
-		local.eulerAngles = vector = eulerAngles;
-		Quaternion quaternion2;
-		Gun.transform.rotation = quaternion2 = local;
+		float angle = 57.29578f * Mathf.Atan(height / dist) * -1;
+		float pitch = angle + AngleAdj;
+		Quaternion gunRotation = Gun.transform.rotation;
+		Vector3 eulerAngles = gunRotation.eulerAngles;
+		eulerAngles.x = pitch;
+		gunRotation.eulerAngles = eulerAngles;
+		Gun.transform.rotation = gunRotation;
 	}
 
 	public virtual void GetClosestTarget()
 	{
-		GameObject[] array;
-		float num;
-		float num2;
-		GameObject gameObject;
+		GameObject[] targetlist;
+		float dist;
+		float tdist;
+		GameObject ctarg;
 		// Retargeting runs only every SetCheckTime seconds, picking the nearest object sharing the
 		// ship body's tag.
 		if (!(ctime - stime <= SetCheckTime))
 		{
 			stime = Time.time;
-			array = GameObject.FindGameObjectsWithTag(lcs.ShipBody.tag);
-			num = 0;
+			targetlist = GameObject.FindGameObjectsWithTag(lcs.ShipBody.tag);
+			dist = 0;
 			// Objects 100000 units or farther away are never chosen; finding none sets the target
 			// to null.
-			num2 = 100000;
-			gameObject = null;
-			int num3 = 0;
-			GameObject[] array2 = array;
-			for (int value = array2.Length; num3 < value; num3++)
+			tdist = 100000;
+			ctarg = null;
+			for (int i = 0; i < targetlist.Length; i++)
 			{
-				num = (transform.position - array2[num3].transform.position).magnitude;
-				if (!(num >= num2))
+				dist = (transform.position - targetlist[i].transform.position).magnitude;
+				if (!(dist >= tdist))
 				{
-					num2 = num;
-					gameObject = array2[num3];
+					tdist = dist;
+					ctarg = targetlist[i];
 				}
 			}
-			TargetObject = gameObject;
+			TargetObject = ctarg;
 		}
 	}
 
