@@ -121,7 +121,7 @@ public class Missle : MonoBehaviour
 	
 	
 	public virtual void  DestroyShell (){
-		GameObject tobject = (GameObject)Instantiate(ObjectExplode,transform.position,transform.rotation);
+		Instantiate(ObjectExplode,transform.position,transform.rotation);
 		Destroy(gameObject);
 	}
 	

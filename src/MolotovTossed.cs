@@ -69,7 +69,7 @@ public class MolotovTossed : MonoBehaviour
 	
 	
 	public virtual void  DestroyShell (){
-		GameObject tobject = (GameObject)Instantiate(ObjectExplode,transform.position,transform.rotation);
+		Instantiate(ObjectExplode,transform.position,transform.rotation);
 	Destroy(gameObject);	
 	}
 	

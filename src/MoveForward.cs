@@ -49,11 +49,10 @@ public class MoveForward : MonoBehaviour
         if (Physics.Raycast(this.transform.position, this.transform.forward, out hit, this.CheckDistance))
         {
             string ctag = hit.transform.tag;
-            string[] shipTags = this.ShipTags;
             int shipIndex = 0;
-            while (shipIndex < shipTags.Length)
+            while (shipIndex < this.ShipTags.Length)
             {
-                if (ctag == shipTags[shipIndex])
+                if (ctag == this.ShipTags[shipIndex])
                 {
                     // The hit sound must be chosen before DestroyShell, which spawns whatever
                     // hitsoundobject holds.
@@ -66,11 +65,10 @@ public class MoveForward : MonoBehaviour
                 }
                 shipIndex++;
             }
-            string[] otherTags = this.OtherTags;
             int otherIndex = 0;
-            while (otherIndex < otherTags.Length)
+            while (otherIndex < this.OtherTags.Length)
             {
-                if (ctag == otherTags[otherIndex])
+                if (ctag == this.OtherTags[otherIndex])
                 {
                     this.hitsoundobject = this.BulletHitGroundSoundObject;
                     this.DestroyShell();

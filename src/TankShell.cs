@@ -86,29 +86,27 @@ public class TankShell : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = ShellPower;
+		float power = ShellPower;
 		if (RandomPower)
 		{
 			// With RandomPower on, speed is drawn anew every frame between ShellMinPower and
 			// ShellPower.
-			num = UnityEngine.Random.Range(ShellMinPower, ShellPower);
+			power = UnityEngine.Random.Range(ShellMinPower, ShellPower);
 		}
-		transform.Translate(Vector3.forward * num * Time.deltaTime);
+		transform.Translate(Vector3.forward * power * Time.deltaTime);
 		RaycastHit hitInfo = default(RaycastHit);
-		string tag;
+		string hitTag;
 		// Collision is a short forward ray each frame, so a shell moving farther than
 		// CheckDistance in one frame can pass through thin objects.
 		if (Physics.Raycast(transform.position, transform.forward, out hitInfo, CheckDistance))
 		{
-			tag = hitInfo.transform.tag;
-			int num2 = 0;
-			string[] array = ShipTags;
-			for (int value = array.Length; num2 < value; num2++)
+			hitTag = hitInfo.transform.tag;
+			for (int i = 0; i < ShipTags.Length; i++)
 			{
 				// A matched tag falls through to the shield and other-tag checks below, which
 				// HitShield does not block after a ship hit, so DestroyShell can run twice in the
 				// same frame.
-				if (tag == array[num2] && !HitShield)
+				if (hitTag == ShipTags[i] && !HitShield)
 				{
 					hitsoundobject = BulletHitShipSoundObject;
 					if (!IsTurrentShot)
@@ -128,7 +126,7 @@ public class TankShell : MonoBehaviour
 					break;
 				}
 			}
-			if (tag == "Shield" && !HitShield)
+			if (hitTag == "Shield" && !HitShield)
 			{
 				hitsoundobject = BulletHitGroundSoundObject;
 				if (!IsTurrentShot)
@@ -141,11 +139,9 @@ public class TankShell : MonoBehaviour
 			}
 			else
 			{
-				int num3 = 0;
-				string[] array2 = OtherTags;
-				for (int value2 = array2.Length; num3 < value2; num3++)
+				for (int i = 0; i < OtherTags.Length; i++)
 				{
-					if (tag == array2[num3] && !HitShield)
+					if (hitTag == OtherTags[i] && !HitShield)
 					{
 						hitsoundobject = BulletHitGroundSoundObject;
 						DestroyShell();
@@ -158,10 +154,10 @@ public class TankShell : MonoBehaviour
 
 	public virtual void DestroyShell()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(ShellExplode, transform.position, transform.rotation);
+		UnityEngine.Object.Instantiate(ShellExplode, transform.position, transform.rotation);
 		// hitsoundobject must have been set by one of the hit branches before this call.
-		GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(hitsoundobject, transform.position, transform.rotation);
-		Destroy(this.gameObject);
+		UnityEngine.Object.Instantiate(hitsoundobject, transform.position, transform.rotation);
+		Destroy(gameObject);
 	}
 
 	public virtual void Main()
