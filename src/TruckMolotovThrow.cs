@@ -31,7 +31,7 @@ public class TruckMolotovThrow : MonoBehaviour
 	public virtual void Start()
 	{
 		lc = GameObject.Find("Level-Controler");
-		if ((bool)lc)
+		if (lc)
 		{
 			lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
 		}
@@ -59,7 +59,7 @@ public class TruckMolotovThrow : MonoBehaviour
 		// ray is cast along it.
 		SpawnLocation.transform.LookAt(TargetObject.transform.position + new Vector3(0, TargetHightAdj, 0));
 		cleartofire = false;
-		if((bool)lcs)
+		if(lcs)
 		{
 			isDead = lcs.isDead;
 			isCloaked = lcs.IsCurrentlyCloked;

@@ -49,11 +49,11 @@ public class Turrent : MonoBehaviour
 		// The ship body is only a starting target; GetClosestTarget replaces it every SetCheckTime
 		// seconds.
 		lc = GameObject.Find("Level-Controler");
-		if ((bool)lc)
+		if (lc)
 		{
 			lcs = (LevelControler)lc.GetComponent(typeof(LevelControler));
 		}
-		if ((bool)lcs && !TargetObject)
+		if (lcs && !TargetObject)
 		{
 			TargetObject = lcs.ShipBody;
 		}
@@ -66,7 +66,7 @@ public class Turrent : MonoBehaviour
 	{
 		if (HideProjectileProps)
 		{
-			for(int a = 0; a < ((System.Array)(ProjectileProps)).Length; a++) 
+			for(int a = 0; a < ProjectileProps.Length; a++) 
 			{
 				ProjectileProps[a].active = true;
 			}
@@ -128,12 +128,12 @@ public class Turrent : MonoBehaviour
 		bool isCloaked = false;
 		hasFired = true;
 		lastfiretime = Time.time;
-		GameObject temp = null;
-		temp = GameObject.Find("Level-Controler");
-		if((bool)temp)
+		GameObject lcObject = null;
+		lcObject = GameObject.Find("Level-Controler");
+		if(lcObject)
 		{
-			LevelControler lcs = (LevelControler)temp.GetComponent(typeof(LevelControler));
-			if((bool)lcs)
+			LevelControler lcs = (LevelControler)lcObject.GetComponent(typeof(LevelControler));
+			if(lcs)
 			{
 				isDead = lcs.isDead;
 				isCloaked = lcs.IsCurrentlyCloked;
@@ -141,8 +141,8 @@ public class Turrent : MonoBehaviour
 		}
 		if(RuntimeServices.EqualityOperator(isDead, false) && !isCloaked)
 		{
-			Vector3 fwd2 = TargetObject.transform.position - TurrentMain.transform.position;
-			if (Physics.Raycast(TurrentMain.transform.position, fwd2, out hit, Mathf.Infinity, BlockViewLayers))
+			Vector3 toTarget = TargetObject.transform.position - TurrentMain.transform.position;
+			if (Physics.Raycast(TurrentMain.transform.position, toTarget, out hit, Mathf.Infinity, BlockViewLayers))
 			{
 				if (hit.transform.tag != BlockedViewTag)
 				{
@@ -159,7 +159,7 @@ public class Turrent : MonoBehaviour
 						// Cycles through spawn points; with three points, the third shot sets
 						// cpsnum to 3, starting the reload and going back to 0.
 						cpsnum++;
-						if (cpsnum == ((System.Array)(ProjectileSpawn)).Length)
+						if (cpsnum == ProjectileSpawn.Length)
 						{
 							srltime = Time.time;
 							isloaded = false;
@@ -215,7 +215,7 @@ public class Turrent : MonoBehaviour
 
 	public virtual void GetClosestTarget()
 	{
-		GameObject[] gos2;
+		GameObject[] targetlist;
 		float dist;
 		// Targets further than 100000 units are ignored; with none found TargetObject becomes null
 		// and the turret stops aiming.
@@ -225,13 +225,13 @@ public class Turrent : MonoBehaviour
 		{
 			stime = Time.time;
 			// Every object sharing the ship body's tag is a candidate.
-			gos2 = GameObject.FindGameObjectsWithTag(lcs.ShipBody.tag);
+			targetlist = GameObject.FindGameObjectsWithTag(lcs.ShipBody.tag);
 			dist = 0;
 			distance = 100000;
 			target = null;
-			for(int i = 0; i < ((System.Array)(gos2)).Length; i++)
+			for(int i = 0; i < targetlist.Length; i++)
 			{
-				GameObject tOb = gos2[i];
+				GameObject tOb = targetlist[i];
 				dist = (transform.position - tOb.transform.position).magnitude;
 				if (!(dist >= distance))
 				{

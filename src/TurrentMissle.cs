@@ -38,7 +38,7 @@ public class TurrentMissle : MonoBehaviour
 		{
 			cantrack = true;
 			Vector3 direction = tobject.transform.position - transform.position;
-			object rotation = null;
+			Quaternion rotation;
 			// Within 5 units it turns at MaxTurnSpeed so it can close in rather than circle the
 			// target.
 			if ((transform.position - tobject.transform.position).magnitude < 5)
@@ -52,7 +52,7 @@ public class TurrentMissle : MonoBehaviour
 			if (cantrack && ctime - stime > TimeBeforeTracking)
 			{
 				rotation = Quaternion.LookRotation(direction);
-				transform.rotation = Quaternion.Slerp(transform.rotation, (Quaternion)rotation, Time.deltaTime * turnspeed);
+				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * turnspeed);
 			}
 		}
 		// Always moves forward along its own heading, tracking or not.
