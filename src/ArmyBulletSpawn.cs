@@ -59,25 +59,24 @@ public class ArmyBulletSpawn : MonoBehaviour
 
     public virtual void FireBullet()
     {
-        bool flag = true;
-        object obj = null;
-        bool flag2 = false;
+        object isDead = null;
+        bool isCloaked = false;
         RaycastHit raycastHit = default(RaycastHit);
         hasFired = true;
         lastfiretime = Time.time;
-        GameObject gameObject = null;
-        gameObject = GameObject.Find("Level-Controler");
-        if (gameObject) {
-            LevelControler levelControler = (LevelControler)gameObject.GetComponent("LevelControler");
+        GameObject lc = null;
+        lc = GameObject.Find("Level-Controler");
+        if (lc) {
+            LevelControler levelControler = (LevelControler)lc.GetComponent("LevelControler");
             if (levelControler) {
                 // Boxed so the check below fails when no level controller is found, and no shot is
                 // fired.
-                obj = levelControler.isDead;
-                flag2 = levelControler.IsCurrentlyCloked;
+                isDead = levelControler.isDead;
+                isCloaked = levelControler.IsCurrentlyCloked;
             }
         }
         cleartofire = false;
-        if (RuntimeServices.EqualityOperator(obj, false) && !flag2 && Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out raycastHit, float.PositiveInfinity, (int)BlockViewLayers))
+        if (RuntimeServices.EqualityOperator(isDead, false) && !isCloaked && Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out raycastHit, float.PositiveInfinity, (int)BlockViewLayers))
             if (raycastHit.transform.tag != BlockedViewTag) {
                 // The laser effect marks the hit point even if a reload pause then skips the shot.
                 if (IsLaserJeep) LaserJeepHitEffect.transform.position = raycastHit.point;
@@ -85,11 +84,11 @@ public class ArmyBulletSpawn : MonoBehaviour
             } else {
                 cleartofire = false;
             }
-        if (cleartofire == flag && !flag2)
+        if (cleartofire && !isCloaked)
             if (!waitingforreload) {
-                GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Bullet, BulletSpawn.transform.position, BulletSpawn.transform.rotation);
+                UnityEngine.Object.Instantiate(Bullet, BulletSpawn.transform.position, BulletSpawn.transform.rotation);
                 if (FireEffect) {
-                    GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(FireEffect, transform.position, transform.rotation);
+                    UnityEngine.Object.Instantiate(FireEffect, transform.position, transform.rotation);
                 }
                 shotstillreload--;
                 // With NumberOfShotTillReload at zero the counter just goes negative and the

@@ -10,10 +10,10 @@ public class IgnorDeath : MonoBehaviour
 
     public virtual void Start()
     {
-        GameObject lc = null;
+        GameObject fence = null;
         // Runs once, and needs an object with this exact name.
-        lc = GameObject.Find("FenceFrontRightCollision");
-        if (lc.collider != null)
-            Physics.IgnoreCollision(lc.collider, collider);
+        fence = GameObject.Find("FenceFrontRightCollision");
+        if (fence.collider != null)
+            Physics.IgnoreCollision(fence.collider, collider);
     }
 }

@@ -16,12 +16,10 @@ public class IgnorShip : MonoBehaviour
 
     public virtual void Update()
     {
-        bool condtrue = true;
-
         // Runs every frame, so a Ship that appears or re-enables later is still ignored.
         IgnoreNow();
 
-        if (gameObject.active == condtrue)
+        if (gameObject.active)
             fireActive = true;
 
         if (gameObject.active == false)
@@ -32,7 +30,7 @@ public class IgnorShip : MonoBehaviour
 
         // Active clears reactivate, so this fires once and then waits until reactivate is set
         // again.
-        if (fireActive == condtrue && reactivate == condtrue)
+        if (fireActive && reactivate)
             Active();
     }
     public virtual void OnCollisionEnter(Collision c)
@@ -41,13 +39,11 @@ public class IgnorShip : MonoBehaviour
 
     public virtual void IgnoreNow()
     {
-        bool condtrue = true;
-
         GameObject ship = null;
         // Looks up by name, not tag, and takes only one match.
         ship = GameObject.Find("Ship");
         if (ship != null)
-            if (((Transform)transform).collider.enabled == condtrue && ship.collider.enabled == condtrue)
+            if (transform.collider.enabled && ship.collider.enabled)
                 Physics.IgnoreCollision(ship.collider, collider);
     }
 
