@@ -37,21 +37,21 @@ timeSet[x] = false;
 public void GetSpawnTime(int EnNum) {
 stime[EnNum] = Time.time;
 if(RndSpawnTime[EnNum])
-spwntime[EnNum] = (float)Random.Range((float)SpawnTime[EnNum],(float)MaxTimeOnRnd[EnNum]);
+spwntime[EnNum] = Random.Range(SpawnTime[EnNum],MaxTimeOnRnd[EnNum]);
 else
-spwntime[EnNum] = (float)SpawnTime[EnNum];
+spwntime[EnNum] = SpawnTime[EnNum];
 timeSet[EnNum] = true;
 }
 public bool CheckTimer(int EnNum) {
 return (ctime - stime[EnNum]) > spwntime[EnNum];
 }
 public bool CheckEnemyNumber(int EnemyNumber) {
-GameObject[] temp = null;
+GameObject[] alive = null;
 // Zero for NumToSpawn or AtOneTime means no limit. The live count is every object sharing the
 // prefab's tag, so types with the same tag share one limit.
 if(EnemyTotalCount[EnemyNumber] < NumToSpawn[EnemyNumber] || NumToSpawn[EnemyNumber] == 0) {
-temp = GameObject.FindGameObjectsWithTag(Enemys[EnemyNumber].tag);
-if((AtOneTime[EnemyNumber] > temp.Length) || (AtOneTime[EnemyNumber] == 0)) {
+alive = GameObject.FindGameObjectsWithTag(Enemys[EnemyNumber].tag);
+if((AtOneTime[EnemyNumber] > alive.Length) || (AtOneTime[EnemyNumber] == 0)) {
 return true;
 }
 }
@@ -60,7 +60,7 @@ return false;
 public void GetSpawnInfo() {
 int rndsp = 0;
 if(SpawnWPSystems.Length > 0)
-rndsp = Random.Range((int)0,(int)SpawnWPSystems.Length);
+rndsp = Random.Range(0,SpawnWPSystems.Length);
 if(rndsp > SpawnWPSystems.Length-1)
 rndsp = SpawnWPSystems.Length-1;
 if(rndsp < 0)

@@ -55,13 +55,13 @@ public class JeepGun : MonoBehaviour
             float tdist = 100000;
             GameObject ctarg = null;
 
-            foreach (GameObject obj in targetlist)
+            foreach (GameObject ship in targetlist)
             {
-                dist = (transform.position - obj.transform.position).magnitude;
+                dist = (transform.position - ship.transform.position).magnitude;
                 if (dist < tdist)
                 {
                     tdist = dist;
-                    ctarg = obj;
+                    ctarg = ship;
                 }
             }
 
