@@ -49,21 +49,21 @@ public class ArmyJeepLaser : MonoBehaviour {
 	
 	public virtual void  FireLaser (){
 		// This stays null when no level controller was found, so the laser never fires.
-		bool? IsDead=null;
-		bool IsCurrentlyCloked=false;
+		bool? isDead=null;
+		bool isCloaked=false;
 		
 		RaycastHit hit;
 		LineRenderer lineRenderer;
 		if(lcs){
-			IsDead= lcs.isDead;
-			IsCurrentlyCloked= lcs.IsCurrentlyCloked;
+			isDead= lcs.isDead;
+			isCloaked= lcs.IsCurrentlyCloked;
 		}
 		
 		cleartofire = false;
 		
 		// The ray starts at the parent's position and points along this object's forward axis. It
 		// has no length limit and sees only BlockViewLayers.
-		if (IsDead ==false&&IsCurrentlyCloked==false &&Physics.Raycast (transform.parent.transform.position, transform.TransformDirection(Vector3.forward), out hit, Mathf.Infinity, BlockViewLayers)){
+		if (isDead ==false&&isCloaked==false &&Physics.Raycast (transform.parent.transform.position, transform.TransformDirection(Vector3.forward), out hit, Mathf.Infinity, BlockViewLayers)){
 			// A hit on BlockedViewTag blocks the shot and hides the beam.
 			if ((hit.transform.tag == BlockedViewTag)){
 				cleartofire = false;

@@ -97,18 +97,18 @@ public class Missle : MonoBehaviour
 		// A short forward probe of CheckDistance stands in for a collider; a target hit costs the
 		// ship HealthToRemove health.
 		if (Physics.Raycast(transform.position, transform.forward,out hit, CheckDistance)){
-			string cname = hit.transform.tag;
-			if(cname == TargetTag){
+			string ctag = hit.transform.tag;
+			if(ctag == TargetTag){
 				lcs.CurrentHealth = lcs.CurrentHealth - HealthToRemove;
 				DestroyShell();
 			}
-			if(cname == "Shield"){
+			if(ctag == "Shield"){
 				( (Shield)hit.transform.gameObject.GetComponent(typeof(Shield))).OnHitShield (transform.position, HealthToRemove);
 				DestroyShell();
 			}
 			// Other listed tags just detonate the missile without causing damage.
 			for(int i = 0; i < OtherTags.Length; i++){
-				if(cname == OtherTags[i]){
+				if(ctag == OtherTags[i]){
 					DestroyShell();
 				break;
 				}

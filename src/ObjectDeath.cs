@@ -46,11 +46,11 @@ public class ObjectDeath : MonoBehaviour
 }
 
 public virtual void  Update (){
-      GameObject ao = null;
+      GameObject spawned = null;
         ctime = Time.time;
 	     if ( ( ctime - stime ) > TimeToLive ) {
-           if ( SpawnObjectOnDeath ) ao = (GameObject)Instantiate( SpawnObjectOnDeath, transform.position, transform.rotation );
-           if ( AttachToParent == true && ao ) ao.transform.parent = transform.parent;
+           if ( SpawnObjectOnDeath ) spawned = (GameObject)Instantiate( SpawnObjectOnDeath, transform.position, transform.rotation );
+           if ( AttachToParent == true && spawned ) spawned.transform.parent = transform.parent;
            if ( cheaton == 0 && lc ) {
 			if ( StatToAdd != string.Empty ) {
            // sset makes the stat be added once, even if Update runs again before Destroy takes
