@@ -8,7 +8,7 @@ public class AIRunObject : MonoBehaviour
     public virtual void Start()
     {
         // Sets inrun on the parent's aiscript, and skips it when the parent has none.
-        var a = (aiscript)(((Component)((Transform)((Component)(base.transform)).transform).parent)).transform.GetComponent("aiscript"); if ((bool)(UnityEngine.Object)(a)) a.inrun = true;
+        var ai = (aiscript)transform.parent.GetComponent("aiscript"); if (ai) ai.inrun = true;
     }
     public virtual void Main()
     {

@@ -37,9 +37,9 @@ public class MoveViaWayPoints : MonoBehaviour
     private float rotspeed;
     public virtual void CheckBumpers()
     {
-        string fntag = (string)null;
-        string lftag = (string)null;
-        string rtag = (string)null;
+        string fntag = null;
+        string lftag = null;
+        string rtag = null;
         // Each bumper must carry a BumperScript, and the tag it last reported is read again every
         // frame.
         this.bumperscript = (BumperScript)this.FrontBumper.GetComponent(typeof(BumperScript));
@@ -55,19 +55,18 @@ public class MoveViaWayPoints : MonoBehaviour
         int fntoavoid = 0;
         int lftoavoid = 0;
         int rgtoavoid = 0;
-        string[] tagsToAvoid = this.ObjectTagsToAvoid;
         int tagIndex = 0;
-        while (tagIndex < tagsToAvoid.Length)
+        while (tagIndex < this.ObjectTagsToAvoid.Length)
         {
-            if (fnt == tagsToAvoid[tagIndex])
+            if (fnt == this.ObjectTagsToAvoid[tagIndex])
             {
                 fntoavoid = 1;
             }
-            if (lft == tagsToAvoid[tagIndex])
+            if (lft == this.ObjectTagsToAvoid[tagIndex])
             {
                 lftoavoid = 1;
             }
-            if (rgt == tagsToAvoid[tagIndex])
+            if (rgt == this.ObjectTagsToAvoid[tagIndex])
             {
                 rgtoavoid = 1;
             }
@@ -111,11 +110,9 @@ public class MoveViaWayPoints : MonoBehaviour
         while (true)
         {
             int particleIndex = 0;
-            Component[] emitters = particles;
-            int emitterCount = emitters.Length;
-            while (particleIndex < emitterCount)
+            while (particleIndex < particles.Length)
             {
-                ((ParticleEmitter)emitters[particleIndex]).emit = this.isMoving;
+                ((ParticleEmitter)particles[particleIndex]).emit = this.isMoving;
                 particleIndex++;
             }
             yield return null;
@@ -154,7 +151,7 @@ public class MoveViaWayPoints : MonoBehaviour
             this.hasTurnedToNext = true;
         }
         this.CheckBumpers();
-        if ((bool)this.ctarget)
+        if (this.ctarget)
         {
             int direction = this.turndir;
             if (direction == 0)
@@ -182,7 +179,7 @@ public class MoveViaWayPoints : MonoBehaviour
         // With no target (an empty looping route, or past the last point with no EndPoint) it keeps
         // its heading and speed.
         Quaternion rotation = this.transform.rotation;
-        if (!this.EndMovement && (bool)this.ctarget)
+        if (!this.EndMovement && this.ctarget)
         {
             rotation = Quaternion.LookRotation(fndir - this.transform.position, Vector3.up);
             float distance = Vector3.Distance(this.ctarget.transform.position, this.transform.position);
@@ -214,13 +211,13 @@ public class MoveViaWayPoints : MonoBehaviour
             angles.x = 0;
             this.transform.localEulerAngles = angles;
             this.transform.rotation = newrot;
-            if ((bool)this.LeftFrontWheel)
+            if (this.LeftFrontWheel)
             {
                 // The front wheels take the body's full new rotation instead of a separate
                 // steering angle.
                 this.LeftFrontWheel.transform.rotation = newrot;
             }
-            if ((bool)this.RightFrontWheel)
+            if (this.RightFrontWheel)
             {
                 this.RightFrontWheel.transform.rotation = newrot;
             }
@@ -245,7 +242,7 @@ public class MoveViaWayPoints : MonoBehaviour
         // right after leaving it does not advance the route twice.
         if (other.name != this.lastcollided && other.tag == this.WayPointSystemTag)
         {
-            if ((bool)this.EndPoint && other.name == this.EndPoint.name)
+            if (this.EndPoint && other.name == this.EndPoint.name)
             {
                 this.atEnd = true;
                 // The end point is switched off once reached, so its trigger cannot fire again.

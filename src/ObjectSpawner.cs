@@ -52,7 +52,7 @@ public class ObjectSpawner : MonoBehaviour {
 		if (canspawnagain) {
 			// A new object spawns only after the previous one is gone; while it exists the timer
 			// keeps resetting, so the delay counts from its removal.
-			if (!((UnityEngine.Object)(spnobj))) {
+			if (!spnobj) {
 				if (cspawntime - sspawntime > sdelay) {
 					SpawnObject();
 					if (RandomSpawn) SetRandomDelay();
