@@ -11,10 +11,9 @@ public class SpawnFollowObject : MonoBehaviour
 	{
 		// The follower is spawned unrotated at this object's position, and its prefab must carry
 		// FollowObject or the next lines throw.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(FollowPrefab, transform.position, Quaternion.identity);
-		FollowObject followObject = null;
-		followObject = (FollowObject)gameObject.GetComponent(typeof(FollowObject));
-		followObject.ObjectToFollow = this.gameObject;
+		GameObject follower = (GameObject)UnityEngine.Object.Instantiate(FollowPrefab, transform.position, Quaternion.identity);
+		FollowObject followObject = (FollowObject)follower.GetComponent(typeof(FollowObject));
+		followObject.ObjectToFollow = gameObject;
 	}
 
 	public virtual void Update()

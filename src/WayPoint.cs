@@ -28,16 +28,15 @@ public class WayPoint : MonoBehaviour
 	public virtual void OnDrawGizmos()
 	{
 		// Draws the two side view lines in the editor only for stop signs.
-		bool temp = true;
-		if (StopSign == temp)
+		if (StopSign)
 		{
 			Gizmos.color = Color.red;
-			Vector3 o = transform.position + CheckRightOffset;
-			Gizmos.DrawLine(o, transform.position + CheckRightOffset + transform.right * ViewDistanceRight);
+			Vector3 rightStart = transform.position + CheckRightOffset;
+			Gizmos.DrawLine(rightStart, transform.position + CheckRightOffset + transform.right * ViewDistanceRight);
 			Gizmos.color = Color.red;
-			Vector3 r = transform.position + CheckLeftOffset;
+			Vector3 leftStart = transform.position + CheckLeftOffset;
 			// The left line runs along -right for ViewDistanceLeft.
-			Gizmos.DrawLine(r, transform.position + CheckLeftOffset + -(transform.right * ViewDistanceLeft));
+			Gizmos.DrawLine(leftStart, transform.position + CheckLeftOffset + -(transform.right * ViewDistanceLeft));
 		}
 	}
 

@@ -13,23 +13,22 @@ public class WayPointSystem : MonoBehaviour {
 	
 	
  public void OnDrawGizmosSelected () {
-		var temp = 0;
 	Vector3 WayPointPos = Vector3.zero;
-	Vector3 NextPos = Vector3.zero;		
+	Vector3 PrevPos = Vector3.zero;		
 	
     // Draws the route as lines between consecutive points; the first line has zero length, and
     // null entries are skipped (with the first one empty, the first line starts at the origin).
     if (WayPoints != null && WayPoints.Length > 0){
 	
 	
-	if (WayPoints[0] != null) NextPos = WayPoints[0].transform.position;
+	if (WayPoints[0] != null) PrevPos = WayPoints[0].transform.position;
 	
 	foreach (var wp in WayPoints){
 		if (wp != null){
 	WayPointPos = wp.transform.position;
 	Gizmos.color = LineColor;
-	Gizmos.DrawLine(NextPos, WayPointPos);
-	NextPos = wp.transform.position;
+	Gizmos.DrawLine(PrevPos, WayPointPos);
+	PrevPos = wp.transform.position;
 	
 	}
 	}
