@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using Boo.Lang.Runtime.DynamicDispatching;
 using UnityEngine;
 using UnityScript.Lang;
@@ -114,11 +113,9 @@ public class CowAI : MonoBehaviour
 			if (Physics.Raycast(transform.position, direction, out hit, distance))
 			{
 				int i = 0;
-				string[] avoidTags = AvoidTags;
-				int length = avoidTags.Length;
-				while (i < length)
+				while (i < AvoidTags.Length)
 				{
-					if (hit.collider.tag == avoidTags[i])
+					if (hit.collider.tag == AvoidTags[i])
 					{
 						state = 1;
 					}
@@ -263,24 +260,20 @@ public class CowAI : MonoBehaviour
 		{
 			if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit, CheckForBlockDistance))
 			{
-				string[] stopTags = StopTags;
-				int length = stopTags.Length;
-				for (int i = 0; i < length; i++)
+				for (int i = 0; i < StopTags.Length; i++)
 				{
-					if (hit.collider.tag == stopTags[i])
+					if (hit.collider.tag == StopTags[i])
 					{
-						MonoBehaviour.print(RuntimeServices.op_Addition("Hit Tag = ", hit.collider.tag));
+						MonoBehaviour.print("Hit Tag = " + hit.collider.tag);
 						CowStatus = UnityEngine.Random.Range(2, 5);
 						PlayCowAnimation(CowStatus, "CheckForBlock");
 						return;
 					}
 				}
 				int j = 0;
-				string[] avoidTags = AvoidTags;
-				int length2 = avoidTags.Length;
-				while (j < length2)
+				while (j < AvoidTags.Length)
 				{
-					if (hit.collider.tag == avoidTags[j])
+					if (hit.collider.tag == AvoidTags[j])
 					{
 						GetNextPos();
 						break;

@@ -14,8 +14,7 @@ public class CowAnimation : MonoBehaviour
 	{
 		// Reads the status from the CowAI on the parent, so this must sit on a child of the cow
 		// object.
-		int status = ((CowAI)transform.parent.GetComponent(typeof(CowAI))).CowStatus;
-		int cowStatus = status;
+		int cowStatus = ((CowAI)transform.parent.GetComponent(typeof(CowAI))).CowStatus;
 		if (cowStatus == 1)
 		{
 			animation.CrossFade("WALKING");

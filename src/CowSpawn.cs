@@ -92,16 +92,13 @@ public class CowSpawn : MonoBehaviour
 			bool canSpawn = true;
 			// A sphere sweep around the spawner; any hit carrying a block tag cancels this spawn.
 			hits = Physics.SphereCastAll(transform.position, spawncheckdist, transform.forward, 1f);
-			RaycastHit[] hitList = hits;
-			for (int i = 0; i < hitList.Length; i++)
+			for (int i = 0; i < hits.Length; i++)
 			{
-				RaycastHit raycastHit = hitList[i];
+				RaycastHit hit = hits[i];
 				int j = 0;
-				string[] spawnBlockTags = SpawnBlockTags;
-				int length = spawnBlockTags.Length;
-				while (j < length)
+				while (j < SpawnBlockTags.Length)
 				{
-					if (raycastHit.transform.tag == spawnBlockTags[j])
+					if (hit.transform.tag == SpawnBlockTags[j])
 					{
 						canSpawn = false;
 						break;
