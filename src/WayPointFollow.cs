@@ -193,13 +193,13 @@ public class WayPointFollow : MonoBehaviour {
 		
 			hasStarted = true;
 			
-		var tempwpsys = WayPointSystemCurrent.GetComponent<WayPointSystem>();
-		WayPoints = tempwpsys.WayPoints;
+		var wpsys = WayPointSystemCurrent.GetComponent<WayPointSystem>();
+		WayPoints = wpsys.WayPoints;
 		IsStop = false;
 		//first pass
 		
 		int wpn =0;
-		foreach(GameObject go in tempwpsys.WayPoints){
+		foreach(GameObject go in wpsys.WayPoints){
 			
 			cwpscript = go.GetComponent(typeof(WayPoint)) as WayPoint;
 			// Waypoints without a WayPoint component get neutral defaults: not in the loop, no
@@ -386,7 +386,6 @@ public void Update(){
 					
 					//swich to a new way point system, randomly if needed
 					if (wp && wp.IsASwitch){
-						var wpsys = wp.SwitchWayPointSystems;
 						// The int overload of Random.Range excludes the max, so the clamps below
 						// only guard odd lengths such as zero.
 						var wpsn = Random.Range(0,wp.SwitchWayPointSystems.Length);
@@ -505,10 +504,9 @@ public void Update(){
 		
 		if (dir != Vector3.zero){
 			
-			var rot2 = 	Quaternion.LookRotation(dir,Vector3.up);
 			
 						
-						NextRot = rot2;
+						NextRot = Quaternion.LookRotation(dir,Vector3.up);
 						
 						transform.rotation = Quaternion.Slerp(transform.rotation,(Quaternion)NextRot,(Time.deltaTime * rotspeed));		
 			
@@ -535,7 +533,7 @@ public void Update(){
 			int wn=0;
 			
 			
-			Vector3 DidirAxis = Vector3.zero;
+			Vector3 AxisDir = Vector3.zero;
 			
 			// Wheels, WheelsDiameter and WheelsRotaionAxis must be the same length; axis codes 0
 			// to 5 are up, right, forward and their negatives.
@@ -548,10 +546,10 @@ public void Update(){
 			
 			
 			
-			if (DirAxis == 0){DidirAxis = Vector3.up;}else if (DirAxis == 1){DidirAxis = Vector3.right;}else if (DirAxis == 2){DidirAxis = Vector3.forward;}else if (DirAxis == 3){DidirAxis = -Vector3.up;}else if (DirAxis == 4){DidirAxis = -Vector3.right;}else if (DirAxis == 5){DidirAxis = -Vector3.forward;}
+			if (DirAxis == 0){AxisDir = Vector3.up;}else if (DirAxis == 1){AxisDir = Vector3.right;}else if (DirAxis == 2){AxisDir = Vector3.forward;}else if (DirAxis == 3){AxisDir = -Vector3.up;}else if (DirAxis == 4){AxisDir = -Vector3.right;}else if (DirAxis == 5){AxisDir = -Vector3.forward;}
 			
 			
-			wheel.transform.Rotate((DidirAxis) * (groundSpeed / radius) * Time.deltaTime * 180 / (Mathf.PI));
+			wheel.transform.Rotate((AxisDir) * (groundSpeed / radius) * Time.deltaTime * 180 / (Mathf.PI));
 			
 			wn ++;
 				
@@ -565,10 +563,8 @@ public void Update(){
 		
 		if(WheelsSteeringRotation){
 			
-			float tsw = 0;
 		
 		
-			tsw = SteerWheelTSpeed;
 		
 		
 		
@@ -576,7 +572,7 @@ public void Update(){
 		
 			
 	
-		WheelsSteeringRotation.transform.rotation = Quaternion.Slerp(WheelsSteeringRotation.transform.rotation,swrot,Time.deltaTime*tsw);
+		WheelsSteeringRotation.transform.rotation = Quaternion.Slerp(WheelsSteeringRotation.transform.rotation,swrot,Time.deltaTime*SteerWheelTSpeed);
 		
 		
 		foreach (GameObject sw in SteerWheels){
@@ -597,7 +593,7 @@ public void Update(){
 	public void PlaySound(){
 		
 		
-		bool ons = false;
+		bool noSound = false;
 		bool looping = false;
 		
 		
@@ -614,7 +610,7 @@ public void Update(){
 					switch (soundToPlay){
 						
 						
-						case 0: ons = true; break;
+						case 0: noSound = true; break;
 						case 1: csoundclip = NormalSpeedSound; looping = true;break;
 						case 2: csoundclip = SlowSpeedSound;   looping = true;break;
 						case 3: csoundclip = StopSound; looping = IdleAfterStop; break;
@@ -624,7 +620,7 @@ public void Update(){
 						
 					}
 					
-					if (!ons){
+					if (!noSound){
 						audio.clip = csoundclip;
 						audio.loop = looping;
 						audio.Play();
@@ -659,9 +655,9 @@ public void Update(){
 		
 		AtStopSign = false;
 		
-		Vector3 templeft = (Vector3)WPSSLeftOffset[cwpoint];
+		Vector3 leftOffset = (Vector3)WPSSLeftOffset[cwpoint];
 		
-		if ( Physics.Raycast (WayPoints[cwpoint].transform.position + templeft,-WayPoints[cwpoint].transform.right,out hit,(float)WPSSLeftDist[cwpoint])) {
+		if ( Physics.Raycast (WayPoints[cwpoint].transform.position + leftOffset,-WayPoints[cwpoint].transform.right,out hit,(float)WPSSLeftDist[cwpoint])) {
 			
 			
 			int avn = 0;
@@ -690,9 +686,9 @@ public void Update(){
 				}
 				
 			}
-			Vector3 tempright = (Vector3)WPSSRightOffset[cwpoint];
+			Vector3 rightOffset = (Vector3)WPSSRightOffset[cwpoint];
 		
-		if ( Physics.Raycast (WayPoints[cwpoint].transform.position + tempright,WayPoints[cwpoint].transform.right,out hit,(float)WPSSRightDist[cwpoint])) {
+		if ( Physics.Raycast (WayPoints[cwpoint].transform.position + rightOffset,WayPoints[cwpoint].transform.right,out hit,(float)WPSSRightDist[cwpoint])) {
 			
 			
 			int avn = 0;
