@@ -64,9 +64,7 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// </summary>
 	public virtual void  Start (){
 		cspeed = forwardspeed;
-		GameObject[] fencetest = null;
-		fencetest = GameObject.FindGameObjectsWithTag(FenceTags);
-		foreach(GameObject t in fencetest ){
+		foreach(GameObject t in GameObject.FindGameObjectsWithTag(FenceTags) ){
 			// Fences with negative x set TopLeft and the others set BottomRight. When several
 			// fences share a side, the last one found wins.
 			if( t.transform.position.x < 0 )
@@ -75,8 +73,7 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 				BottomRight = t.transform.position;
 		}
 		nextPoint = PickPoint();	
-		Vector3 gotopoint = (nextPoint - transform.position).normalized;
-		turnawaydir = gotopoint;
+		turnawaydir = (nextPoint - transform.position).normalized;
 		turnawaydir.y = 0;
 		sstime = Time.time;
 		throwscript = (ThrowableObject)transform.GetComponent(typeof(ThrowableObject));
@@ -97,16 +94,13 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 		// Nothing runs while the game is paused with a time scale of 0.
 		if(Time.timeScale != 0){
 			ctime = Time.time;
-			float temprot = 0;
 			// Resetting the x and z quaternion parts every frame keeps the animal from tilting.
-			temprot = sxrot;
-			Quaternion gettot = transform.rotation;
-			gettot.x = temprot;
-			transform.rotation = gettot;
-			temprot = szrot;
-			Quaternion gettot2 = transform.rotation;
-			gettot2.z = temprot;
-			transform.rotation = gettot2;
+			Quaternion rot = transform.rotation;
+			rot.x = sxrot;
+			transform.rotation = rot;
+			Quaternion rot2 = transform.rotation;
+			rot2.z = szrot;
+			transform.rotation = rot2;
 			// A run overrides any stop that is in progress.
 			if(inrun)
 				isstoped = false;
@@ -121,11 +115,9 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 					if(!inrun && !isfirstmove)
 						StopFreqCheck();
 					// The height is pinned to the starting y after moving.
-					float tpos = 0;
-					tpos = sypos;
-					Vector3 gotpos = transform.position;
-					gotpos.y = tpos;
-					transform.position = gotpos;
+					Vector3 pos = transform.position;
+					pos.y = sypos;
+					transform.position = pos;
 				}else{
 					AnimateObject(InBeamAnimation);
 				}
@@ -220,16 +212,15 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// Vector3(point).
 	/// </returns>
 	public virtual Vector3  PickPoint (){
-		Vector3 PP = new Vector3(Random.Range(TopLeft.x,BottomRight.x),Random.Range(TopLeft.y,BottomRight.y),Random.Range(TopLeft.z,BottomRight.z));
-		Vector3 tgotopoint = (PP - transform.position).normalized;
-		RaycastHit tc = new RaycastHit();
+		Vector3 point = new Vector3(Random.Range(TopLeft.x,BottomRight.x),Random.Range(TopLeft.y,BottomRight.y),Random.Range(TopLeft.z,BottomRight.z));
+		RaycastHit hit = new RaycastHit();
 		for(int x = 1; x > 0; x++){
-			if( Physics.Raycast(transform.position,(PP - transform.position).normalized,out tc,checkdistance,avoidlayers) ){
-				PP = new Vector3(Random.Range(TopLeft.x,BottomRight.x),Random.Range(TopLeft.y,BottomRight.y),Random.Range(TopLeft.z,BottomRight.z));
+			if( Physics.Raycast(transform.position,(point - transform.position).normalized,out hit,checkdistance,avoidlayers) ){
+				point = new Vector3(Random.Range(TopLeft.x,BottomRight.x),Random.Range(TopLeft.y,BottomRight.y),Random.Range(TopLeft.z,BottomRight.z));
 			}else
 				x = -1;
 		}
-		return(PP);
+		return(point);
 	}
 
 	/// <summary>
@@ -271,10 +262,9 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// </summary>
 	public virtual void  ObjectAvoidance (){
 		RaycastHit wc = new RaycastHit();
-		Vector3 gotvector = -transform.right;
 		// Two short diagonal rays check the left and right sides. If the left ray hits, the right
 		// ray is not cast, so wc holds the left hit.
-		if( Physics.Raycast (transform.position, transform.forward+gotvector, out wc, SideDistance, avoidlayers)|| ( Physics.Raycast (transform.position, transform.forward+transform.right, out wc, SideDistance, avoidlayers)) ){
+		if( Physics.Raycast (transform.position, transform.forward-transform.right, out wc, SideDistance, avoidlayers)|| ( Physics.Raycast (transform.position, transform.forward+transform.right, out wc, SideDistance, avoidlayers)) ){
 		cspeed = forwardspeed/2;
 		turnawaydir += ( wc.normal * turnspeed );
 		turnawaydir.y = 0;
