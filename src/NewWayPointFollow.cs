@@ -118,7 +118,6 @@ public class NewWayPointFollow : MonoBehaviour
 	} 
 
 	public virtual void  Update () {
-		bool isOn = true;
 		Vector3 targetPos = default(Vector3);
 		ctime = Time.time;
 		// At the end of a non-looping route it plays the idle slow sound (2) when IdleAfterStop is
@@ -126,7 +125,7 @@ public class NewWayPointFollow : MonoBehaviour
 		if ( LoopAtEnd == false &&  cwpoint  ==  WayPoints.Length ) {
 			if ( IdleAfterStop == true ) soundToPlay = 2; else soundToPlay = 5;
 			PlaySound();
-		} else if ( LoopAtEnd  ==  isOn && ( cwpoint == WayPoints.Length || NotFirstPass  ==  isOn && Boo.Lang.Runtime.RuntimeServices.EqualityOperator( WPInLoop[cwpoint], false )== true ) ) {
+		} else if ( LoopAtEnd  ==  true && ( cwpoint == WayPoints.Length || NotFirstPass  ==  true && Boo.Lang.Runtime.RuntimeServices.EqualityOperator( WPInLoop[cwpoint], false )== true ) ) {
 			cwpoint++;
 			if ( cwpoint > WayPoints.Length ) { cwpoint = 0; NotFirstPass = true; }
 		} else {
@@ -161,7 +160,7 @@ public class NewWayPointFollow : MonoBehaviour
 				cspeed -= DecelSpeed * 10;
 				if ( cspeed  <  0 ) cspeed = 0;
 			}
-			var c = 0.0f;
+			var stopTime = 0.0f;
 			if ( cwpoint < WayPoints.Length && allstop != true ) {
 				// Reaching a waypoint moves on to the next one unless a stop is pending; stop-sign
 				// waypoints are left only after the full-stop wait below.
@@ -173,8 +172,8 @@ public class NewWayPointFollow : MonoBehaviour
 				transform.Translate( Vector3.forward * Time.smoothDeltaTime * cspeed, Space.Self);
 			} else if ( allstop == true ) {
 				ctime = Time.time;
-				c = System.Convert.ToSingle( WPSTime[cwpoint] );
-				if ( (ctime - stime) > c ) {
+				stopTime = System.Convert.ToSingle( WPSTime[cwpoint] );
+				if ( (ctime - stime) > stopTime ) {
 					cleartogo = false;
 					CheckStopSignClear();
 					if ( cleartogo == true ) {
@@ -278,9 +277,8 @@ public class NewWayPointFollow : MonoBehaviour
 	/// example, 0 to NormalSpeed 2 at 0.15 per frame takes 14 frames.
 	/// </summary>
 	public virtual void CheckAccel () {
-		bool isOn = true;
 		// accelleration
-		if ( AccelToMaxSpeed == isOn ) {
+		if ( AccelToMaxSpeed == true ) {
 			cspeed += AccellSpeed;
 			soundToPlay = 3;
 			if ( cspeed >= NormalSpeed ) {
@@ -296,8 +294,7 @@ public class NewWayPointFollow : MonoBehaviour
 	/// drops toward zero through the IsStop branch.
 	/// </summary>
 	public virtual void CheckDecel () {
-		bool isOn = true;
-		if ( DecelToMinSpeed == isOn && IsStop == false ) {
+		if ( DecelToMinSpeed == true && IsStop == false ) {
 			cspeed -= DecelSpeed;
 			soundToPlay = 4;
 			if ( cspeed <= SlowSpeed && IsStop == false ) {
@@ -305,7 +302,7 @@ public class NewWayPointFollow : MonoBehaviour
 				soundToPlay = 2;
 				DecelToMinSpeed = false;
 			}
-		} else if ( IsStop == isOn ) {
+		} else if ( IsStop == true ) {
 			cspeed -= DecelSpeed;
 			soundToPlay = 4;
 			if ( cspeed <= 0 ) {
