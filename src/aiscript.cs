@@ -64,13 +64,13 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// </summary>
 	public virtual void  Start (){
 		cspeed = forwardspeed;
-		foreach(GameObject t in GameObject.FindGameObjectsWithTag(FenceTags) ){
+		foreach(GameObject fence in GameObject.FindGameObjectsWithTag(FenceTags) ){
 			// Fences with negative x set TopLeft and the others set BottomRight. When several
 			// fences share a side, the last one found wins.
-			if( t.transform.position.x < 0 )
-				TopLeft = t.transform.position;
+			if( fence.transform.position.x < 0 )
+				TopLeft = fence.transform.position;
 			else
-				BottomRight = t.transform.position;
+				BottomRight = fence.transform.position;
 		}
 		nextPoint = PickPoint();	
 		turnawaydir = (nextPoint - transform.position).normalized;
@@ -261,25 +261,25 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 	/// Objects the avoidance.
 	/// </summary>
 	public virtual void  ObjectAvoidance (){
-		RaycastHit wc = new RaycastHit();
+		RaycastHit hit = new RaycastHit();
 		// Two short diagonal rays check the left and right sides. If the left ray hits, the right
-		// ray is not cast, so wc holds the left hit.
-		if( Physics.Raycast (transform.position, transform.forward-transform.right, out wc, SideDistance, avoidlayers)|| ( Physics.Raycast (transform.position, transform.forward+transform.right, out wc, SideDistance, avoidlayers)) ){
+		// ray is not cast, so hit holds the left hit.
+		if( Physics.Raycast (transform.position, transform.forward-transform.right, out hit, SideDistance, avoidlayers)|| ( Physics.Raycast (transform.position, transform.forward+transform.right, out hit, SideDistance, avoidlayers)) ){
 		cspeed = forwardspeed/2;
-		turnawaydir += ( wc.normal * turnspeed );
+		turnawaydir += ( hit.normal * turnspeed );
 		turnawaydir.y = 0;
 		}
-		if( Physics.Raycast (transform.position, transform.forward, out wc, checkdistance, avoidlayers) ){
+		if( Physics.Raycast (transform.position, transform.forward, out hit, checkdistance, avoidlayers) ){
 			// Beyond StopDistance the animal steers away from the obstacle. Inside StopDistance it
 			// halts for this frame.
-			if (!((transform.position-wc.point).magnitude <= StopDistance) ){
+			if (!((transform.position-hit.point).magnitude <= StopDistance) ){
 				cspeed = forwardspeed;
 				for(int x = 0; x < runtags.Length;x++){
 					// A tag listed in runtags switches the animal into run mode.
-					if(wc.transform.tag == runtags[x])
+					if(hit.transform.tag == runtags[x])
 						inrun = runfromsight = true;
 				}
-				turnawaydir += ( wc.normal * turnspeed );
+				turnawaydir += ( hit.normal * turnspeed );
 				turnawaydir.y = 0;
 			}else{
 				cspeed = 0;
@@ -290,12 +290,12 @@ public class aiscript : MonoBehaviour//main script of ai, moves animals, runs th
 				inrun = runfromsight = false;
 		}
 		// Narrower forward rays add extra steering away from any surface they hit.
-		if( Physics.Raycast (transform.position, transform.forward-transform.right*0.25f, out wc, checkdistance, avoidlayers) ){
-			turnawaydir += ( wc.normal * turnspeed );
+		if( Physics.Raycast (transform.position, transform.forward-transform.right*0.25f, out hit, checkdistance, avoidlayers) ){
+			turnawaydir += ( hit.normal * turnspeed );
 			turnawaydir.y = 0;
 		}
-		if( Physics.Raycast (transform.position, transform.forward+transform.right*0.25f, out wc, checkdistance, avoidlayers) ){
-			turnawaydir += ( wc.normal * turnspeed );
+		if( Physics.Raycast (transform.position, transform.forward+transform.right*0.25f, out hit, checkdistance, avoidlayers) ){
+			turnawaydir += ( hit.normal * turnspeed );
 			turnawaydir.y = 0;
 		}
 	}
