@@ -789,10 +789,6 @@ public void Update(){
 		
 		RaycastHit hit;
 		
-		bool IsTurn = false;
-		
-		bool blcont = true;
-		
 		
 		IsAvoid = false;
 		IsStop = false;
