@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [System.Serializable]
@@ -168,7 +167,7 @@ public class ThrowableObject : MonoBehaviour
 		}
 		// A creature caught by a plate loses its shadow for good; the shadow is destroyed, not
 		// hidden.
-		if ((bool)InBeam && (bool)ShadowObject)
+		if (InBeam && ShadowObject)
         {
             GameObject.Destroy(ShadowObject);
         }
@@ -196,7 +195,7 @@ public class ThrowableObject : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(Collider other)
 	{
-		if ((string)other.tag == "bonusring")
+		if (other.tag == "bonusring")
         {
             bonusringscore = BonusRingScore;
         }
@@ -224,26 +223,24 @@ public class ThrowableObject : MonoBehaviour
         {
             mod.z = mod.z * -1f;
         }
-		int pot = 0;
+		int fatalCount = 0;
 		int index = 0;
-		string[] tags = DeathTags;
-		int count = tags.Length;
-		for (; index < count; index++)
+		for (; index < DeathTags.Length; index++)
 		{
-            if (tags[index] == (string)hitObject.collider.tag)
+            if (DeathTags[index] == hitObject.collider.tag)
 			{
 				// Count rises by up to three per matching tag; any count above zero means death.
 				if (!(mod.x < DeathVelocities.x))
 				{
-					pot++;
+					fatalCount++;
 				}
 				if (!(mod.y < DeathVelocities.y))
 				{
-					pot++;
+					fatalCount++;
 				}
 				if (!(mod.z < DeathVelocities.z))
 				{
-					pot++;
+					fatalCount++;
 				}
 				// Explosion strength grows with impact speed, e.g. multiplier 2 at speed 5 gives
 				// 10.
@@ -251,7 +248,7 @@ public class ThrowableObject : MonoBehaviour
             }
         }
 		// A fatal hit destroys this object, yet the goal check below still runs in the same call.
-		if (pot > 0)
+		if (fatalCount > 0)
 		{
 			deathpos = hitObject.point;
 			CauseDeath();
@@ -261,7 +258,7 @@ public class ThrowableObject : MonoBehaviour
 			CauseDrop();
 		}
 		// hasGoal stops one goal from scoring twice when several rays hit it in one step.
-		if ((string)hitObject.collider.tag == GoalObjectTagString && !hasGoal)
+		if (hitObject.collider.tag == GoalObjectTagString && !hasGoal)
 		{
 			hasGoal = true;
             CauseGoal(hitObject.collider.gameObject);
@@ -328,40 +325,40 @@ public class ThrowableObject : MonoBehaviour
 			{
 				// Each stat is kept under three keys per player, with prefixes "c", "t" and "lt",
 				// all raised by the same amount.
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd)) + ThrowStatAmount);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd)) + ThrowStatAmount);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd)) + ThrowStatAmount);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd) + ThrowStatAmount);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd) + ThrowStatAmount);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd) + ThrowStatAmount);
 			}
 			if (ThrowStatToAdd2 != string.Empty)
 			{
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd2), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd2)) + ThrowStatAmount2);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd2), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd2)) + ThrowStatAmount2);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd2), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd2)) + ThrowStatAmount2);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd2, PrefFix.GetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd2) + ThrowStatAmount2);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd2, PrefFix.GetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd2) + ThrowStatAmount2);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd2, PrefFix.GetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd2) + ThrowStatAmount2);
 			}
 			if (ThrowStatToAdd3 != string.Empty)
 			{
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd3), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd3)) + ThrowStatAmount3);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd3), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd3)) + ThrowStatAmount3);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd3), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd3)) + ThrowStatAmount3);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd3, PrefFix.GetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd3) + ThrowStatAmount3);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd3, PrefFix.GetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd3) + ThrowStatAmount3);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd3, PrefFix.GetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd3) + ThrowStatAmount3);
 			}
 			if (ThrowStatToAdd4 != string.Empty)
 			{
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd4), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd4)) + ThrowStatAmount4);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd4), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd4)) + ThrowStatAmount4);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd4), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd4)) + ThrowStatAmount4);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd4, PrefFix.GetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd4) + ThrowStatAmount4);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd4, PrefFix.GetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd4) + ThrowStatAmount4);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd4, PrefFix.GetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd4) + ThrowStatAmount4);
 			}
 			if (ThrowStatToAdd5 != string.Empty)
 			{
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd5), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), ThrowStatToAdd5)) + ThrowStatAmount5);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd5), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), ThrowStatToAdd5)) + ThrowStatAmount5);
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd5), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), ThrowStatToAdd5)) + ThrowStatAmount5);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd5, PrefFix.GetIntVal(lcs.CurrentPlayer + "c" + ThrowStatToAdd5) + ThrowStatAmount5);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd5, PrefFix.GetIntVal(lcs.CurrentPlayer + "t" + ThrowStatToAdd5) + ThrowStatAmount5);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd5, PrefFix.GetIntVal(lcs.CurrentPlayer + "lt" + ThrowStatToAdd5) + ThrowStatAmount5);
 			}
 		}
 		if (!spawnedDeathObject)
 		{
 			spawnedDeathObject = true;
 			// deathpos is only set by a fatal ray hit; other callers spawn at its last value.
-			GameObject deathObj = (GameObject)Instantiate(DeathPrefab, deathpos, transform.rotation);
+			Instantiate(DeathPrefab, deathpos, transform.rotation);
 		}
 		KillParentNow();
 	}
@@ -394,17 +391,17 @@ public class ThrowableObject : MonoBehaviour
 
     public virtual void CauseGoal(GameObject goalObject)
 	{
-		GoalVars gvars = (GoalVars)null;
+		GoalVars gvars = null;
 		float bonus = default(float);
 		gvars = (GoalVars)goalObject.GetComponent(typeof(GoalVars));
 		// Needs a Damage component on this object; on-fire throws add both score and credit bonus.
-		if ((bool)((Damage)gameObject.GetComponent(typeof(Damage))).onfire)
+		if (((Damage)gameObject.GetComponent(typeof(Damage))).onfire)
 		{
 			bonus = OnFireBonus;
 			fcreditbonus = OnFireCreditBonus;
 		}
 		bool sick = false;
-        if ((bool)GetComponent(typeof(SickCow)) && ((SickCow)GetComponent(typeof(SickCow))).IsSick)
+        if (GetComponent(typeof(SickCow)) && ((SickCow)GetComponent(typeof(SickCow))).IsSick)
         {
             sick = true;
         }
@@ -417,7 +414,7 @@ public class ThrowableObject : MonoBehaviour
 			if (cheatson == 0)
 			{
 				// Sick creatures take points and credits away instead of giving them.
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore"), PrefFix.GetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore")) - SickCowScore);
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "tScore", PrefFix.GetIntVal(lcs.CurrentPlayer + "tScore") - SickCowScore);
 				lcs.CurrentCredits = lcs.CurrentCredits - CreditToSubOnSick;
 			}
 		}
@@ -425,7 +422,7 @@ public class ThrowableObject : MonoBehaviour
 		{
 			if (cheatson == 0)
 			{
-				PrefFix.SetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore"), (int)(PrefFix.GetIntVal(RuntimeServices.op_Addition(lcs.CurrentPlayer, "tScore")) + (float)(BaseScore + bonusringscore + bonus)));
+				PrefFix.SetIntVal(lcs.CurrentPlayer + "tScore", (int)(PrefFix.GetIntVal(lcs.CurrentPlayer + "tScore") + (BaseScore + bonusringscore + bonus)));
 				lcs.CurrentCredits = lcs.CurrentCredits + CreditToAddOnGoal + fcreditbonus;
 			}
 			if (StatsOnOff && cheatson == 0 && CowsPutInBy > 0)
@@ -433,16 +430,16 @@ public class ThrowableObject : MonoBehaviour
 				if (GoalStatToAdd != string.Empty && !gsset)
 				{
 					gsset = true;
-					PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), GoalStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), GoalStatToAdd)) + GoalStatAmount);
-					PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), GoalStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), GoalStatToAdd)) + GoalStatAmount);
-					PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), GoalStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), GoalStatToAdd)) + GoalStatAmount);
+					PrefFix.SetIntVal(lcs.CurrentPlayer + "c" + GoalStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "c" + GoalStatToAdd) + GoalStatAmount);
+					PrefFix.SetIntVal(lcs.CurrentPlayer + "t" + GoalStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "t" + GoalStatToAdd) + GoalStatAmount);
+					PrefFix.SetIntVal(lcs.CurrentPlayer + "lt" + GoalStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "lt" + GoalStatToAdd) + GoalStatAmount);
 				}
 				if (CowStatToAdd != string.Empty && !csset)
 				{
 					csset = true;
-					PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), CowStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "c"), CowStatToAdd)) + CowStatAmount);
-					PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), CowStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "t"), CowStatToAdd)) + CowStatAmount);
-					PrefFix.SetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), CowStatToAdd), PrefFix.GetIntVal(RuntimeServices.op_Addition(RuntimeServices.op_Addition(lcs.CurrentPlayer, "lt"), CowStatToAdd)) + CowStatAmount);
+					PrefFix.SetIntVal(lcs.CurrentPlayer + "c" + CowStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "c" + CowStatToAdd) + CowStatAmount);
+					PrefFix.SetIntVal(lcs.CurrentPlayer + "t" + CowStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "t" + CowStatToAdd) + CowStatAmount);
+					PrefFix.SetIntVal(lcs.CurrentPlayer + "lt" + CowStatToAdd, PrefFix.GetIntVal(lcs.CurrentPlayer + "lt" + CowStatToAdd) + CowStatAmount);
 				}
 			}
 			// Only non-bonus goals feed the plate-spawn counter shared through PlayerPrefs.
@@ -453,21 +450,21 @@ public class ThrowableObject : MonoBehaviour
 			lcs.CowsIn = lcs.CowsIn + CowsPutInBy;
 		}
 		// Keeps at most one goal effect per object by removing the previous one.
-		if ((bool)GoalGameObject)
+		if (GoalGameObject)
 		{
 			GameObject.Destroy(GoalGameObject);
 		}
 		GoalGameObject = (GameObject)Instantiate(GoalHitPrefab, tp, Quaternion.AngleAxis(0f, Vector3.up));
-		if (SpawnExtraWhenOnFire && (bool)((Damage)gameObject.GetComponent(typeof(Damage))).onfire && (bool)ExtraGoalPrefab)
+		if (SpawnExtraWhenOnFire && ((Damage)gameObject.GetComponent(typeof(Damage))).onfire && ExtraGoalPrefab)
         {
-            GameObject zobj = (GameObject)Instantiate(ExtraGoalPrefab, transform.position, Quaternion.AngleAxis(0f, Vector3.up));
+            Instantiate(ExtraGoalPrefab, transform.position, Quaternion.AngleAxis(0f, Vector3.up));
         }
         GameObject vortext = GameObject.Find("VortexGateText");
-		VortexSignPoints vsp = (VortexSignPoints)null;
-        if ((bool)vortext)
+		VortexSignPoints vsp = null;
+        if (vortext)
         {
             vsp = (VortexSignPoints)vortext.GetComponent(typeof(VortexSignPoints));
-            if ((bool)vsp)
+            if (vsp)
             {
                 if (sick)
                 {
