@@ -30,12 +30,11 @@ public class am : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		int i = 0;
-		string[] tags = TrapableTags;
 		// Stops at the first matching tag, so an object is trapped once even if the tag is listed
 		// twice. An empty TrapableTags traps nothing.
-		for(int count = ((System.Array)(tags)).Length; i < count; i++)
+		for(; i < TrapableTags.Length; i++)
 		{
-			if (other.tag == tags[i])
+			if (other.tag == TrapableTags[i])
 			{
 				this.TrapObject(other.gameObject);
 				break;
@@ -58,14 +57,14 @@ public class am : MonoBehaviour
 				// by Start.
 				GameObject pointsDisplay = (GameObject)GameObject.Instantiate(TrapDestroyPoints, trapedObject.transform.position, lc.transform.rotation);
 				AudioSource.PlayClipAtPoint(CowCaptureSound, trapedObject.transform.position);
-				if ((bool)pointsDisplay.GetComponent(typeof(PointsObject)) && (bool)((PointsObject)pointsDisplay.GetComponent(typeof(PointsObject))))
+				if (pointsDisplay.GetComponent(typeof(PointsObject)) && (PointsObject)pointsDisplay.GetComponent(typeof(PointsObject)))
 				{
 					((PointsObject)pointsDisplay.GetComponent(typeof(PointsObject))).PointsToDisplay = "$" + Credits + " / Points " + cpoints;
 				}
 			}
 			if (AttachEffectToParent)
 			{
-				effect.transform.parent = ((Component)gameObject.transform.root).gameObject.transform;
+				effect.transform.parent = gameObject.transform.root.gameObject.transform;
 			}
 		}
 		// issick and onfire are reset only here; a capture without SickCow or Damage components
@@ -79,18 +78,18 @@ public class am : MonoBehaviour
 	{
 		// Sickness takes priority over fire: a sick cow always costs points and credits, even when
 		// burning.
-		if ((bool)pointsObject.GetComponent(typeof(SickCow)) && (bool)((SickCow)pointsObject.GetComponent(typeof(SickCow))))
+		if (pointsObject.GetComponent(typeof(SickCow)) && (SickCow)pointsObject.GetComponent(typeof(SickCow)))
 		{
 			issick = ((SickCow)pointsObject.GetComponent(typeof(SickCow))).IsSick;
 		}
-		if ((bool)pointsObject.GetComponent(typeof(Damage)) && (bool)((Damage)pointsObject.GetComponent(typeof(Damage))))
+		if (pointsObject.GetComponent(typeof(Damage)) && (Damage)pointsObject.GetComponent(typeof(Damage)))
 		{
 			onfire = ((Damage)pointsObject.GetComponent(typeof(Damage))).onfire;
 		}
 		// Without a ThrowableObject the capture books no points or credits.
 		cpoints = 0;
 		Credits = 0;
-		if ((bool)pointsObject.GetComponent(typeof(ThrowableObject)) && (bool)((ThrowableObject)pointsObject.GetComponent(typeof(ThrowableObject))))
+		if (pointsObject.GetComponent(typeof(ThrowableObject)) && (ThrowableObject)pointsObject.GetComponent(typeof(ThrowableObject)))
 		{
 			ThrowableObject throwable = (ThrowableObject)pointsObject.GetComponent(typeof(ThrowableObject));
 			if (issick)
@@ -143,7 +142,7 @@ public class am : MonoBehaviour
 			{
 				// Requires an object named "VortexCenter(Clone)" in the scene whenever a burning
 				// animal is caught and SpawnWhenOnFire is set.
-				GameObject spawned = (GameObject)GameObject.Instantiate(SpawnWhenOnFire, GameObject.Find("VortexCenter(Clone)").transform.position, Quaternion.AngleAxis(0, Vector3.up));
+				GameObject.Instantiate(SpawnWhenOnFire, GameObject.Find("VortexCenter(Clone)").transform.position, Quaternion.AngleAxis(0, Vector3.up));
 			}
 		}
 	}
@@ -157,7 +156,7 @@ public class am : MonoBehaviour
 		PrefFix = (CurrentLevelVars)lc.GetComponent(typeof(CurrentLevelVars));
 		if (KillParent)
 		{
-			parrentobj = ((Component)gameObject.transform.root).gameObject;
+			parrentobj = gameObject.transform.root.gameObject;
 		}
 		cpoints = 0;
 		Credits = 0;
