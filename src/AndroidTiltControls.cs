@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Tilt and joystick driver: the joystick turns and drives ObjectToMove forward, and tilt on the
@@ -67,18 +66,18 @@ public class AndroidTiltControls : MonoBehaviour
         maincam = GameObject.Find("Main Camera");
         // The key is the current player's name joined with "cSpeedLevel"; levels 1 to 4 map to 1,
         // 1.25, 1.5 and 1.75, and any other value keeps the default of 1.
-        int num = PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "cSpeedLevel"));
-        if (num == 1) {
+        int speedLevel = PlayerPrefs.GetInt(CurrentPlayer + "cSpeedLevel");
+        if (speedLevel == 1) {
             speedmod = 1f;
-        } else if (num == 2) {
+        } else if (speedLevel == 2) {
             speedmod = 1.25f;
-        } else if (num == 3) {
+        } else if (speedLevel == 3) {
             speedmod = 1.5f;
-        } else if (num == 4) {
+        } else if (speedLevel == 4) {
             speedmod = 1.75f;
         }
         // This flag overrides the speed level and always forces the top multiplier.
-        if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(CurrentPlayer, "Wantfries"), 0) == 1) speedmod = 1.75f;
+        if (PlayerPrefs.GetInt(CurrentPlayer + "Wantfries", 0) == 1) speedmod = 1.75f;
     }
 
     /// <summary>
@@ -136,18 +135,18 @@ public class AndroidTiltControls : MonoBehaviour
         if (!(direction.sqrMagnitude <= 1f)) direction.Normalize();
         direction *= Time.deltaTime;
         Vector2 position = JoystickToUse.position;
-        CharacterController component = (CharacterController)ObjectToMove.GetComponent(typeof(CharacterController));
+        CharacterController controller = (CharacterController)ObjectToMove.GetComponent(typeof(CharacterController));
         // Together the two tests are true for any nonzero or NaN value, so only an exact zero
         // skips the turn.
         if (position.x > 0 || !(position.x >= 0)) ObjectToMove.transform.Rotate(0f, position.x * RotateSpeed * speedmod, 0f);
-        Vector3 vector;
-        float num;
+        Vector3 forward;
+        float forwardAmount;
         if (position.y > 0 || !(position.y >= 0)) {
-            vector = ObjectToMove.transform.TransformDirection(Vector3.forward);
-            num = ForwardSpeed * position.y;
+            forward = ObjectToMove.transform.TransformDirection(Vector3.forward);
+            forwardAmount = ForwardSpeed * position.y;
             // SimpleMove applies gravity and expects a per-second speed, so no delta-time factor
             // is used here.
-            if (!lcs || !lcs.isDead) component.SimpleMove(vector * (num * speedmod));
+            if (!lcs || !lcs.isDead) controller.SimpleMove(forward * (forwardAmount * speedmod));
             FixSaucerRotation(true);
         } else {
             FixSaucerRotation(false);
@@ -155,13 +154,13 @@ public class AndroidTiltControls : MonoBehaviour
         // Clamp to [-1, 1] so the slide speed never exceeds SlideSpeed times speedmod.
         if (!(y <= 1f)) y = 1f;
         if (!(y >= -1f)) y = -1f;
-        Vector3 vector2;
-        float num2;
+        Vector3 left;
+        float slideAmount;
         // Dead zone: tilt within plus or minus SlideSensitivy, 0.2 by default, produces no slide.
         if (y > SlideSensitivy || !(y >= -SlideSensitivy)) {
-            vector2 = ObjectToMove.transform.TransformDirection(-Vector3.right);
-            num2 = SlideSpeed * y;
-            if (!lcs || !lcs.isDead) component.SimpleMove(vector2 * num2 * speedmod);
+            left = ObjectToMove.transform.TransformDirection(-Vector3.right);
+            slideAmount = SlideSpeed * y;
+            if (!lcs || !lcs.isDead) controller.SimpleMove(left * slideAmount * speedmod);
         }
     }
 }
