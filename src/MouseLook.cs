@@ -28,7 +28,7 @@ public class MouseLook : MonoBehaviour
     }
     public virtual void Start()
     {
-        if ((bool)this.rigidbody)
+        if (this.rigidbody)
         {
             this.rigidbody.freezeRotation = true;
         }
@@ -38,8 +38,8 @@ public class MouseLook : MonoBehaviour
     }
     public virtual void Update()
     {
-        Quaternion q = default(Quaternion);
-        Quaternion quaternion = default(Quaternion);
+        Quaternion xQuaternion = default(Quaternion);
+        Quaternion yQuaternion = default(Quaternion);
         if (this.axes == 0)
         {
             // Device tilt is added up each frame, so the angle follows how long the device is held
@@ -48,9 +48,9 @@ public class MouseLook : MonoBehaviour
             this.rotationY = this.rotationY + Input.acceleration.x * this.sensitivityY;
             this.rotationX = this.ClampAngle(this.rotationX, this.minimumX, this.maximumX);
             this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
-            q = Quaternion.AngleAxis(this.rotationX, Vector3.up);
-            quaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
-            this.transform.localRotation = this.originalRotation * q * quaternion;
+            xQuaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
+            yQuaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
+            this.transform.localRotation = this.originalRotation * xQuaternion * yQuaternion;
         }
         else
         {
@@ -65,15 +65,15 @@ public class MouseLook : MonoBehaviour
                     this.rotationXadj = this.rotationX - this.rotationXstart;
                     this.ResetToHome = false;
                 }
-                q = Quaternion.AngleAxis(((float)(this.rotationX - this.rotationXadj)), Vector3.up);
-                this.transform.localRotation = this.originalRotation * q;
+                xQuaternion = Quaternion.AngleAxis(this.rotationX - this.rotationXadj, Vector3.up);
+                this.transform.localRotation = this.originalRotation * xQuaternion;
             }
             else
             {
                 this.rotationY = this.rotationY + Input.acceleration.x * this.sensitivityY;
                 this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
-                quaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
-                this.transform.localRotation = this.originalRotation * quaternion;
+                yQuaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
+                this.transform.localRotation = this.originalRotation * yQuaternion;
             }
         }
     }

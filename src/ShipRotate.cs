@@ -73,12 +73,9 @@ public class ShipRotate : MonoBehaviour
 		}
 		// The computed value replaces the pitch outright rather than adding to it; yaw is applied
 		// afterwards as a relative turn about the local Y axis.
-		float num = yAngle;
 		Vector3 local = transform.eulerAngles;
-		float num2;
-		local.x = num2 = num;
-		Vector3 vector;
-		transform.eulerAngles = vector = local;
+		local.x = yAngle;
+		transform.eulerAngles = local;
 		transform.Rotate(new Vector3(0, xAngle, 0));
 	}
 
