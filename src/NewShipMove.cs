@@ -60,7 +60,7 @@ public class NewShipMove : MonoBehaviour
         if (isoutofworkarea)
         {
             int tleft;
-            if (!(bool)this.oswa)
+            if (!this.oswa)
             {
                 this.oswa = (GameObject)UnityEngine.Object.Instantiate(this.OutSideWorkArea, new Vector3(this.maincam.transform.position.x, this.maincam.transform.position.y, this.maincam.transform.position.z + this.OutSideWorkAreaOffset), this.maincam.transform.rotation);
                 this.oswa.transform.parent = this.maincam.transform;
@@ -93,7 +93,7 @@ public class NewShipMove : MonoBehaviour
         }
         else
         {
-            if ((bool)this.oswa)
+            if (this.oswa)
             {
                 this.obcheck = false;
                 UnityEngine.Object.Destroy(this.oswa);
@@ -122,7 +122,6 @@ public class NewShipMove : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool onedone = true;
         int fwdbck = 0;
         int lftrgt = 0;
         int dirchange = 0;
@@ -144,7 +143,7 @@ public class NewShipMove : MonoBehaviour
             fwdbcknum = (int)this.moveDirection.z;
             this.moveDirection = this.transform.TransformDirection(this.moveDirection);
             this.moveDirection *= this.speed;
-            if (this.moveDirection.x == 0 && this.moveDirection.z == 0 && this.MovingFBLR == onedone)
+            if (this.moveDirection.x == 0 && this.moveDirection.z == 0 && this.MovingFBLR)
             {
                 this.MovingFBLR = false;
             }
@@ -266,26 +265,25 @@ public class NewShipMove : MonoBehaviour
         if (this.laststatus != mfis)
         {
             this.laststatus = mfis;
-            int status = mfis;
-            if (status == 1)
+            if (mfis == 1)
             {
                 this.audio.clip = this.MovingRotateSound;
             }
             else
             {
-                if (status == 2)
+                if (mfis == 2)
                 {
                     this.audio.clip = this.SpeedUpRotateSound;
                 }
                 else
                 {
-                    if (status == 3)
+                    if (mfis == 3)
                     {
                         this.audio.clip = this.IdleRotateSound;
                     }
                     else
                     {
-                        if (status == 4)
+                        if (mfis == 4)
                         {
                             this.audio.clip = this.SlowRotateSound;
                         }
@@ -309,7 +307,7 @@ public class NewShipMove : MonoBehaviour
         this.StartRot = this.transform.rotation;
         this.StartSaucerPos = this.Saucer.transform.position;
         this.lc = GameObject.Find("Level-Controler");
-        if ((bool)this.lc)
+        if (this.lc)
         {
             this.lcs = (LevelControler)this.lc.GetComponent(typeof(LevelControler));
         }

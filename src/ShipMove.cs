@@ -61,8 +61,6 @@ public class ShipMove : MonoBehaviour
 	public void FixedUpdate()
 	{
 		
-		var b = true;
-		
 		// Input is read only when grounded; in the air the last horizontal motion carries on.
 		if(grounded) {
 			moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
@@ -70,7 +68,7 @@ public class ShipMove : MonoBehaviour
 			moveDirection *= speed;
 			
 			
-			if (moveDirection.x == 0 && moveDirection.z == 0 && MovingFBLR == b)
+			if (moveDirection.x == 0 && moveDirection.z == 0 && MovingFBLR)
 					MovingFBLR = false;
 			else if (moveDirection.x != 0 || moveDirection.z != 0)
 				MovingFBLR = true;
