@@ -23,13 +23,13 @@ public class PickupInBeam : MonoBehaviour {
 		if (((ThrowableObject)gameObject.GetComponent(typeof(ThrowableObject))).InBeam) {
 			// Collection happens once the beam has lifted the pickup to CollectHight.
 			if (transform.position.y >= CollectHight) {
-				var pop = (GameObject)Instantiate(CollectedGameObject, transform.position, transform.rotation);
+				Instantiate(CollectedGameObject, transform.position, transform.rotation);
 				GameObject lc = null;
 				LevelControler lcnt = null;
 				lc = GameObject.Find("Level-Controler");
-				if (((UnityEngine.Object)(lc)) != null) {
+				if (lc != null) {
 					lcnt = (LevelControler)lc.GetComponent(typeof(LevelControler));
-					if (((UnityEngine.Object)(lcnt)) != null) {
+					if (lcnt != null) {
 						// Health is capped at MaxHealth: e.g. 90 plus 20 with a maximum of 100
 						// gives 100.
 						if (!(lcnt.CurrentHealth + HealthValue >= lcnt.MaxHealth) && lcnt.CurrentHealth + HealthValue != lcnt.MaxHealth) lcnt.CurrentHealth = lcnt.CurrentHealth + HealthValue; else lcnt.CurrentHealth = lcnt.MaxHealth;
@@ -42,7 +42,7 @@ public class PickupInBeam : MonoBehaviour {
 						if (IsShield) {
 							// An existing shield is restored to the full health of the shield
 							// template; otherwise a new shield is attached to the ship body.
-							if (((UnityEngine.Object)GameObject.FindGameObjectWithTag("Shield"))) ((Shield)GameObject.FindGameObjectWithTag("Shield").GetComponent(typeof(Shield))).ShieldHealth = ((Shield)lcnt.ShieldObject.GetComponent(typeof(Shield))).ShieldHealth; else {
+							if (GameObject.FindGameObjectWithTag("Shield")) ((Shield)GameObject.FindGameObjectWithTag("Shield").GetComponent(typeof(Shield))).ShieldHealth = ((Shield)lcnt.ShieldObject.GetComponent(typeof(Shield))).ShieldHealth; else {
 								var shd = (GameObject)Instantiate(lcnt.ShieldObject, lcnt.ShipBody.transform.position, lcnt.ShipBody.transform.rotation);
 								shd.transform.parent = lcnt.ShipBody.transform;
 							}

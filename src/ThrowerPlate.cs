@@ -38,14 +38,8 @@ public class ThrowerPlate : MonoBehaviour
 
     public virtual void Start()
 	{
-		float num = transform.eulerAngles.x - ThrowAngle;
-		float y = transform.eulerAngles.y;
-		Vector3 vector = transform.eulerAngles;
-		Vector3 tarang = new Vector3(num, y, vector.z);
-		float num2 = transform.eulerAngles.x + ThrowAngle;
-		float y2 = transform.eulerAngles.y;
-		Vector3 vector2 = transform.eulerAngles;
-		Vector3 barang = new Vector3(num2, y2, vector2.z);
+		Vector3 tarang = new Vector3(transform.eulerAngles.x - ThrowAngle, transform.eulerAngles.y, transform.eulerAngles.z);
+		Vector3 barang = new Vector3(transform.eulerAngles.x + ThrowAngle, transform.eulerAngles.y, transform.eulerAngles.z);
 		ArchLauncherTop.eulerAngles = tarang;
 		ArchLauncherBottom.eulerAngles = barang;
 		ctime = Time.time;
@@ -58,7 +52,7 @@ public class ThrowerPlate : MonoBehaviour
 	{
 		ctime = Time.time;
 		// A plate tilted more than about 8 degrees from upright switches to the lower arc.
-		if (!((float)Vector3.Dot(transform.up, Vector3.up) > 0.99f))
+		if (!(Vector3.Dot(transform.up, Vector3.up) > 0.99f))
 		{
             cArchLauncher = ArchLauncherBottom;
         }
@@ -70,7 +64,7 @@ public class ThrowerPlate : MonoBehaviour
         {
             return;
         }
-        if ((bool)ShowArch)
+        if (ShowArch)
         {
             SpawnArchParticle();
         }
@@ -86,7 +80,7 @@ public class ThrowerPlate : MonoBehaviour
     public virtual void OnTriggerEnter(Collider other)
 	{
 		// Each entry adds force again, so re-entering the trigger stacks boosts.
-		if ((bool)(ThrowableObject)other.transform.GetComponent(typeof(ThrowableObject)))
+		if (other.transform.GetComponent(typeof(ThrowableObject)))
 		{
 			ThrowableObject tho = (ThrowableObject)other.transform.GetComponent(typeof(ThrowableObject));
 			other.rigidbody.isKinematic = false;
