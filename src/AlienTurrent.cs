@@ -71,7 +71,7 @@ public class AlienTurrent : MonoBehaviour
             Component[] particles = ParticalSystem.GetComponentsInChildren(typeof(ParticleEmitter));
             while(true)
             {
-                for (int i = 0, l = particles.Length; i < l; i++)
+                for (int i = 0; i < particles.Length; i++)
                     if (particles[i])
                         ((ParticleEmitter)particles[i]).emit = EmitNow;
                 yield return null;

@@ -28,8 +28,7 @@ public class BonusObjectPoints : MonoBehaviour {
 		// after revival. At most one spawn happens per frame.
 		if (!((ctime-stime) <= TimeBetweenPoints) && !lcs.isDead) {
 			stime=Time.time;
-			GameObject tempObj;
-			tempObj = (GameObject)Instantiate(PointsObject, SpawnLocation.transform.position,SpawnLocation.transform.rotation);
+			Instantiate(PointsObject, SpawnLocation.transform.position,SpawnLocation.transform.rotation);
 		}
 	}
 	

@@ -16,18 +16,14 @@ public class BonusRing : MonoBehaviour {
 	/// </summary>
 	public virtual void  OnTriggerEnter ( Collider other  ){
 		if (!objectDestroy) {
-			GameObject ostam;
-			int gi=0;
-			var TagItem =  Tags;
-			for (var iaf = 0; iaf < TagItem.Length; iaf++) {
+			for (var i = 0; i < Tags.Length; i++) {
 
 				// Each Tags entry equal to other.tag spawns its own hit object.
-				if (TagItem[gi]== other.tag){
-					ostam = (GameObject)Instantiate(BonusRingHitObject, transform.position, transform.rotation);
+				if (Tags[i]== other.tag){
+					Instantiate(BonusRingHitObject, transform.position, transform.rotation);
 					objectDestroy = true;
 					StartCoroutine(KillRing());
 				}
-				gi++;
 			}
 		}
 		

@@ -15,7 +15,7 @@ RaycastHit HitPosition = new RaycastHit();
 
   // If nothing on BlockViewLayers is below, no object is spawned.
   if(Physics.Raycast(transform.position, transform.TransformDirection(-Vector3.up), out HitPosition, Mathf.Infinity, BlockViewLayers)){
-   GameObject TempDOD = (GameObject)Instantiate(DODObject, HitPosition.point, lc.transform.rotation);
+   Instantiate(DODObject, HitPosition.point, lc.transform.rotation);
   }
 
   Destroy(gameObject);

@@ -48,7 +48,7 @@ public class LargeLaserHit : MonoBehaviour
             // One wreck only, though several rays hit. The wreck spawns at this object's pose, not
             // at the hit point. ObjectToDestroy may be a different object.
             hasdied = true;
-            GameObject spawnes = (GameObject)Instantiate(DeathPrefab, transform.position, transform.rotation);
+            Instantiate(DeathPrefab, transform.position, transform.rotation);
             Destroy(ObjectToDestroy);
         }
     }

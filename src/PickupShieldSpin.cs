@@ -21,7 +21,7 @@ public class PickupShieldSpin : MonoBehaviour {
 			ctime = 0;
 			atimedir = 0;
 		}
-		if (atimedir == 0) ctime = AlphaTimeMax - ((float)(Time.time) - startTime);
+		if (atimedir == 0) ctime = AlphaTimeMax - (Time.time - startTime);
 		if (ctime <= AlpahTimeMin && atimedir == 0) {
 			startTime = Time.time;
 			ctime = 0;

@@ -25,10 +25,10 @@ public class PickupSpawnChance : MonoBehaviour
             randomNumber = PickUps.Length - 1;
         }
 
-        // Integer Range gives 0 to 99, so a frequency of 50 spawns when rand2 is 0 to 49, a 50 in
+        // Integer Range gives 0 to 99, so a frequency of 50 spawns when spawnRoll is 0 to 49, a 50 in
         // 100 chance; 100 or more always spawns.
-        var rand2 = UnityEngine.Random.Range(0, 100);
-        if (rand2 < PickUpsFreq[randomNumber]) {
+        var spawnRoll = UnityEngine.Random.Range(0, 100);
+        if (spawnRoll < PickUpsFreq[randomNumber]) {
             pickUP = (GameObject)Instantiate(PickUps[randomNumber], transform.position, transform.rotation);
             if (ThrownOutofPortal[randomNumber])
             {

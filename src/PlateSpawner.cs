@@ -51,7 +51,7 @@ public class PlateSpawner : MonoBehaviour
                 plt = (GameObject)Instantiate(Plate[rand], SpawnLocation.position, SpawnLocation.rotation);
                 if (SpawnEffect)
                 {
-                    GameObject SE = (GameObject)Instantiate(SpawnEffect, SpawnLocation.position, SpawnLocation.rotation);
+                    Instantiate(SpawnEffect, SpawnLocation.position, SpawnLocation.rotation);
                 }
                 float randX = UnityEngine.Random.Range(ThrowToTL.position.x,ThrowToBR.position.x);
                 float randY = UnityEngine.Random.Range(ThrowToTL.position.y,ThrowToBR.position.y);

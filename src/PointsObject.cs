@@ -41,9 +41,9 @@ public class PointsObject : MonoBehaviour {
 		
 		// Alpha drops a fixed 0.003 per frame, so fade speed depends on frame rate; from 1.0 it
 		// takes about 333 frames to clear.
-		float transname = transform.renderer.material.color.a - 0.003f;
+		float alpha = transform.renderer.material.color.a - 0.003f;
 		Color tcolor = transform.renderer.material.color;
-		tcolor.a = transname;
+		tcolor.a = alpha;
 		transform.renderer.material.color = tcolor;
 
 		

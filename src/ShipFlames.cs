@@ -26,9 +26,9 @@ public class ShipFlames : MonoBehaviour {
 		while(true)
 		{
 			
-			foreach(ParticleEmitter a in particles)
-				if(a)
-					a.emit = SP.MovingFBLR;
+			foreach(ParticleEmitter emitter in particles)
+				if(emitter)
+					emitter.emit = SP.MovingFBLR;
 		
 		
 			// The light ramps up or down at 2 units per second, from 0 to 1, and is then capped at

@@ -28,8 +28,8 @@ public class SickCow : MonoBehaviour
 			{
 				if (other.gameObject.tag == SickTriggerTags[i])
 				{
-					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(SickGameObject, transform.position, transform.rotation);
-					gameObject.transform.parent = transform;
+					GameObject sickEffect = (GameObject)UnityEngine.Object.Instantiate(SickGameObject, transform.position, transform.rotation);
+					sickEffect.transform.parent = transform;
 					IsSick = true;
 				}
 			}

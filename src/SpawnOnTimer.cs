@@ -42,22 +42,22 @@ public class SpawnOnTimer : MonoBehaviour
 			// since Start.
 			if (!(ctime - stime <= TimeToSpawn))
 			{
-				GameObject gameObject = null;
+				GameObject spawnedObject = null;
 				spawned = true;
 				// Dot above 0.99 means within roughly 8 degrees of upright; otherwise the bottom
 				// spawn point is used.
 				if (!(Vector3.Dot(transform.up, Vector3.up) <= 0.99f))
 				{
-					gameObject = (GameObject)UnityEngine.Object.Instantiate(SpawnObject, SpawnLocationTop.position, SpawnLocationTop.rotation);
+					spawnedObject = (GameObject)UnityEngine.Object.Instantiate(SpawnObject, SpawnLocationTop.position, SpawnLocationTop.rotation);
 				}
 				else
 				{
-					gameObject = (GameObject)UnityEngine.Object.Instantiate(SpawnObject, SpawnLocationBottom.position, SpawnLocationBottom.rotation);
+					spawnedObject = (GameObject)UnityEngine.Object.Instantiate(SpawnObject, SpawnLocationBottom.position, SpawnLocationBottom.rotation);
 				}
 				// Only turret objects are given the plate spawner reference.
-				if ((bool)(TurrentInfo)gameObject.GetComponent(typeof(TurrentInfo)))
+				if (spawnedObject.GetComponent(typeof(TurrentInfo)))
 				{
-					((TurrentInfo)gameObject.GetComponent(typeof(TurrentInfo))).PlateSpawner = PlateSpawner;
+					((TurrentInfo)spawnedObject.GetComponent(typeof(TurrentInfo))).PlateSpawner = PlateSpawner;
 				}
 			}
 		}

@@ -171,8 +171,8 @@ public class TractorLift : MonoBehaviour {
 		var inbeam = false;
 		if(Physics.SphereCast(TransporterEndPos.transform.position, BeamSize, -TransporterEndPos.transform.up, out TractorBeamHit, 8, mask)){
 			if(TractorBeamHit.transform.gameObject){
-				foreach(var i in BeamableTags)
-					if(TractorBeamHit.transform.tag == i)
+				foreach(var beamableTag in BeamableTags)
+					if(TractorBeamHit.transform.tag == beamableTag)
 					if(!((ctime - stime) < LiftFireDelay)){
 						inbeam = true;
 						if(lastobjectpickedup != TractorBeamHit.transform.gameObject.GetInstanceID()) PickupObject(TractorBeamHit.transform.gameObject);

@@ -11,7 +11,7 @@ public class TurrentTargetHandOff : MonoBehaviour
 	public virtual void Start()
 	{
 		// With no target set, the missile keeps whatever target it already had.
-		if ((bool)TargetObject)
+		if (TargetObject)
 		{
 			((TurrentMissle)gameObject.GetComponent(typeof(TurrentMissle))).TargetObject = TargetObject;
 		}

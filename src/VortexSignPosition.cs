@@ -12,7 +12,7 @@ public class VortexSignPosition : MonoBehaviour
 	{
 		vb = GameObject.Find("VortexBase");
 		// If there is no VortexBase the sign stays where it spawned.
-		if ((bool)vb)
+		if (vb)
 		{
 			transform.position = vb.transform.position;
 			transform.rotation = vb.transform.rotation;

@@ -41,7 +41,7 @@ public class ZapperTarget : MonoBehaviour//Passes the target the zapper beam is 
 							// Setting y past the end stops the loop after the first matching tag.
 							y = hitableobjecttags.Length;
 						}else{
-							GameObject ceffect = (GameObject)Instantiate(HitEffect, targetcoordinates.point ,transform.rotation);
+							Instantiate(HitEffect, targetcoordinates.point ,transform.rotation);
 							y = hitableobjecttags.Length;
 						}
 					}
