@@ -62,7 +62,7 @@ public class CowAI : MonoBehaviour
 
 	private Vector3 nextpos;
 
-	private object targetRotation;
+	private Quaternion targetRotation;
 
 	private bool InAnimation;
 
@@ -318,7 +318,7 @@ public class CowAI : MonoBehaviour
 				if (CowStatus == 1 || CowStatus == 6)
 				{
 					targetRotation = Quaternion.LookRotation(nextpos - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp(transform.rotation, (Quaternion)targetRotation, Time.deltaTime * TurnSpeed);
+					transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * TurnSpeed);
 					transform.Translate(Vector3.forward * Time.smoothDeltaTime * cspeed, Space.Self);
 				}
 				else

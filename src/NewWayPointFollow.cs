@@ -64,7 +64,7 @@ public class NewWayPointFollow : MonoBehaviour
 	private float stime;
 	private bool atwaypoint;
 	private bool cleartogo;
-	private object targetRotation;
+	private Quaternion targetRotation;
 	private int soundToPlay = 0;
 	private AudioClip csoundclip;
 	private bool endSoundSystem = false;
@@ -168,7 +168,7 @@ public class NewWayPointFollow : MonoBehaviour
 				CheckDecel();
 				CheckAccel();
 				targetRotation = Quaternion.LookRotation( targetPos - transform.position, Vector3.up );
-				transform.rotation = Quaternion.Slerp( transform.rotation, (Quaternion)targetRotation, Time.deltaTime * TurnSpeed);
+				transform.rotation = Quaternion.Slerp( transform.rotation, targetRotation, Time.deltaTime * TurnSpeed);
 				transform.Translate( Vector3.forward * Time.smoothDeltaTime * cspeed, Space.Self);
 			} else if ( allstop == true ) {
 				ctime = Time.time;

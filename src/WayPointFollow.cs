@@ -130,7 +130,7 @@ public class WayPointFollow : MonoBehaviour {
 	private bool hasStarted= false;
 	private Vector3 AdjPos;
 	
-	private object NextRot;
+	private Quaternion NextRot;
 	
 	private Vector3 cdir;
 	
@@ -508,7 +508,7 @@ public void Update(){
 						
 						NextRot = Quaternion.LookRotation(dir,Vector3.up);
 						
-						transform.rotation = Quaternion.Slerp(transform.rotation,(Quaternion)NextRot,(Time.deltaTime * rotspeed));		
+						transform.rotation = Quaternion.Slerp(transform.rotation,NextRot,(Time.deltaTime * rotspeed));		
 			
 		}
 	}
