@@ -1,5 +1,5 @@
 // Stand-in for the Boo.Lang runtime (not the real library): the few runtime services that scripts compiled from
-// UnityScript call, following Boo's rules for string joining, equality, truth and coercion.
+// UnityScript call, following Boo's rules for equality, truth and coercion.
 using System;
 using System.Collections;
 
@@ -7,10 +7,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
-		public static string op_Addition(string lhs, object rhs) { return lhs + (rhs == null ? "" : rhs.ToString()); }
-		public static string op_Addition(object lhs, string rhs) { return (lhs == null ? "" : lhs.ToString()) + rhs; }
-
 		// Boo's ==: null equals only null (so null is not equal to false); numbers compare by value.
 		public static bool EqualityOperator(object lhs, object rhs)
 		{

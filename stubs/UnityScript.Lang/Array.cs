@@ -25,11 +25,6 @@ namespace UnityScript.Lang
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 	}
 
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) { return a.Length; }
-	}
-
 	public static class UnityRuntimeServices
 	{
 		public static IEnumerator GetEnumerator(object o)
