@@ -1,4 +1,4 @@
-// J19: damage and destruction, on a level placed as the editor would.
+// Damage and destruction, on a level placed as the editor would.
 using System;
 using System.Linq;
 using UnityEngine;

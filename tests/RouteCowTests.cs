@@ -1,4 +1,4 @@
-// J17: cows spawn up to their count (some sick), wander to clear points inside the fence, run, stop in the beam, die.
+// Cows spawn up to their count (some sick), wander to clear points inside the fence, run, stop in the beam, die.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J20: vehicles drive their waypoint routes, stop at stop signs, take switches and pull-offs; followers and spawners.
+// Vehicles drive their waypoint routes, stop at stop signs, take switches and pull-offs; followers and spawners.
 using System.Linq;
 using UnityEngine;
 using Xunit;
